@@ -1,0 +1,61 @@
+using System;
+using System.Globalization;
+using System.Windows.Data;
+using System.Windows.Markup;
+
+namespace Calmerix.Helpers
+{
+    /// <summary>
+    /// Markup extension and value converter for area, shared through a static singleton.
+    /// </summary>
+    [MarkupExtensionReturnType(typeof(IValueConverter))]
+    public class AreaValueConverter : MarkupExtension, IValueConverter
+    {
+        public AreaValueConverter()
+        {
+            // Only the first parameterless construction registers itself, and ProvideValue always
+            // returns that one.
+            if (Instance == null)
+                Instance = this;
+        }
+        /// <summary>
+        /// This overload never sets Instance.
+        /// </summary>
+        public AreaValueConverter(string aux)
+        {
+
+        }
+        public static AreaValueConverter Instance { get; private set; }
+
+        public override object ProvideValue(IServiceProvider serviceProvider)
+        {
+            return Instance;
+        }
+
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            // Converts twice, first to choose a format by magnitude and then to format the value,
+            // and requires a double result.
+            string parameterFormat = GlobalParams.ParameterFormatSelection((Double)UnitsConverter.ConvertUnits(value, UnitsTypes.Area));
+            return String.Format(parameterFormat, UnitsConverter.ConvertUnits(value, UnitsTypes.Area));
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            try
+            {
+                return UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value as string, culture), UnitsTypes.Area);
+            }
+            catch (FormatException)
+            {
+                // Unparsable or out-of-range text falls back to zero in base units.
+                return 0d;
+            }
+            catch (OverflowException)
+            {
+                return 0d;
+            }
+        }
+
+    }
+}

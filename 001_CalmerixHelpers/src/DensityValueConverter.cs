@@ -1,0 +1,60 @@
+using System;
+using System.Globalization;
+using System.Windows.Data;
+using System.Windows.Markup;
+
+namespace Calmerix.Helpers
+{
+    /// <summary>
+    /// Markup extension and value converter for density, shared through a static singleton.
+    /// </summary>
+    [MarkupExtensionReturnType(typeof(IValueConverter))]
+    public class DensityValueConverter : MarkupExtension, IValueConverter
+    {
+        public DensityValueConverter()
+        {
+            // Only the first parameterless construction registers itself, and ProvideValue always
+            // returns that one.
+            if (Instance == null)
+                Instance = this;
+        }
+        /// <summary>
+        /// This overload never sets Instance.
+        /// </summary>
+        public DensityValueConverter(string aux)
+        {
+
+        }
+        public static DensityValueConverter Instance { get; private set; }
+
+        public override object ProvideValue(IServiceProvider serviceProvider)
+        {
+            return Instance;
+        }
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            // Converts twice, first to choose a format by magnitude and then to format the value,
+            // and requires a double result.
+            string parameterFormat = GlobalParams.ParameterFormatSelection((Double)UnitsConverter.ConvertUnits(value, UnitsTypes.Density));
+            return String.Format(parameterFormat, UnitsConverter.ConvertUnits(value, UnitsTypes.Density));
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            try
+            {
+                return UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value as string, culture), UnitsTypes.Density);
+            }
+            catch (FormatException)
+            {
+                // Unparsable or out-of-range text falls back to zero in base units.
+                return 0d;
+            }
+            catch (OverflowException)
+            {
+                return 0d;
+            }
+        }
+
+    }
+}

@@ -1,0 +1,63 @@
+using System;
+using System.Globalization;
+using System.Windows.Data;
+using System.Windows.Markup;
+
+namespace Calmerix.Helpers
+{
+    /// <summary>
+    /// Markup extension and value converter for inertia. XAML use and code use share the first
+    /// instance ever built as a static singleton.
+    /// </summary>
+    [MarkupExtensionReturnType(typeof(IValueConverter))]
+    public class InertiaValueConverter : MarkupExtension, IValueConverter
+    {
+        public InertiaValueConverter()
+        {
+            // Only the first parameterless construction registers itself. Later instances are
+            // discarded, because ProvideValue always hands back that first one.
+            if (Instance == null)
+                Instance = this;
+        }
+        /// <summary>
+        /// This overload leaves Instance untouched, so creating one never sets or replaces the
+        /// shared converter.
+        /// </summary>
+        public InertiaValueConverter(string aux)
+        {
+
+        }
+        public static InertiaValueConverter Instance { get; private set; }
+
+        public override object ProvideValue(IServiceProvider serviceProvider)
+        {
+            return Instance;
+        }
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            // The value is converted once to pick a format for its size. It is converted again for
+            // output, and both results must be doubles for the cast to hold.
+            string parameterFormat = GlobalParams.ParameterFormatSelection((Double)UnitsConverter.ConvertUnits(value, UnitsTypes.Inertia));
+            return String.Format(parameterFormat, UnitsConverter.ConvertUnits(value, UnitsTypes.Inertia));
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+
+            try
+            {
+                return UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value as string, culture), UnitsTypes.Inertia);
+            }
+            catch (FormatException)
+            {
+                // Unparsable or out-of-range text becomes zero, not an error, so a bad entry
+                // silently writes 0 to the source.
+                return 0d;
+            }
+            catch (OverflowException)
+            {
+                return 0d;
+            }
+        }
+    }
+}

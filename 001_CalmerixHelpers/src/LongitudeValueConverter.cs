@@ -1,0 +1,62 @@
+using System;
+using System.Globalization;
+using System.Windows.Data;
+using System.Windows.Markup;
+
+namespace Calmerix.Helpers
+{
+    /// <summary>
+    /// Markup extension and value converter for length. XAML use and code use share the first
+    /// instance ever built as a static singleton.
+    /// </summary>
+    [MarkupExtensionReturnType(typeof(IValueConverter))]
+    public class LongitudeValueConverter : MarkupExtension, IValueConverter
+    {
+        public LongitudeValueConverter()
+        {
+            // Only the first parameterless construction registers itself. Later instances are
+            // discarded, because ProvideValue always hands back that first one.
+            if (Instance == null)
+                Instance = this;
+        }
+        /// <summary>
+        /// This overload leaves Instance untouched, so creating one never sets or replaces the
+        /// shared converter.
+        /// </summary>
+        public LongitudeValueConverter(string aux)
+        {
+
+        }
+        public static LongitudeValueConverter Instance { get; private set; }
+
+        public override object ProvideValue(IServiceProvider serviceProvider)
+        {
+            return Instance;
+        }
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            // The value is converted once to pick a format for its size. It is converted again for
+            // output, and the converted value must be a double.
+            string parameterFormat = GlobalParams.ParameterFormatSelection((Double)UnitsConverter.ConvertUnits(value, UnitsTypes.Longitude));
+            return String.Format(parameterFormat, UnitsConverter.ConvertUnits(value, UnitsTypes.Longitude));
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            try
+            {
+                return UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value as string, culture), UnitsTypes.Longitude);
+            }
+            catch (FormatException)
+            {
+                // Unparsable or out-of-range text falls back to zero instead of failing the
+                // binding.
+                return 0d;
+            }
+            catch (OverflowException)
+            {
+                return 0d;
+            }
+        }
+    }
+}
