@@ -110,6 +110,22 @@ namespace Calmerix.Helpers
             return value * Factor(type, out _);
         }
 
+        /// <summary>
+        /// A length given in the unit named, in SI.
+        /// </summary>
+        public static double ToSI(double value, LongitudeTypes unit)
+        {
+            return value * LongitudeFactors[(int)unit];
+        }
+
+        /// <summary>
+        /// An angle given in the unit named, in SI.
+        /// </summary>
+        public static double ToSI(double value, AngleTypes unit)
+        {
+            return value * AngleFactors[(int)unit];
+        }
+
         public static string GetUnitSymbol(UnitsTypes type)
         {
             Factor(type, out string symbol);

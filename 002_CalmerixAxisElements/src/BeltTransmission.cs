@@ -4,10 +4,8 @@ using System.ComponentModel.Composition;
 using System.Linq;
 using System.Xml.Serialization;
 
-using Omron.Mst.DiagramDesigner;
 using Calmerix.AxisElements.Properties;
 using Xceed.Wpf.Toolkit.PropertyGrid.Attributes;
-using Omron.Mst.DiagramDesigner.Controls;
 using Calmerix.Helpers;
 
 namespace Calmerix.AxisElements

@@ -9,7 +9,6 @@ using Xceed.Wpf.Toolkit.PropertyGrid.Editors;
 using Calmerix.AxisElements.Properties;
 using System.Windows.Media;
 using System.Windows.Controls.Primitives;
-using Calmerix.Api;
 
 namespace Calmerix.AxisElements
 {

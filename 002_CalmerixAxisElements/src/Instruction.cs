@@ -499,9 +499,9 @@ namespace Calmerix.AxisElements
         /// </summary>
         public int UnitFileProfileSelected
         {
-            // Write-only. The index is read as AngleTypes for Rotational movement and as
-            // LongitudeTypes otherwise. The cast is not range-checked, and the change notification
-            // is raised for a property with no getter.
+            // The index is read as AngleTypes for Rotational movement and as LongitudeTypes
+            // otherwise. The cast is not range-checked.
+            get { return ProfileMovementType == MovementType.Rotational ? (int)AngleProfileType : (int)LongitudeProfileType; }
             set
             {
                 if (ProfileMovementType == MovementType.Rotational)

@@ -1,18 +1,10 @@
 using Calmerix.Helpers;
-using Calmerix.DiagramDesigner;
-using Calmerix.DiagramDesigner.Helpers;
-using Calmerix.DiagramDesigner.TimeMachine;
-using Calmerix.AxisElements.ElementProperties;
-using Calmerix.AxisElements.Helpers;
-using Calmerix.AxisElements.Gvl;
-using Calmerix.AxisElements.Serialization;
 using System;
 using System.ComponentModel.Composition;
 using System.Windows;
 using System.Windows.Controls;
 using Xceed.Wpf.Toolkit.PropertyGrid;
 using Xceed.Wpf.Toolkit.PropertyGrid.Attributes;
-using SerializationHelper = Calmerix.AxisElements.Serialization.SerializationHelper;
 
 namespace Calmerix.AxisElements
 {

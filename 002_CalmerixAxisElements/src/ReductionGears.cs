@@ -4,13 +4,10 @@ using System.ComponentModel.Composition;
 using System.ComponentModel;
 using System.Windows;
 
-using Calmerix.VisualElements;
 using System.Xml.Serialization;
 using Calmerix.Helpers;
-using Omron.Mst.DiagramDesigner;
 using Calmerix.AxisElements.Properties;
 using Xceed.Wpf.Toolkit.PropertyGrid.Attributes;
-using Omron.Mst.DiagramDesigner.Controls;
 
 namespace Calmerix.AxisElements
 {

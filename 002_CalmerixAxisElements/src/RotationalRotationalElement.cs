@@ -1,12 +1,9 @@
 using System;
 
 using System.ComponentModel;
-using Calmerix.VisualElements;
 using System.Xml.Serialization;
-using Omron.Mst.DiagramDesigner;
 using Calmerix.AxisElements.Properties;
 using Xceed.Wpf.Toolkit.PropertyGrid.Attributes;
-using Omron.Mst.DiagramDesigner.Controls;
 using Calmerix.Helpers;
 
 namespace Calmerix.AxisElements

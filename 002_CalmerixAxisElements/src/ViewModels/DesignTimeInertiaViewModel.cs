@@ -1,4 +1,3 @@
-using Calmerix.AxisElements.Adam.Elements.RotaryAxis;
 using System.Collections.Generic;
 
 namespace Calmerix.AxisElements.ViewModels

@@ -1,4 +1,3 @@
-using Calmerix.AxisElements.Adam.Elements.FlexibleAxis;
 using Calmerix.Helpers;
 
 namespace Calmerix.AxisElements.ViewModels
