@@ -51,5 +51,18 @@ namespace Calmerix.AxisElements
             ItemWidth = parent.ItemWidth;
             ItemHeight = parent.ItemHeight;
         }
+
+        /// <summary>
+        /// The full element that this Lite decorator stands for, taking its place on the diagram;
+        /// an element that decorates nothing is itself.
+        /// </summary>
+        public virtual CommonElementBase ReplaceByFullElement()
+        {
+            if (_parent == null)
+                return this;
+            _parent.Left = Left;
+            _parent.Top = Top;
+            return _parent;
+        }
     }
 }

@@ -418,6 +418,29 @@ namespace Calmerix.AxisElements
         }
 
         /// <summary>
+        /// The full element takes the decorator's place in the chain, with its links and its
+        /// profiles, and computes again.
+        /// </summary>
+        public override CommonElementBase ReplaceByFullElement()
+        {
+            if (!(_parent is ElementsBase full))
+                return base.ReplaceByFullElement();
+            full._decorator = null;
+            full._nextElement = _nextElement;
+            full._previousElement.Clear();
+            full._previousElement.AddRange(_previousElement);
+            foreach (ElementsBase previous in _previousElement)
+                previous._nextElement = full;
+            if (_nextElement != null)
+                _nextElement._previousElement[_nextElement._previousElement.IndexOf(this)] = full;
+            full.InProfile = InProfile;
+            full.OutProfile = OutProfile;
+            base.ReplaceByFullElement();
+            full.UpdateElement();
+            return full;
+        }
+
+        /// <summary>
         /// Copies the settings of an element into its Lite decorator: every field of its own
         /// classes, and the base fields that hold settings rather than links, profiles or results.
         /// </summary>

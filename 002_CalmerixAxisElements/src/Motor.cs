@@ -14,7 +14,7 @@ namespace Calmerix.AxisElements
     /// axis, a motor with a holding brake gives no torque.
     /// </summary>
     [Serializable]
-    public abstract class Motor : ElementsBase
+    public class Motor : ElementsBase
     {
         private double _rotorInertia;
         private bool _hasBrake;
@@ -22,6 +22,11 @@ namespace Calmerix.AxisElements
         private List<double> _listOfSquareOfTorque = new List<double>();
         private string _serialNumber = "";
         private TableHeatSink _tableHeatSink = new TableHeatSink();
+
+        public Motor()
+            : this("Motor", "Motors", MovementType.Rotational)
+        {
+        }
 
         protected Motor(string title, string category, MovementType output)
         {
@@ -218,7 +223,7 @@ namespace Calmerix.AxisElements
     public class RotaryMotor : Motor
     {
         public RotaryMotor()
-            : base("Rotary_Motor", "Motors", MovementType.Rotational)
+            : base("Motor", "Motors", MovementType.Rotational)
         {
         }
     }
@@ -247,7 +252,7 @@ namespace Calmerix.AxisElements
     public class RotaryThirdParty : Motor
     {
         public RotaryThirdParty()
-            : base("Rotary_Third_Party", "ThirdParty", MovementType.Rotational)
+            : base("Third_Party_Rotary_Motor", "ThirdParty", MovementType.Rotational)
         {
         }
     }
@@ -260,7 +265,7 @@ namespace Calmerix.AxisElements
     public class LinearThirdParty : Motor
     {
         public LinearThirdParty()
-            : base("Linear_Third_Party", "ThirdParty", MovementType.Linear)
+            : base("Third_Party_Linear_Motor", "ThirdParty", MovementType.Linear)
         {
         }
 

@@ -1,5 +1,4 @@
 using Calmerix.Helpers;
-using Omron.Mst.Main.Properties;
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;

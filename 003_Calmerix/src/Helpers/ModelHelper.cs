@@ -616,7 +616,7 @@ namespace Calmerix.Helpers
         /// <param name="source"> The object to be deep copy</param>
         /// <returns>The return value</returns>
         /// <exception cref="ArgumentException"></exception>
-        public static T DeepClone<T>(T source)
+        public static T DeepClone<T>(this T source)
         {
             if (!typeof(T).IsSerializable)
             {

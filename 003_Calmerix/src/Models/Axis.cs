@@ -105,7 +105,7 @@ namespace Calmerix.Models
                         {
                             // The OK button text is replaced only around this one message box,
                             // then unregistered.
-                            System.Windows.Forms.MessageBoxManager.OK = Calmerix.AxisElements.Strings.PE_OK;
+                            System.Windows.Forms.MessageBoxManager.OK = Strings.PE_OK;
                             System.Windows.Forms.MessageBoxManager.Register();
 
                             System.Windows.Forms.MessageBox.Show(Strings.RuleDuplicity, Strings.RuleWarning, MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -116,7 +116,7 @@ namespace Calmerix.Models
                     }
                     else
                     {
-                        System.Windows.Forms.MessageBoxManager.OK = Calmerix.AxisElements.Strings.PE_OK;
+                        System.Windows.Forms.MessageBoxManager.OK = Strings.PE_OK;
                         System.Windows.Forms.MessageBoxManager.Register();
 
                         System.Windows.Forms.MessageBox.Show(Strings.RuleName, Strings.RuleWarning, MessageBoxButtons.OK, MessageBoxIcon.Warning);

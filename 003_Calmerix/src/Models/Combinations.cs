@@ -49,7 +49,7 @@ namespace Calmerix.Models
         /// <summary>
         /// So to Slc
         /// </summary>
-        So_Slc // 6
-
+        So_Slc, // 6
+        UNKNOWN
     };
 }

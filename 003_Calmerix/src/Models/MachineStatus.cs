@@ -42,6 +42,8 @@ namespace Calmerix.Models
         /// <summary>
         /// Machine_Controller_not_Ok
         /// </summary>
-        Machine_Controller_not_Ok = 3
+        Machine_Controller_not_Ok = 3,
+
+        Ok = Machine_Ok
     }
 }

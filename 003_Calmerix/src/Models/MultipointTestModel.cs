@@ -1,5 +1,3 @@
-using Omron.Mst.DiagramDesigner;
-using Omron.Mst.DiagramDesigner.Toolbox;
 using System;
 using System.ComponentModel;
 namespace Calmerix.Models

@@ -5,6 +5,7 @@ using Calmerix.AxisElements;
 using Calmerix.Helpers;
 using System.ComponentModel;
 using Calmerix.AxisElements.Properties;
+using Properties = Calmerix.AxisElements.Properties;
 
 namespace Calmerix.Reports
 {

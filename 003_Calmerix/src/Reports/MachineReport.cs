@@ -10,18 +10,17 @@ using Xceed.Wpf.Toolkit;
 using Calmerix.Reports;
 using Calmerix.AxisElements;
 using Calmerix.DataBase;
-using Calmerix.Reporting;
-using Calmerix.Properties;
 using System.Collections.ObjectModel;
 using DiagramDesigner.Models;
 using OxyPlot;
 using OxyPlot.Axes;
 using OxyPlot.Series;
 using OxyPlot.Wpf;
-using Calmerix.Icons;
 using Axis = Calmerix.Models.Axis;
 using LinearAxis = OxyPlot.Axes.LinearAxis;
 using LineSeries = OxyPlot.Series.LineSeries;
+using TickStyle = OxyPlot.Axes.TickStyle;
+using OxyPlot.Legends;
 using MessageBox = System.Windows.Forms.MessageBox;
 
 namespace Calmerix.Reports
@@ -95,7 +94,7 @@ namespace Calmerix.Reports
                     // shown instead.
                     string name = Enum.GetName(axis.Status.GetType(), axis.Status);
                     string file = "Calmerix.Properties.Strings";
-                    System.Resources.ResourceManager rm = new System.Resources.ResourceManager(file, typeof(Calmerix.Properties.Strings).Assembly);
+                    System.Resources.ResourceManager rm = new System.Resources.ResourceManager(file, typeof(Strings).Assembly);
                     string display = rm.GetString("AxisStatus_" + name);
 
                     string error = string.IsNullOrWhiteSpace(display) ? name : display;
@@ -104,7 +103,7 @@ namespace Calmerix.Reports
                     // Unregister restores normal boxes afterwards.
                     MessageBoxManager.OK = Strings.PE_OK;
                     MessageBoxManager.Register();
-                    MessageBox.Show(axis.Name + ": " + error, Calmerix.Properties.Strings.Error_Print, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                    MessageBox.Show(axis.Name + ": " + error, Strings.Error_Print, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                     MessageBoxManager.Unregister();
                 }
             }
@@ -131,14 +130,14 @@ namespace Calmerix.Reports
                 {
                     string name = Enum.GetName(axis.Status.GetType(), axis.Status);
                     string file = "Calmerix.Properties.Strings";
-                    System.Resources.ResourceManager rm = new System.Resources.ResourceManager(file, typeof(Calmerix.Properties.Strings).Assembly);
+                    System.Resources.ResourceManager rm = new System.Resources.ResourceManager(file, typeof(Strings).Assembly);
                     string display = rm.GetString("AxisStatus_" + name);
 
                     string error = string.IsNullOrWhiteSpace(display) ? name : display;
 
                     MessageBoxManager.OK = Strings.PE_OK;
                     MessageBoxManager.Register();
-                    MessageBox.Show(axis.Name + ": " + error, Calmerix.Properties.Strings.Error_Print, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                    MessageBox.Show(axis.Name + ": " + error, Strings.Error_Print, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                     MessageBoxManager.Unregister();
                 }
             }
@@ -157,7 +156,7 @@ namespace Calmerix.Reports
                 {
                     MessageBoxManager.OK = Strings.PE_OK;
                     MessageBoxManager.Register();
-                    MessageBox.Show(robot.Name,Calmerix.Properties.Strings.Error_Print, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                    MessageBox.Show(robot.Name,Strings.Error_Print, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                     MessageBoxManager.Unregister();
                 }
 
@@ -615,10 +614,10 @@ namespace Calmerix.Reports
             yAxis1.TitleFontSize = 16;
             plot.Axes.Add(yAxis1);
             // The legend sits outside the plot so the three curves are not hidden.
-            plot.LegendPlacement = LegendPlacement.Outside;
-            plot.LegendPosition = LegendPosition.RightMiddle;
-            plot.LegendFontWeight = 100;
-            plot.LegendFontSize = 14;
+            plot.Legends.Add(new Legend { LegendPlacement = LegendPlacement.Outside,
+            LegendPosition = LegendPosition.RightMiddle,
+            LegendFontWeight = 100,
+            LegendFontSize = 14 });
             yAxis1.AxisTitleDistance = 20;
             line = new LineSeries();
             foreach (DataPoint data in mnPoints)

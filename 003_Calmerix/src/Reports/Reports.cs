@@ -6,10 +6,7 @@ using System.IO;
 using System.Windows;
 
 using Calmerix.Views;
-using Microsoft.Reporting.WinForms;
 using System.Windows.Controls;
-using Calmerix.Graphics.Graph;
-using Calmerix.Utilities;
 using Calmerix.Helpers;
 using Calmerix.Models;
 

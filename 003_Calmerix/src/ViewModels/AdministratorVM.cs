@@ -3,11 +3,8 @@ using System;
 using System.Windows;
 using System.Windows.Input;
 
-using Calmerix.Data;
 using Calmerix.Helpers;
-using Calmerix.Helpers.Types;
 using Calmerix.Models;
-using Calmerix.Utilities;
 
 namespace Calmerix.ViewModels
 {

@@ -1,12 +1,10 @@
 using Calmerix.AxisElements;
 using Calmerix.DataBase;
-using Calmerix.AxisElementViewModels;
 using Calmerix.Helpers;
 using Calmerix.Models;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Calmerix.Usercontrols;
 using DiagramDesigner.ViewModels;
 using DiagramDesigner.Messenger;
 using DiagramDesigner.Models;

@@ -1,7 +1,6 @@
 namespace Calmerix.ViewModels {
     using DiagramDesigner.ViewModels;
     using Calmerix.AxisElements;
-    using Calmerix.ChartFunctions;
     using Calmerix.DataBase;
     using Calmerix.Helpers;
     using Calmerix.Main;
@@ -24,7 +23,6 @@ namespace Calmerix.ViewModels {
     using System.ComponentModel.DataAnnotations;
     using System.Xml.Serialization;
     using System.IO;
-    using Calmerix.Properties;
 
     public partial class AxisDocumentViews : AvalonDockVMBase, IDiagramViewModel {
 
@@ -174,7 +172,7 @@ namespace Calmerix.ViewModels {
                 // The gearbox option is enabled only for a ReductionGear on an axis with status
                 // Created and no MechanicalCam. The visibility property is set inversely, so it is
                 // Hidden when the option is enabled.
-                if(((ElementsBase)lastItemSelected).GetType() == typeof(ReductionGear) && AsociatedAxis.Status == Enums.AxisStatus.Created && !(AsociatedAxis.Items.OfType<MechanicalCam>()).Any()){
+                if(((ElementsBase)lastItemSelected).GetType() == typeof(ReductionGear) && AsociatedAxis.Status == AxisStatus.Created && !(AsociatedAxis.Items.OfType<MechanicalCam>()).Any()){
                     EnableGBOpt = true;
                     EnableGBOptVisibility = Visibility.Hidden;
                 }

@@ -1,4 +1,3 @@
-using CustomControlWPF;
 using DiagramDesigner.Helpers;
 using DiagramDesigner.Messenger;
 using DiagramDesigner.Models;
@@ -7,10 +6,7 @@ using Calmerix.AxisElements;
 using Calmerix.DataBase;
 using Calmerix.Helpers;
 using Calmerix.Models;
-using Calmerix.Models.Optimus.UserParameters;
-using Calmerix.ViewModels.Helpers;
 using Calmerix.Views;
-using Calmerix.Views.Helpers;
 using OxyPlot;
 using System;
 using System.Collections.Generic;
@@ -19,7 +15,6 @@ using System.Collections.Specialized;
 using System.Linq;
 using System.Windows;
 using Xceed.Wpf.Toolkit;
-using static Calmerix.Models.ControllerOmron;
 
 
 namespace Calmerix.ViewModels

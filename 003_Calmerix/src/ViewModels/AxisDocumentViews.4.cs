@@ -12,9 +12,7 @@ using System.Diagnostics.CodeAnalysis;
 using Xceed.Wpf.Toolkit;
 using Microsoft.Win32;
 using System.Windows.Forms;
-using Xceed.Wpf.AvalonDock.Controls;
 using Xceed.Wpf.AvalonDock;
-using Microsoft.Reporting.WinForms;
 
 
 namespace Calmerix.ViewModels
@@ -591,7 +589,7 @@ namespace Calmerix.ViewModels
                     // In mechatronics projects parts are 150 apart in a row per chain. Otherwise
                     // every chain shares one row, 500 apart, or 700 apart right after a profile,
                     // e.g. i = 2 gives Left + 1000.
-                    if (vm.Projects.First().MyTypeOfProject == ProjectType.Mechatronics)
+                    if (vm.Projects.First().MyTypeOfProject == TypeOfProject.Full)
                     {
                         orderedItems[i].Left += i * 150;
                         orderedItems[i].Top = globalOccupiedHeight;
@@ -618,7 +616,7 @@ namespace Calmerix.ViewModels
             }
 
             //Align the remaining not connected elements taking the last element and topright element as reference
-            if (vm.Projects.First().MyTypeOfProject == ProjectType.Mechatronics)
+            if (vm.Projects.First().MyTypeOfProject == TypeOfProject.Full)
             {
                 for (int i = 0; i < DistributedNotConnectedItems.Count; i++)
                 {

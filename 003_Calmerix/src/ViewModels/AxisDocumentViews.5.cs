@@ -3,7 +3,6 @@ using Calmerix.DataBase;
 using Xceed.Wpf.AvalonDock.Layout;
 using DiagramDesigner.Models;
 using DiagramDesigner.ViewModels;
-using DiagramDesigner.Utils;
 using DiagramDesigner;
 using Calmerix.Helpers;
 using System;
@@ -13,16 +12,12 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Forms;
 using Calmerix.AxisElements;
-using SerializationHelper;
 using System.Collections.Generic;
 using WPFLocalizeExtension.Engine;
-using RotationalGearCalculator;
 using System.Windows.Ink;
 using System.Drawing.Imaging;
 using Xceed.Wpf.Toolkit;
 using OxyPlot;
-using Calmerix.ReportGenerationViews;
-using ElectronicConnectors;
 using System.Security.Cryptography;
 using System.Windows.Controls;
 
@@ -56,7 +51,7 @@ namespace Calmerix.ViewModels
 
             // Auto-connection runs only for an axis that is not Incomplete and contains both a
             // motor and a profile; otherwise nothing changes.
-            if (AsociatedAxis.Status != Axis.StatusType.Incomplete)
+            if (AsociatedAxis.Status != Models.AxisStatus.Incomplete)
             {
 
                 if (AsociatedAxis.Items.Any(x => x is Motor))

@@ -1,7 +1,6 @@
 using Calmerix.AxisElements;
 using Calmerix.DataBase;
 using Calmerix.Helpers;
-using Calmerix.Main.Helpers;
 using Calmerix.Models;
 using Calmerix.Views;
 using OxyPlot;
@@ -15,7 +14,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
-using DiagramDesigner.PropertyManager;
 using DiagramDesigner.Models;
 using DiagramDesigner.Helpers;
 using DiagramDesigner;

@@ -3,8 +3,6 @@ using DiagramDesigner.ViewModels;
 using Calmerix.DataBase;
 using Calmerix.Helpers;
 using Calmerix.Models;
-using Calmerix.Properties;
-using Calmerix.Services;
 using OxyPlot;
 using System;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using DiagramDesigner.Models;
 using DiagramDesigner.ViewModels;
 using Calmerix.Helpers;
 using Calmerix.Models;
-using Calmerix.Models.CableModelComponents;
 using Calmerix.Views;
 using System;
 using System.Collections.Generic;
@@ -24,11 +23,7 @@ using System.Xml.Serialization;
 using System.Windows.Forms;
 using System.Drawing;
 using Color = OxyPlot.OxyColor;
-using Calmerix.Graphs;
-using Calmerix.CommonDocs;
 using OxyPlot.Wpf;
-using Calmerix.Graphs.PlotterGraphs;
-using Microsoft.Reporting.WinForms;
 using WPFLocalizeExtension.Engine;
 namespace Calmerix.ViewModels
 {

@@ -27,7 +27,7 @@ namespace Calmerix.ViewModels
         {
             // No change is raised for this text, so bindings see a switch between full and lite
             // only when they read it again.
-            get { if (this.IsFull) return Calmerix.Helpers.Strings.MainApp_New; else return Calmerix.Helpers.Strings.MainApp_New_Lite; }
+            get { if (this.IsFull) return Strings.MainApp_New; else return Strings.MainApp_New_Lite; }
         }
 
         public Boolean IsFull
@@ -93,13 +93,13 @@ namespace Calmerix.ViewModels
                         switch (temp2.LastItemSelected.GetType().ToString())
                         {
                             case "Calmerix.Models.Axis":
-                                tipusDynamicViewModel = Calmerix.Helpers.Strings.Axis;
+                                tipusDynamicViewModel = Strings.Axis;
                                 break;
                             case "Calmerix.Models.Robotics":
-                                tipusDynamicViewModel = Calmerix.Helpers.Strings.Robot;
+                                tipusDynamicViewModel = Strings.Robot;
                                 break;
                             case "Calmerix.Models.Controller":
-                                tipusDynamicViewModel = Calmerix.Helpers.Strings.Controller;
+                                tipusDynamicViewModel = Strings.Controller;
                                 break;
                             default: 
                                 break;

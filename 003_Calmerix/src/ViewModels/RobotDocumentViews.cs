@@ -1,15 +1,5 @@
-using Omron.Mst.AxisElements;
-using Omron.Mst.DiagramDesigner;
 using Microsoft.Win32;
 using Calmerix.Models;
-using Calmerix.ViewModels.Communications;
-using Calmerix.ViewModels.Communications.Manager;
-using Calmerix.ViewModels.Communications.Serie;
-using Calmerix.ViewModels.Commun;
-using Calmerix.ViewModels.Communications.Tcp;
-using Calmerix.ViewModels.Dialog;
-using Calmerix.ViewModels.Graphics;
-using Calmerix.ViewModels.GraphicsHmi.DrawGraphics;
 using OxyPlot;
 using OxyPlot.Series;
 using OxyPlot.Wpf;
@@ -26,10 +16,6 @@ using System.Windows.Media.Media3D;
 using System.Windows.Threading;
 using Xceed.Wpf.AvalonDock;
 using Xceed.Wpf.AvalonDock.Layout;
-using Omron.Mst.Helpers;
-using Omron.Mst.Helpers.Controls;
-using Omron.Mst.Helpers.Devices;
-using Omron.Mst.Helpers.Theme;
 
 namespace Calmerix.ViewModels
 {

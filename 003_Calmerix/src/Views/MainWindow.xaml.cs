@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using Xceed.Wpf.AvalonDock;
 using Xceed.Wpf.AvalonDock.Layout;
 using Calmerix.ViewModels;
-using Xceed.Wpf.AvalonDock.Layout.Serialization;
 
 
 

@@ -1,0 +1,125 @@
+using System.Collections.Generic;
+
+namespace Calmerix.Helpers
+{
+    /// <summary>
+    /// The ids of the axes and robots of the open project, so that a new item takes the lowest
+    /// id that is free.
+    /// </summary>
+    public static class ListItemsIds
+    {
+        private static readonly List<int> Ids = new List<int>();
+
+        public static void Add(int id)
+        {
+            if (!Ids.Contains(id))
+                Ids.Add(id);
+        }
+
+        public static void Remove(int id)
+        {
+            Ids.Remove(id);
+        }
+
+        public static void Clear()
+        {
+            Ids.Clear();
+        }
+
+        /// <summary>
+        /// The lowest id from 1 up that no item holds.
+        /// </summary>
+        public static int FindIdValue()
+        {
+            int id = 1;
+            while (Ids.Contains(id))
+                id++;
+            return id;
+        }
+    }
+
+    /// <summary>
+    /// The ids of the power supplies of the open project, given out as ListItemsIds does.
+    /// </summary>
+    public static class ListPowerSuppliesIds
+    {
+        private static readonly List<int> Ids = new List<int>();
+
+        public static void Add(int id)
+        {
+            if (!Ids.Contains(id))
+                Ids.Add(id);
+        }
+
+        public static void Remove(int id)
+        {
+            Ids.Remove(id);
+        }
+
+        public static void Clear()
+        {
+            Ids.Clear();
+        }
+
+        public static int FindIdValue()
+        {
+            int id = 1;
+            while (Ids.Contains(id))
+                id++;
+            return id;
+        }
+    }
+
+    /// <summary>
+    /// The names in use in the open project, so that no two items share a name.
+    /// </summary>
+    public static class ListItemsNames
+    {
+        private static readonly List<string> Names = new List<string>();
+
+        /// <summary>
+        /// Whether a rename frees the old name. A copy that is renamed leaves its original's
+        /// name in use, so the callers turn this off around such renames.
+        /// </summary>
+        public static bool allowRemove = true;
+
+        /// <summary>
+        /// Takes a new name for an item that had the old one. Returns true, and records nothing,
+        /// when the new name is in use already.
+        /// </summary>
+        public static bool Record(string newName, string oldName)
+        {
+            if (Names.Contains(newName))
+                return true;
+            Names.Add(newName);
+            if (allowRemove && oldName != null)
+                Names.Remove(oldName);
+            return false;
+        }
+
+        public static void Remove(string name)
+        {
+            Names.Remove(name);
+        }
+
+        public static void Clear()
+        {
+            Names.Clear();
+        }
+    }
+
+    /// <summary>
+    /// The rules that names must follow to be written into the project file.
+    /// </summary>
+    public static class XMLValuesRules
+    {
+        /// <summary>
+        /// A name holds letters, digits, spaces and the marks _ - . ( ), and is not blank.
+        /// </summary>
+        public static bool IsName(string value)
+        {
+            return !string.IsNullOrWhiteSpace(value)
+                && System.Text.RegularExpressions.Regex.IsMatch(value, @"^[\p{L}\p{N} _\-\.\(\)]+$");
+        }
+    }
+}
