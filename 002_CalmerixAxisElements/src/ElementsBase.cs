@@ -56,6 +56,16 @@ namespace Calmerix.AxisElements
         [Browsable(false)]
         public MovementType InputMovementType { get; protected set; }
 
+        /// <summary>
+        /// The load-to-rotor inertia ratios between which the element stays stable to control;
+        /// the inertia criterion of the axis reads them from its load element.
+        /// </summary>
+        [Browsable(false)]
+        public double MinStabilityRatio { get { return _minStabilityratio; } }
+
+        [Browsable(false)]
+        public double MaxStabilityRatio { get { return _maxStabilityratio; } }
+
         [Browsable(false)]
         public MovementType OutputMovementType { get; protected set; }
 

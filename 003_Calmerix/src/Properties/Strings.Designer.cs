@@ -644,11 +644,20 @@ namespace Calmerix {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The drive cannot take the regenerated energy.
+        ///   Looks up a localized string similar to The drive has no regeneration data (braking voltage, bus capacitor or supply voltage).
         /// </summary>
         public static string RR_Warning {
             get {
                 return ResourceManager.GetString("RR_Warning", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The motor or drive has no dynamic brake data (resistance or Kt).
+        /// </summary>
+        public static string DB_Warning {
+            get {
+                return ResourceManager.GetString("DB_Warning", resourceCulture);
             }
         }
         
