@@ -1,9 +1,15 @@
 // Stand-in for the property-grid types of the Xceed WPF toolkit (not served by a registry here):
-// the editor interface, the item that an editor binds to, and the attribute that marks an
-// expandable object. Each item reads and writes its property of the selected object.
+// the grid, the editor interface, the item that an editor binds to, and the attribute that marks
+// an expandable object. Each item reads and writes its property of the selected object. The grid
+// lists the browsable properties of its selected object, one row each: the editor that the
+// property's EditorAttribute names, a check box, a list of the enum's values, or a text box that
+// converts through the property's type converter.
 using System;
 using System.ComponentModel;
+using System.Globalization;
 using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Data;
 
 namespace Xceed.Wpf.Toolkit.PropertyGrid
 {
@@ -41,6 +47,98 @@ namespace Xceed.Wpf.Toolkit.PropertyGrid
         public CustomPropertyItem(object instance, PropertyDescriptor descriptor)
             : base(instance, descriptor)
         {
+        }
+    }
+
+    public class PropertyGrid : ContentControl
+    {
+        public static readonly DependencyProperty SelectedObjectProperty = DependencyProperty.Register(
+            nameof(SelectedObject), typeof(object), typeof(PropertyGrid), new PropertyMetadata(null, (d, e) => ((PropertyGrid)d).Build()));
+
+        public object SelectedObject
+        {
+            get { return GetValue(SelectedObjectProperty); }
+            set { SetValue(SelectedObjectProperty, value); }
+        }
+
+        /// <summary>
+        /// Raised after the value of a property was changed in the grid.
+        /// </summary>
+        public event EventHandler PropertyValueChanged;
+
+        private void Build()
+        {
+            var rows = new Grid();
+            rows.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
+            rows.ColumnDefinitions.Add(new ColumnDefinition());
+            object target = SelectedObject;
+            if (target != null)
+            {
+                foreach (PropertyDescriptor descriptor in TypeDescriptor.GetProperties(target))
+                {
+                    if (!descriptor.IsBrowsable)
+                        continue;
+                    var item = new CustomPropertyItem(target, descriptor);
+                    item.PropertyChanged += (s, e) => PropertyValueChanged?.Invoke(this, EventArgs.Empty);
+                    rows.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
+                    var label = new TextBlock { Text = descriptor.DisplayName, Margin = new Thickness(2, 2, 8, 2) };
+                    FrameworkElement editor = Editor(item);
+                    editor.Margin = new Thickness(2);
+                    Grid.SetRow(label, rows.RowDefinitions.Count - 1);
+                    Grid.SetRow(editor, rows.RowDefinitions.Count - 1);
+                    Grid.SetColumn(editor, 1);
+                    rows.Children.Add(label);
+                    rows.Children.Add(editor);
+                }
+            }
+            Content = new ScrollViewer { Content = rows };
+        }
+
+        private static FrameworkElement Editor(PropertyItem item)
+        {
+            var attribute = item.PropertyDescriptor.Attributes[typeof(EditorAttribute)] as EditorAttribute;
+            Type editorType = attribute == null ? null : Type.GetType(attribute.EditorTypeName);
+            if (editorType != null && typeof(Editors.ITypeEditor).IsAssignableFrom(editorType))
+                return ((Editors.ITypeEditor)Activator.CreateInstance(editorType)).ResolveEditor(item);
+            var binding = new Binding(nameof(PropertyItem.Value)) { Source = item, ValidatesOnExceptions = true, Mode = item.IsReadOnly ? BindingMode.OneWay : BindingMode.TwoWay };
+            FrameworkElement editor;
+            if (item.PropertyType == typeof(bool))
+            {
+                editor = new CheckBox { IsEnabled = !item.IsReadOnly };
+                editor.SetBinding(CheckBox.IsCheckedProperty, binding);
+            }
+            else if (item.PropertyType.IsEnum)
+            {
+                editor = new ComboBox { ItemsSource = Enum.GetValues(item.PropertyType), IsEnabled = !item.IsReadOnly };
+                editor.SetBinding(ComboBox.SelectedItemProperty, binding);
+            }
+            else
+            {
+                editor = new TextBox { IsReadOnly = item.IsReadOnly };
+                binding.Converter = new TextConverter(item.PropertyDescriptor.Converter);
+                editor.SetBinding(TextBox.TextProperty, binding);
+            }
+            return editor;
+        }
+
+        private sealed class TextConverter : IValueConverter
+        {
+            private readonly TypeConverter _converter;
+
+            public TextConverter(TypeConverter converter)
+            {
+                _converter = converter;
+            }
+
+            public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+            {
+                return _converter.ConvertToString(null, culture, value);
+            }
+
+            public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+            {
+                return _converter.ConvertFromString(null, culture, (string)value);
+            }
         }
     }
 }

@@ -43,7 +43,7 @@ namespace Calmerix.AxisElements
         {
             this.Title = "Balancer";
             this._name = Title + Number++.ToString();
-            this.ImageUri = new Uri("pack://application:,,,/Omron.Mst.AxisElements;component/Icons/Balancer.png", UriKind.RelativeOrAbsolute);
+            this.ImageUri = new Uri("pack://application:,,,/Calmerix.AxisElements;component/Icons/Balancer.png", UriKind.RelativeOrAbsolute);
 
             // Roller diameters are set before the handlers are attached and before the J formulae
             // are built from each roller's form.

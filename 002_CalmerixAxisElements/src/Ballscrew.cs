@@ -36,7 +36,7 @@ namespace Calmerix.AxisElements
             // The shared static counter gives default names Ball_Screw0, Ball_Screw1 and so on.
             _name = Title + Number++;
 
-            ImageUri = new Uri("pack://application:,,,/Omron.Mst.AxisElements;component/Icons/Ballscrew.png");
+            ImageUri = new Uri("pack://application:,,,/Calmerix.AxisElements;component/Icons/Ballscrew.png");
             _screwPitch = _screwPitchDefault;
             _screwInertia = new Inertia(InertiaForms.Cylinder, 0);
             _screwInertia.ExternalDiameter = 0.02;

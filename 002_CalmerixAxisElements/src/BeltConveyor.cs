@@ -39,7 +39,7 @@ namespace Calmerix.AxisElements
             Title = "Belt_Conveyor";
             _name = Title + Number++;
 
-            ImageUri = new Uri("pack://application:,,,/Omron.Mst.AxisElements;component/Icons/BeltConveyor.png", UriKind.RelativeOrAbsolute);
+            ImageUri = new Uri("pack://application:,,,/Calmerix.AxisElements;component/Icons/BeltConveyor.png", UriKind.RelativeOrAbsolute);
             _drivePulleyInertia = new Inertia(InertiaForms.Cylinder, 0) { ExternalDiameter = 0.1, InternalDiameter = 0.000 };
             _slavePulleyInertia = new Inertia(InertiaForms.Cylinder, 0) { ExternalDiameter = 0.1, InternalDiameter = 0.000 };
             _drivePulleyInertia.PropertyChanged += InertiaChanged;

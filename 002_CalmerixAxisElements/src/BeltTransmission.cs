@@ -56,7 +56,7 @@ namespace Calmerix.AxisElements
             Title = "Belt_Transmission";
             _name = Title + Number++.ToString();
             
-            ImageUri = new Uri("pack://application:,,,/Omron.Mst.AxisElements;component/Icons/Belt.png", UriKind.RelativeOrAbsolute);
+            ImageUri = new Uri("pack://application:,,,/Calmerix.AxisElements;component/Icons/Belt.png", UriKind.RelativeOrAbsolute);
 
             // Equal default pulleys of 0.1 m give a starting ratio of 1.
             _drivePulleyInertia = new Inertia(InertiaForms.Cylinder)

@@ -39,7 +39,7 @@ namespace Calmerix.AxisElements
         {
             this.Title = "Axis_carrier";
             this._name = Title + Number++.ToString();
-            this.ImageUri = new Uri("pack://application:,,,/Omron.Mst.AxisElements;component/Icons/Carriatge.png", UriKind.RelativeOrAbsolute);
+            this.ImageUri = new Uri("pack://application:,,,/Calmerix.AxisElements;component/Icons/Carriatge.png", UriKind.RelativeOrAbsolute);
 
             this._mass = _massDefault;
 

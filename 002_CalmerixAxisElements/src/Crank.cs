@@ -45,7 +45,7 @@ namespace Calmerix.AxisElements
 
             Title = "Crank";
             _name = Title + (Number++).ToString();
-            ImageUri = new Uri("pack://application:,,,/Omron.Mst.AxisElements;component/Icons/Crank.png", UriKind.RelativeOrAbsolute);
+            ImageUri = new Uri("pack://application:,,,/Calmerix.AxisElements;component/Icons/Crank.png", UriKind.RelativeOrAbsolute);
 
 
             // A thin-walled cylinder: with a 0.04 outer diameter the radius is 0.02, which is

@@ -33,7 +33,7 @@ namespace Calmerix.AxisElements
             // never reset.
             _name = Title + Number++;
 
-            ImageUri = new Uri("pack://application:,,,/Omron.Mst.AxisElements;component/Icons/Cylinder_Load.png");
+            ImageUri = new Uri("pack://application:,,,/Calmerix.AxisElements;component/Icons/Cylinder_Load.png");
             _inputInertia = new Inertia(InertiaForms.Cylinder, 0);
             _inputInertia.ExternalDiameter = 0.04;
             _inputInertia.InternalDiameter = 0.00;

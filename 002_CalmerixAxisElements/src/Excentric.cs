@@ -30,7 +30,7 @@ namespace Calmerix.AxisElements
             // on.
             _name = Title + Number++;
 
-            ImageUri = new Uri("pack://application:,,,/Omron.Mst.AxisElements;component/Icons/Excentric.png");
+            ImageUri = new Uri("pack://application:,,,/Calmerix.AxisElements;component/Icons/Excentric.png");
             // The cylinder form starts with 0.1 where CylinderLoad starts with 0, plus a 0.04
             // outer and 0 inner diameter.
             _inputInertia = new Inertia(InertiaForms.Cylinder, 0.1);

@@ -42,7 +42,7 @@ namespace Calmerix.AxisElements
             Title = "Gear";
             _name = Title + Number++.ToString();
             
-            ImageUri = new Uri("pack://application:,,,/Omron.Mst.AxisElements;component/Icons/Tooth_Gear.png", UriKind.RelativeOrAbsolute);
+            ImageUri = new Uri("pack://application:,,,/Calmerix.AxisElements;component/Icons/Tooth_Gear.png", UriKind.RelativeOrAbsolute);
 
             // Default input wheel 0.2 m against an output wheel of 0.1 m gives a starting ratio of
             // 0.2 / 0.1 = 2.

@@ -42,7 +42,7 @@ namespace Calmerix.AxisElements
         {
             this.Title = "Lever";
             this._name = Title + Number++.ToString();
-            this.ImageUri = new Uri("pack://application:,,,/Omron.Mst.AxisElements;component/Icons/Lever.png", UriKind.RelativeOrAbsolute);
+            this.ImageUri = new Uri("pack://application:,,,/Calmerix.AxisElements;component/Icons/Lever.png", UriKind.RelativeOrAbsolute);
 
             this._inputLength = _inputLengthDefault;
             this._outputLength = _outputLengthDefault;

@@ -44,7 +44,7 @@ namespace Calmerix.AxisElements
         {
             Title = "Linear_Mass";
             _name = Title + (Number++).ToString();
-            ImageUri = new Uri("pack://application:,,,/Omron.Mst.AxisElements;component/Icons/LinearMass.png", UriKind.RelativeOrAbsolute);
+            ImageUri = new Uri("pack://application:,,,/Calmerix.AxisElements;component/Icons/LinearMass.png", UriKind.RelativeOrAbsolute);
 
             _mass = _massDefault;
             // This default is overwritten when the constructor sets solidary to true, which zeroes

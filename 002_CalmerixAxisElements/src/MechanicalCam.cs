@@ -38,7 +38,7 @@ namespace Calmerix.AxisElements
         {
             Title = "Mechanical_CAM";
             _name = Title + (Number++).ToString();
-            ImageUri = new Uri("pack://application:,,,/Omron.Mst.AxisElements;component/Icons/MechanicalCam.png",UriKind.RelativeOrAbsolute);
+            ImageUri = new Uri("pack://application:,,,/Calmerix.AxisElements;component/Icons/MechanicalCam.png",UriKind.RelativeOrAbsolute);
             // Se asume que no hay fricción mecánica.
             _frictionConstant = _frictionConstantDefault; // Se asume que no hay fricción mecánica
 

@@ -39,7 +39,7 @@ namespace Calmerix.AxisElements
             Title = "Nut_Rotating";
             _name = Title + Number++;
 
-            ImageUri = new Uri("pack://application:,,,/Omron.Mst.AxisElements;component/Icons/NutRotating.png", UriKind.RelativeOrAbsolute);
+            ImageUri = new Uri("pack://application:,,,/Calmerix.AxisElements;component/Icons/NutRotating.png", UriKind.RelativeOrAbsolute);
 
             // The screw's mass is taken from this cylinder, and that mass is what gets referred
             // through the pitch. Both inertias are subscribed below so that a size edit

@@ -38,7 +38,7 @@ namespace Calmerix.AxisElements
             Title = "Pinion_Rack";
             _name = Title + Number++;
 
-            ImageUri = new Uri("pack://application:,,,/Omron.Mst.AxisElements;component/Icons/PinionRack.png",
+            ImageUri = new Uri("pack://application:,,,/Calmerix.AxisElements;component/Icons/PinionRack.png",
                                UriKind.RelativeOrAbsolute);
 
 

@@ -39,7 +39,7 @@ namespace Calmerix.AxisElements
             Title = "Pinion_Rack_with_Moving_Pinion";
             _name = Title + Number++;
 
-            ImageUri = new Uri("pack://application:,,,/Omron.Mst.AxisElements;component/Icons/PinionRackMovinPinion.png",
+            ImageUri = new Uri("pack://application:,,,/Calmerix.AxisElements;component/Icons/PinionRackMovinPinion.png",
                                UriKind.RelativeOrAbsolute);
 
 

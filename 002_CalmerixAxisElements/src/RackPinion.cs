@@ -31,7 +31,7 @@ namespace Calmerix.AxisElements
         {
             Title = "Rack_Pinion";
             _name = Title + (Number++).ToString();
-            ImageUri = new Uri("pack://application:,,,/Omron.Mst.AxisElements;component/Icons/RackPinion.png", UriKind.RelativeOrAbsolute);
+            ImageUri = new Uri("pack://application:,,,/Calmerix.AxisElements;component/Icons/RackPinion.png", UriKind.RelativeOrAbsolute);
             // The default pinion is a solid 40 mm cylinder. The handler keeps the axis
             // recalculating when the inertia's total changes on its own.
             _pinionInertia = new Inertia(InertiaForms.Cylinder, 0);

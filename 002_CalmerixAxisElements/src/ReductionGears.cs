@@ -60,7 +60,7 @@ namespace Calmerix.AxisElements
             Title = "Gear_Reducer";
             _name = Title + Number++.ToString();
             
-            ImageUri = new Uri("pack://application:,,,/Omron.Mst.AxisElements;component/Icons/Reduction_Gear.png", UriKind.RelativeOrAbsolute);
+            ImageUri = new Uri("pack://application:,,,/Calmerix.AxisElements;component/Icons/Reduction_Gear.png", UriKind.RelativeOrAbsolute);
 
             // Default input inertia is a solid cylinder 0.04 m in diameter.
             _inputInertia = new Inertia(InertiaForms.Cylinder)

@@ -35,7 +35,7 @@ namespace Calmerix.AxisElements
             Title = "Roll_Feed";
             _name = Title + Number++;
 
-            ImageUri = new Uri("pack://application:,,,/Omron.Mst.AxisElements;component/Icons/RollFeed.png", UriKind.RelativeOrAbsolute);
+            ImageUri = new Uri("pack://application:,,,/Calmerix.AxisElements;component/Icons/RollFeed.png", UriKind.RelativeOrAbsolute);
             _driveRollerInertia = new Inertia(InertiaForms.Cylinder, 0) { ExternalDiameter = 0.1, InternalDiameter = 0.000 };
             _slaveRollerInertia = new Inertia(InertiaForms.Cylinder, 0) { ExternalDiameter = 0.1, InternalDiameter = 0.000 };
             _driveRollerInertia.PropertyChanged += InertiaChanged;

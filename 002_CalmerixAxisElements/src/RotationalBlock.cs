@@ -31,7 +31,7 @@ namespace Calmerix.AxisElements
             // and so on.
             _name = Title + Number++;
 
-            ImageUri = new Uri("pack://application:,,,/Omron.Mst.AxisElements;component/Icons/Rotational_Block.png");
+            ImageUri = new Uri("pack://application:,,,/Calmerix.AxisElements;component/Icons/Rotational_Block.png");
             // The block form starts at 0 with a 0.04 outer and 0.01 inner dimension; both are in
             // the same units as the other elements' diameters.
             _inputInertia = new Inertia(InertiaForms.Block, 0);

@@ -29,7 +29,7 @@ namespace Calmerix.AxisElements
         {
             this.Title = "Splitter";
             this._name = Title + Number++.ToString();
-            this.ImageUri = new Uri("pack://application:,,,/Omron.Mst.AxisElements;component/Icons/Splitter.png", UriKind.RelativeOrAbsolute);
+            this.ImageUri = new Uri("pack://application:,,,/Calmerix.AxisElements;component/Icons/Splitter.png", UriKind.RelativeOrAbsolute);
             this.Category = "Others";
 
             this.InputMovementType = MovementType.Indiferent;

@@ -41,7 +41,7 @@ namespace Calmerix.AxisElements
             Title = "Suspension";
             _name = Title + Number++;
 
-            ImageUri = new Uri("pack://application:,,,/Omron.Mst.AxisElements;component/Icons/Suspension.png",
+            ImageUri = new Uri("pack://application:,,,/Calmerix.AxisElements;component/Icons/Suspension.png",
                                UriKind.RelativeOrAbsolute);
 
 

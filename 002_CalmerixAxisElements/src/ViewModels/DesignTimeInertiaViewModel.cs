@@ -20,12 +20,12 @@ namespace Calmerix.AxisElements.ViewModels
             InertiaFormsData data_item;
             // Pack URIs resolve the icons from the assembly resources, so the images load in the
             // designer without files on disk.
-            data_item = new InertiaFormsData(new System.Uri("pack://application:,,,/Omron.Mst.AxisElements;component/Icons/Cylinder2.bmp", System.UriKind.Absolute), "Cylinder", InertiaForms.Cylinder);
+            data_item = new InertiaFormsData(new System.Uri("pack://application:,,,/Calmerix.AxisElements;component/Icons/Cylinder2.bmp", System.UriKind.Absolute), "Cylinder", InertiaForms.Cylinder);
             // Marking the cylinder selected gives the preview an active shape, so the cylinder
             // field labels below match what is shown.
             data_item.IsSelected = true;
             this.ToolBoxElements.Add(data_item);
-            this.ToolBoxElements.Add(new InertiaFormsData(new System.Uri("pack://application:,,,/Omron.Mst.AxisElements;component/Icons/Cuboid2.bmp", System.UriKind.Absolute), "Cuboid", InertiaForms.Block));
+            this.ToolBoxElements.Add(new InertiaFormsData(new System.Uri("pack://application:,,,/Calmerix.AxisElements;component/Icons/Cuboid2.bmp", System.UriKind.Absolute), "Cuboid", InertiaForms.Block));
 
             // Labels append the unit symbol from the converter, so the preview reflects the
             // current unit system rather than fixed text.

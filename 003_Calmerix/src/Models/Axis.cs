@@ -63,7 +63,7 @@ namespace Calmerix.Models
             _status = AxisStatus.Axis_Empty;
             _mass = 0.0;
             Items = new ObservableCollection<DiagramDesignerElementsBase>();
-            ImageUri = new Uri("pack://application:,,,/Omron.Mst.AxisElements;component/Icons/ServoSystem.bmp", UriKind.RelativeOrAbsolute);
+            ImageUri = new Uri("pack://application:,,,/Calmerix.AxisElements;component/Icons/ServoSystem.bmp", UriKind.RelativeOrAbsolute);
 
             itemHeight = 110;
             itemWidth = 110;

@@ -228,8 +228,8 @@ namespace Calmerix.ViewModels
                         }
                     }
 
-                    if (itemToSave.ImageUri == null) itemToSave.ImageUri = new Uri(@"pack://application:,,,/Omron.Mst.AxisElements;component/Icons/Robot.bmp", UriKind.RelativeOrAbsolute);
-                    if (itemToSave.ImageUri.IsFile && !File.Exists(Uri.UnescapeDataString(itemToSave.ImageUri.AbsolutePath))) itemToSave.ImageUri = new Uri(@"pack://application:,,,/Omron.Mst.AxisElements;component/Icons/Robot.bmp", UriKind.RelativeOrAbsolute);
+                    if (itemToSave.ImageUri == null) itemToSave.ImageUri = new Uri(@"pack://application:,,,/Calmerix.AxisElements;component/Icons/Robot.bmp", UriKind.RelativeOrAbsolute);
+                    if (itemToSave.ImageUri.IsFile && !File.Exists(Uri.UnescapeDataString(itemToSave.ImageUri.AbsolutePath))) itemToSave.ImageUri = new Uri(@"pack://application:,,,/Calmerix.AxisElements;component/Icons/Robot.bmp", UriKind.RelativeOrAbsolute);
 
                     try
                     {

@@ -36,6 +36,33 @@ namespace Calmerix.Views
         }
 
 
+        /// <summary>
+        /// Dragging a toolbox item carries it to a diagram, where it is added.
+        /// </summary>
+        private void ToolBoxItem_MouseMove(object sender, System.Windows.Input.MouseEventArgs e)
+        {
+            var element = sender as FrameworkElement;
+            if (e.LeftButton == System.Windows.Input.MouseButtonState.Pressed && element?.DataContext is DiagramDesigner.Helpers.ToolBoxData data)
+                DragDrop.DoDragDrop(element, data, DragDropEffects.Copy);
+        }
+
+        private void ProjectTree_SelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
+        {
+            (DataContext as MainWindowViewModel)?.SelectedItemChangedCommand.Execute(e.NewValue);
+        }
+
+        private void ProjectTree_MouseDoubleClick(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        {
+            object item = (sender as TreeView)?.SelectedItem;
+            if (item != null)
+                (DataContext as MainWindowViewModel)?.OpenTabViewCommand.Execute(item);
+        }
+
+        private void PropertyGrid_PropertyValueChanged(object sender, System.EventArgs e)
+        {
+            (DataContext as MainWindowViewModel)?.PropertyValueChangedCommand.Execute(null);
+        }
+
         public void setVisibilityOfAnchorableToolBoxAxis(bool value)
         {
             AnchorableAxisToolBox.IsVisible = value;
