@@ -105,6 +105,24 @@ namespace Calmerix.Tests
         }
 
         [Fact]
+        public void LiteElementGivesWayToItsFullElementInTheChain()
+        {
+            var motor = new RotaryMotor();
+            var screw = new Ballscrew();
+            var lite = new LiteLinearMass();
+            lite.createDecoratorForLitePropertyGrid(new LinearMass { Mass = 5 });
+            Assert.True(motor.SetNextElement(screw));
+            Assert.True(screw.SetNextElement(lite));
+            double lead = screw.ScrewPitch / (2 * Math.PI);
+            Assert.Equal(screw.ScrewInertia.TotalInertia + (1 + 5) * lead * lead, motor.AxisReducedInertia, 12);
+
+            var full = (LinearMass)lite.ReplaceByFullElement();
+            Assert.Same(full, screw.NextElement);
+            full.Mass = 10;
+            Assert.Equal(screw.ScrewInertia.TotalInertia + (1 + 10) * lead * lead, motor.AxisReducedInertia, 12);
+        }
+
+        [Fact]
         public void CamLiftsOverItsRiseAngleAndRestsAfterIt()
         {
             var motor = new RotaryMotor();

@@ -10,6 +10,11 @@ namespace Calmerix.DataBase
     /// </summary>
     public static class Catalogue
     {
+        /// <summary>
+        /// The controller models, which the controllers of the model read.
+        /// </summary>
+        public static databaseControllerModel[] ControllerModels { get; set; }
+
         public static string Folder
         {
             get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DataBase"); }

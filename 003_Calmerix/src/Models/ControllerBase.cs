@@ -24,9 +24,9 @@ namespace Calmerix.Models
         public Controller()
         {
             _name = "Controller";
-            _model = new ModelController();
+            _model = ModelController.FromCatalogue(null);
             _supply = SupplyType.AC_100to240V;
-            _numberOfAxes = 16;
+            _numberOfAxes = DataBase.Catalogue.ControllerModels?.FirstOrDefault()?.NumberOfAxes ?? 16;
             _imageUri = new Uri("pack://application:,,,/Calmerix.AxisElements;component/Icons/Placeholder.png", UriKind.RelativeOrAbsolute);
             itemHeight = 110;
             itemWidth = 110;
@@ -73,7 +73,7 @@ namespace Calmerix.Models
                 if (_model != value)
                 {
                     _model = value;
-                    var catalogued = ViewModels.MainWindowViewModel.ControllerModels?.FirstOrDefault(x => x.Model == value?.Model);
+                    var catalogued = DataBase.Catalogue.ControllerModels?.FirstOrDefault(x => x.Model == value?.Model);
                     if (catalogued != null)
                         NumberOfAxes = catalogued.NumberOfAxes;
                     RaisePropertyChanged(() => Model);

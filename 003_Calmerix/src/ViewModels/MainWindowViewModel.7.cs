@@ -89,7 +89,7 @@ namespace Calmerix.ViewModels
             RatedRotations = Catalogue.Read<databaseRatedRotations>("RatedRotations.xml").RatedRotation;
             RatedVoltages = Catalogue.Read<databaseRatedVoltages>("RatedVoltages.xml").RatedVoltage;
             dataBaseThirdparty = Catalogue.Read<databaseThirdParties>("ThirdParties.xml");
-            ControllerModels = Catalogue.Read<databaseControllerModels>("ControllerModels.xml").ControllerModel;
+            ControllerModels = Catalogue.ControllerModels = Catalogue.Read<databaseControllerModels>("ControllerModels.xml").ControllerModel;
             RobotModels = Catalogue.Read<databaseRobotModels>("RobotModels.xml").RobotModel;
             PowerSupplyModels = Catalogue.Read<databasePowerSupplyModels>("PowerSupplyModels.xml").PowerSupplyModel;
             MotorModelsAll = new List<databaseMotorCommon>(Catalogue.Read<databaseMotorModels>("MotorModels.xml").MotorModel);

@@ -1,0 +1,177 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using Calmerix.AxisElements;
+using Calmerix.DataBase;
+using Calmerix.Domain;
+using Calmerix.Helpers;
+using Calmerix.Models;
+using Xunit;
+
+namespace Calmerix.Tests
+{
+    public class CatalogueTests
+    {
+        [Fact]
+        public void ShippedTablesLoadAndTheirLinksPointAtRows()
+        {
+            databaseMotorModel[] motors = Catalogue.Read<databaseMotorModels>("MotorModels.xml").MotorModel;
+            databaseThirdParty[] thirdParties = Catalogue.Read<databaseThirdParties>("ThirdParties.xml").ThirdParty;
+            databaseDriveModel[] drives = Catalogue.Read<databaseDriveModels>("DriveModels.xml").DriveModel;
+            databaseLinkTable[] links = Catalogue.Read<databaseLinkTables>("LinkTables.xml").LinkTable;
+            Assert.NotEmpty(Catalogue.Read<databaseNames>("Names.xml").Name);
+            Assert.Contains(Catalogue.Read<databaseControllerModels>("ControllerModels.xml").ControllerModel, c => c.Name.StartsWith("NJ"));
+            Assert.Equal(new ushort[] { 1, 2, 3 }, Catalogue.Read<databaseRatedVoltages>("RatedVoltages.xml").RatedVoltage.Select(v => v.RatedVoltageID));
+
+            // The accessories and families hold WPF values, so their ids are read from the XML.
+            var accessoryIds = XDocument.Load(Path.Combine(Catalogue.Folder, "Accessories.xml")).Descendants("AccessoryID").Select(x => (ushort)(int)x).ToList();
+            var familyIds = XDocument.Load(Path.Combine(Catalogue.Folder, "MotorFamilies.xml")).Descendants("MotorFamilyID").Select(x => (int)x).ToList();
+            Assert.Subset(familyIds.ToHashSet(), new[] { 2, 7, 9, 10, 11 }.ToHashSet());
+
+            var motorIds = motors.Select(m => m.MotorModelID).Concat(thirdParties.Select(m => m.MotorModelID)).ToList();
+            Assert.All(links, l =>
+            {
+                Assert.Contains(l.MotorModelID, motorIds);
+                Assert.Contains(drives, d => d.DriveModelID == l.DriveModelID);
+                Assert.True(l.AccessoryID == 0 || accessoryIds.Contains(l.AccessoryID));
+            });
+            Assert.All(motors, m => Assert.Contains(links, l => l.MotorModelID == m.MotorModelID && l.AccessoryID == 0));
+            Assert.All(motors, m => Assert.Contains(m.MotorFamilyID, familyIds));
+        }
+
+        [Fact]
+        public void MissingTableIsAnError()
+        {
+            Assert.Throws<FileNotFoundException>(() => Catalogue.Read<databaseNames>("Missing.xml"));
+        }
+    }
+
+    public class JudgementTests : WithPackScheme
+    {
+        /// <summary>
+        /// The motor turning at a constant 100 rad/s for a second with the load torque given.
+        /// </summary>
+        private static RotaryMotor MotorCarrying(double torque)
+        {
+            var motor = new RotaryMotor();
+            var load = new RotationalBlock();
+            Assert.True(motor.SetNextElement(load));
+            var time = Enumerable.Range(0, 11).Select(i => i / 10.0).ToList();
+            load.InProfile = new ProfileType
+            {
+                Time = time,
+                Position = time.Select(t => 100 * t).ToList(),
+                Speed = time.Select(t => 100.0).ToList(),
+                Acceleration = time.Select(t => 0.0).ToList(),
+                Torque = time.Select(t => torque).ToList()
+            };
+            load.UpdateElement(DirectionType.Right_to_Left);
+            return motor;
+        }
+
+        [Fact]
+        public void MomentaryContinuousAndThermalLimitsFollowTheCycleTorque()
+        {
+            databaseMotorModel catalogued = Catalogue.Read<databaseMotorModels>("MotorModels.xml").MotorModel.First(m => m.ModelBase == "SM-A0400-30");
+            // Rated 1.27 N·m up to 3000 rpm, peak 4.46 N·m up to 4000 rpm; 100 rad/s is 955 rpm.
+            RotaryMotor light = MotorCarrying(1.0);
+            Assert.True(ModelHelper.IsMotorInsideMomentaryArea(catalogued, light));
+            Assert.True(ModelHelper.IsMotorInsideContinuosArea(catalogued, light));
+            Assert.False(ModelHelper.CalculateOverloadLevel(catalogued, light));
+
+            RotaryMotor heavy = MotorCarrying(2.0);
+            Assert.True(ModelHelper.IsMotorInsideMomentaryArea(catalogued, heavy));
+            Assert.False(ModelHelper.IsMotorInsideContinuosArea(catalogued, heavy));
+            Assert.True(ModelHelper.CalculateOverloadLevel(catalogued, heavy));
+
+            Assert.False(ModelHelper.IsMotorInsideMomentaryArea(catalogued, MotorCarrying(5.0)));
+        }
+    }
+
+    public class ProjectTests
+    {
+        [Fact]
+        public void ProjectFileKeepsItsMachinesAndController()
+        {
+            var project = new Project { Name = "Line 1", MyTypeOfProject = TypeOfProject.Full };
+            var machine = new Machine("Press") { Id = 3 };
+            machine.Controller.Model = new ModelController { Name = "NX controller", Model = "NX-4" };
+            project.Machines.Add(machine);
+            string path = Path.GetTempFileName();
+            try
+            {
+                ProjectFile.Write(project, path);
+                Project read = new ProjectFile().getProject(path);
+                Assert.Equal("Line 1", read.Name);
+                Assert.Equal("Press", read.Machines.Single().Name);
+                Assert.Equal("NX-4", read.Machines.Single().Controller.Model.Model);
+
+                ObjectSerializer<Project>.Save(project, path, SerializedFormat.Document);
+                Assert.Equal("Press", ObjectSerializer<Project>.Load(path, SerializedFormat.Document).Machines.Single().Name);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void NewItemsTakeTheLowestFreeIdAndAFreeName()
+        {
+            ListItemsIds.Clear();
+            ListItemsIds.Add(1);
+            ListItemsIds.Add(2);
+            ListItemsIds.Add(3);
+            ListItemsIds.Remove(2);
+            Assert.Equal(2, ListItemsIds.FindIdValue());
+
+            ListItemsNames.Clear();
+            Assert.False(ListItemsNames.Record("Axis001", null));
+            Assert.True(ListItemsNames.Record("Axis001", null));
+            Assert.False(ListItemsNames.Record("Axis002", "Axis001"));
+            Assert.False(ListItemsNames.Record("Axis001", null));
+
+            Assert.True(XMLValuesRules.IsName("Axis 1 (left)"));
+            Assert.False(XMLValuesRules.IsName("Axis<1>"));
+            Assert.False(XMLValuesRules.IsName(" "));
+        }
+    }
+
+    public class RobotResultTests : WithPackScheme
+    {
+        [Fact]
+        public void ResultFileIsReadInItsFieldOrderAndRoundTrips()
+        {
+            string path = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllText(path, "CPUTaskTime;NbrOfPoints;RobotCycleTime\n4;2;0.008\nX;Y;Z;Rz\n1;2;3;4\n5;6;7;8\n"
+                    + "M1;M2;M3;Srot\n10;20;30;40\n11;21;31;41\nPointNbr\n1\n2\nTcpVelocity\n0.5\n0.6\nEnd\n");
+                var robot = new Robotics();
+                robot.LoadResults(path);
+                Assert.Equal(2, robot.RobotDataCartesianSS.NbrOfPoints);
+                Assert.Equal(0.008, robot.Cycle_Time);
+                Assert.Equal(7, robot.RobotDataCartesianSS.ArrayDataCartesianSS[1].CartesianPosZ);
+                Assert.Equal(2, robot.RobotDataCartesianSS.ArrayDataCartesianSS[1].PointNbrLabel);
+                Assert.Equal(0.6, robot.RobotDataCartesianSS.ArrayDataCartesianSS[1].TcpVelocity);
+                Assert.Equal(40, robot.RobotDataInverseCinematicSS.ArrayDataSS[0].AngleRz);
+
+                string saved = Path.GetTempFileName();
+                robot.SaveResults(saved);
+                var copy = new Robotics();
+                copy.LoadResults(saved);
+                File.Delete(saved);
+                Assert.Equal(31, copy.RobotDataInverseCinematicSS.ArrayDataSS[1].RobotTheta3);
+                Assert.Equal(4, copy.RobotDataCartesianSS.ArrayDataCartesianSS[0].CartesianPosRz);
+
+                File.WriteAllText(path, "CPUTaskTime;NbrOfPoints;RobotCycleTime\n4;2;0.008\nX;Y;Z;Rz\n1;2;3;4\n");
+                Assert.Throws<InvalidDataException>(() => new Robotics().LoadResults(path));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+    }
+}
