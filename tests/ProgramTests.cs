@@ -89,7 +89,7 @@ namespace Calmerix.Tests
         }
     }
 
-    public class ProjectTests
+    public class ProjectTests : WithPackScheme
     {
         [Fact]
         public void ProjectFileKeepsItsMachinesAndController()
