@@ -3,39 +3,52 @@ using System.Collections.Generic;
 namespace Calmerix.Helpers
 {
     /// <summary>
+    /// A set of ids in use, from which a new item takes the lowest free one.
+    /// </summary>
+    internal sealed class IdPool
+    {
+        private readonly List<int> _ids = new List<int>();
+
+        public void Add(int id)
+        {
+            if (!_ids.Contains(id))
+                _ids.Add(id);
+        }
+
+        public void Remove(int id)
+        {
+            _ids.Remove(id);
+        }
+
+        public void Clear()
+        {
+            _ids.Clear();
+        }
+
+        public int FindIdValue()
+        {
+            int id = 1;
+            while (_ids.Contains(id))
+                id++;
+            return id;
+        }
+    }
+
+    /// <summary>
     /// The ids of the axes and robots of the open project, so that a new item takes the lowest
     /// id that is free.
     /// </summary>
     public static class ListItemsIds
     {
-        private static readonly List<int> Ids = new List<int>();
+        private static readonly IdPool Ids = new IdPool();
 
-        public static void Add(int id)
-        {
-            if (!Ids.Contains(id))
-                Ids.Add(id);
-        }
+        public static void Add(int id) { Ids.Add(id); }
 
-        public static void Remove(int id)
-        {
-            Ids.Remove(id);
-        }
+        public static void Remove(int id) { Ids.Remove(id); }
 
-        public static void Clear()
-        {
-            Ids.Clear();
-        }
+        public static void Clear() { Ids.Clear(); }
 
-        /// <summary>
-        /// The lowest id from 1 up that no item holds.
-        /// </summary>
-        public static int FindIdValue()
-        {
-            int id = 1;
-            while (Ids.Contains(id))
-                id++;
-            return id;
-        }
+        public static int FindIdValue() { return Ids.FindIdValue(); }
     }
 
     /// <summary>
@@ -43,31 +56,15 @@ namespace Calmerix.Helpers
     /// </summary>
     public static class ListPowerSuppliesIds
     {
-        private static readonly List<int> Ids = new List<int>();
+        private static readonly IdPool Ids = new IdPool();
 
-        public static void Add(int id)
-        {
-            if (!Ids.Contains(id))
-                Ids.Add(id);
-        }
+        public static void Add(int id) { Ids.Add(id); }
 
-        public static void Remove(int id)
-        {
-            Ids.Remove(id);
-        }
+        public static void Remove(int id) { Ids.Remove(id); }
 
-        public static void Clear()
-        {
-            Ids.Clear();
-        }
+        public static void Clear() { Ids.Clear(); }
 
-        public static int FindIdValue()
-        {
-            int id = 1;
-            while (Ids.Contains(id))
-                id++;
-            return id;
-        }
+        public static int FindIdValue() { return Ids.FindIdValue(); }
     }
 
     /// <summary>
