@@ -211,10 +211,15 @@ namespace Calmerix.AxisElements
             }
         }
 
+        /// <summary>
+        /// An update of unknown direction is handed to the chain, which updates the motor again
+        /// in its direction; the new load is announced once, from that directed update.
+        /// </summary>
         public override void UpdateElement(DirectionType directionOfTheUpdate = DirectionType.Unknown)
         {
             base.UpdateElement(directionOfTheUpdate);
-            RaisePropertyChanged(() => AxisReducedInertia);
+            if (directionOfTheUpdate != DirectionType.Unknown)
+                RaisePropertyChanged(() => AxisReducedInertia);
         }
     }
 

@@ -33,10 +33,11 @@ namespace Calmerix.ViewModels
         private const double LinearMotorMaxTemperature = 110;
 
         /// <summary>
-        /// Set while the judgement tries each catalogue motor on the chain, so that the motor's
-        /// updates do not refresh the document in between.
+        /// Set while the document itself updates the motor element (trying each catalogue motor on
+        /// the chain, or handing it the profile), so that the motor's updates do not refresh the
+        /// document in between; the caller refreshes once afterwards.
         /// </summary>
-        private bool _judging;
+        private bool _updatingMotor;
 
         #region Tabs and handlers
 
@@ -90,7 +91,7 @@ namespace Calmerix.ViewModels
         /// </summary>
         private void MotorChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (_judging || IsSelectedMotorChanged || _contructorFlag || e.PropertyName != "AxisReducedInertia")
+            if (_updatingMotor || IsSelectedMotorChanged || _contructorFlag || e.PropertyName != "AxisReducedInertia")
                 return;
             UpdateAssociatedMotorParams(AssociatedMotor);
             UpdateMnGraphWindow();
@@ -174,7 +175,6 @@ namespace Calmerix.ViewModels
                 Show(catalogue && SelectedAxisDrive != null),
                 Show(motor)
             });
-            _visibilityTabsResults = new ObservableCollection<Visibility>(new[] { Show(motor), Show(SelectedAxisDrive != null) });
             VisibilityDriveSelection = Show(PreSelectedItemMotor != null);
             VisibilityLinearParam = Show(ModelHelper.IsLinear(AssociatedMotor));
             VisibilityTabTemperature = Show(ModelHelper.IsLinear(AssociatedMotor) && PreSelectedItemMotor != null);
@@ -238,9 +238,9 @@ namespace Calmerix.ViewModels
         /// </summary>
         private void UpdateJudgementMotorList()
         {
-            if (AssociatedMotor == null || _judging)
+            if (AssociatedMotor == null || _updatingMotor)
                 return;
-            _judging = true;
+            _updatingMotor = true;
             double rotorInertia = AssociatedMotor.RotorInertia;
             try
             {
@@ -276,7 +276,7 @@ namespace Calmerix.ViewModels
             finally
             {
                 AssociatedMotor.RotorInertia = rotorInertia;
-                _judging = false;
+                _updatingMotor = false;
             }
         }
 
@@ -556,10 +556,18 @@ namespace Calmerix.ViewModels
             if (motor == null)
                 return;
             Profile profile = Items.OfType<Profile>().FirstOrDefault();
-            if (profile != null)
-                motor.Brake = profile.Brake.ToList();
-            else
-                motor.UpdateElement();
+            _updatingMotor = true;
+            try
+            {
+                if (profile != null)
+                    motor.Brake = profile.Brake.ToList();
+                else
+                    motor.UpdateElement();
+            }
+            finally
+            {
+                _updatingMotor = false;
+            }
         }
 
         /// <summary>
@@ -580,6 +588,7 @@ namespace Calmerix.ViewModels
             _axis_Stiffness_Max_Ratio = load != null && load.MaxStabilityRatio > 0 ? load.MaxStabilityRatio : 1000;
 
             double speed = MaxAbs(motor.OutProfile.Speed);
+            double maxTorque = MaxAbs(motor.OutProfile.Torque);
             double loadInertia = motor.AxisReducedInertia;
             double totalInertia = loadInertia + motor.RotorInertia;
 
@@ -593,7 +602,7 @@ namespace Calmerix.ViewModels
 
             CalcMaxSpeed_Out = UnitsConverter.ConvertUnits(speed, SpeedUnits());
             CalcMaxTorque_In = UnitsConverter.ConvertUnits(MaxAbs(motor.InProfile.Torque), TorqueUnits());
-            CalcMaxTorque_Out = UnitsConverter.ConvertUnits(MaxAbs(motor.OutProfile.Torque), TorqueUnits());
+            CalcMaxTorque_Out = UnitsConverter.ConvertUnits(maxTorque, TorqueUnits());
             CalcRmsTorque_In = UnitsConverter.ConvertUnits(GlobalCalc.RMS_Calcul(motor.InProfile.Torque, motor.InProfile.Time), TorqueUnits());
             CalcRmsTorque_Out = UnitsConverter.ConvertUnits(motor.OutProfile.RmsTorque, TorqueUnits());
             CalcInertia_In = UnitsConverter.ConvertUnits(loadInertia, InertiaUnits());
@@ -610,7 +619,7 @@ namespace Calmerix.ViewModels
                 CalcMotorRmsTorque = UnitsConverter.ConvertUnits(chosen.RatedTorque, TorqueUnits());
                 CalcMotorInertia = linear ? 0 : chosen.RatioInertiaProxy;
                 CalcSpeed_Ratio = Ratio(speed, chosen.MaxSpeed * rpm);
-                CalcMaxTorque_Ratio = Ratio(MaxAbs(motor.OutProfile.Torque), chosen.MaxTorque);
+                CalcMaxTorque_Ratio = Ratio(maxTorque, chosen.MaxTorque);
                 CalcRmsTorque_Ratio = Ratio(motor.OutProfile.RmsTorque, chosen.RatedTorque);
                 CalcInertia_Ratio = linear || chosen.RotorInertia == 0 ? "" : InertiaCriterion(chosen).ToString("0.0");
                 if (linear)
