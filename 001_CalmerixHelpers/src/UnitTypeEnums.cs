@@ -25,5 +25,5 @@ namespace Calmerix.Helpers
 
 	public enum TorqueTypes { Nm, Ncm, lbin }
 
-	public enum RegionTypes { Global, Europe, America, AsiaPacific, China, Japan, Korea, Taiwan, Metric }
+	public enum RegionTypes { Global, Europe, America, AsiaPacific, China, Japan, Korea, Taiwan }
 }

@@ -260,7 +260,7 @@ namespace Calmerix.Main
                                     // The image folder name is the file name minus ".axis.xml",
                                     // e.g. "Conveyor.axis.xml" gives "Conveyor".
                                     string CopyImageFolder = Path.GetFileName(item).Replace(".axis.xml", "");
-                                    ImageHelper.LoadUriImageAxis(axisnew, CopyImageFolder, Helpers.PredefinedAxis.PredefinedAxesPath);
+                                    ImageHelper.LoadUriImageAxis(axisnew, CopyImageFolder, Path.GetDirectoryName(item));
                                     ImageHelper.CheckUriImageAxis(axisnew);
                                     machineToolBoxViewModel.ToolBoxItems["MyAxes"].ToolBoxElements.Add(
                                     new DiagramDesigner.Helpers.ToolBoxData(

@@ -54,8 +54,11 @@ namespace Calmerix.ViewModels
                     ActiveDocument = doc;
 
                     // The conversion to simplified elements runs only when the tab is created
-                    // here, so reopening an existing tab never converts the chain twice.
-                    if (doc.vm.Projects.First().MyTypeOfProject == TypeOfProject.Lite && axis.IsFisrtTimeLite)
+                    // here, so reopening an existing tab never converts the chain twice. An axis
+                    // without a motor has nothing to convert, and one that holds the simplified
+                    // plotter was converted before it was saved.
+                    if (doc.vm.Projects.First().MyTypeOfProject == TypeOfProject.Lite && axis.IsFisrtTimeLite
+                        && doc.AssociatedMotor != null && !doc.Items.Any(x => x is LitePlotter))
                         if (isNewAxisView)
                         {
                             // The motor is the head of a singly linked chain, and NextElement is
@@ -218,7 +221,8 @@ namespace Calmerix.ViewModels
                     lastTypeProjectOpened = Projects.First().MyTypeOfProject;
                     if (lastTypeProjectOpened == TypeOfProject.Lite)
                     {
-                        (param as Machine).Controller = new LiteController((param as Machine).Controller); //Creates  with existing WL
+                        if (!((param as Machine).Controller is LiteController))
+                            (param as Machine).Controller = new LiteController((param as Machine).Controller); //Creates  with existing WL
                         setVisibilityOfAxisToolBox(false);
                         ToolBoxMachine = this.tbLite;
                         // Windows[0] is taken to be the main window.
@@ -270,9 +274,9 @@ namespace Calmerix.ViewModels
                 }
                 else if (param.GetType() == typeof(PowerSupply))
                 {
-                    // Power supply tabs open only in metric region mode. Otherwise the call does
-                    // nothing.
-                    if (UnitsConverter._regionType == RegionTypes.Metric)
+                    // Power supply tabs open only in Europe, the region whose toolbox offers
+                    // power supplies. Otherwise the call does nothing.
+                    if (UnitsConverter._regionType == RegionTypes.Europe)
                     {
                         PowerSupply powerSupply = param as PowerSupply;
 

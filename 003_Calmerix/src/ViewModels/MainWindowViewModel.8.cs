@@ -139,10 +139,17 @@ namespace Calmerix.ViewModels
                 if (answer == DialogResult.Cancel)
                     return false;
                 if (answer == DialogResult.Yes)
+                {
                     Save_Project();
+                    // A save that was cancelled or failed leaves the project open.
+                    if (copy == null || !ModelHelper.CompareObjects(copy, Projects[0]))
+                        return false;
+                }
             }
             if (exiting)
                 return true;
+            foreach (RobotDocumentViews robotDocument in OpenDocuments.OfType<RobotDocumentViews>().ToList())
+                robotDocument.CloseCommand.Execute(null);
             OpenDocuments.Clear();
             ActiveDocument = null;
             LastObjectSelected = null;
@@ -195,10 +202,11 @@ namespace Calmerix.ViewModels
             setVisibilityOfAxisToolBox(full);
             RaisePropertyChanged(() => ToolBoxMachine);
             RaisePropertyChanged(() => TextNewProject);
-            copy = fileName == null ? null : ModelHelper.DeepClone(project);
             WindowTitle = project.Name + (fileName == null ? "" : " - " + Path.GetFileName(fileName));
             if (project.Machines.Count > 0)
                 OpenTabView(project.Machines[0]);
+            // Opening the machine's tab adjusts the project, so the baseline is taken after it.
+            copy = fileName == null ? null : ModelHelper.DeepClone(project);
         }
 
         #endregion

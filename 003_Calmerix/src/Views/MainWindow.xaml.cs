@@ -27,12 +27,14 @@ namespace Calmerix.Views
         }
 
         /// <summary>
-        /// Closing is always cancelled, so this window can never be closed by the user.
+        /// Closing the window runs File > Exit, which asks to save and ends the program; the
+        /// close itself is cancelled, so a cancelled exit leaves the window open.
         /// </summary>
         private void MyWindow_Closing(object sender, CancelEventArgs e)
         {
             //cancela a operacao de fecho
             e.Cancel = true;
+            (DataContext as MainWindowViewModel)?.Menu_Exit_Project.Execute(null);
         }
 
 
@@ -66,9 +68,9 @@ namespace Calmerix.Views
         public void setVisibilityOfAnchorableToolBoxAxis(bool value)
         {
             AnchorableAxisToolBox.IsVisible = value;
-            // Hiding the axis toolbox re-docks the machine toolbox in a new horizontal group 140
-            // units wide; showing it adds nothing back.
-            if (!value)
+            // Hiding the axis toolbox re-docks the machine toolbox, once, in a new horizontal group
+            // 140 units wide; showing it adds nothing back.
+            if (!value && !(AnchorableControlMachineToolBox.Parent is LayoutAnchorablePane))
             {
                 LayoutAnchorablePaneGroup lap = new LayoutAnchorablePaneGroup();
                 lap.Orientation = System.Windows.Controls.Orientation.Horizontal;
