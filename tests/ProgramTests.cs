@@ -41,6 +41,18 @@ namespace Calmerix.Tests
         }
 
         [Fact]
+        public void BrakedMotorIsOrderedAndFoundUnderItsBrakeCode()
+        {
+            Catalogue.Brakes = Catalogue.Read<databaseBrakes>("Brakes.xml").Brake;
+            databaseMotorModel[] motors = Catalogue.Read<databaseMotorModels>("MotorModels.xml").MotorModel;
+            databaseMotorModel plain = motors.Single(m => m.MotorModelID == 1), braked = motors.Single(m => m.MotorModelID == 2);
+            braked.MotorEncoderSelected = Catalogue.Read<databaseMotorEncoders>("MotorEncoders.xml").MotorEncoder.Single(e => e.EncoderCode == "T");
+            Assert.Equal(plain.ModelBase, braked.ModelBase);
+            Assert.NotEqual(plain.ModelShort, braked.ModelShort);
+            Assert.Equal("SM-A0100-30T-B", braked.ModelLong);
+        }
+
+        [Fact]
         public void MissingTableIsAnError()
         {
             Assert.Throws<FileNotFoundException>(() => Catalogue.Read<databaseNames>("Missing.xml"));

@@ -15,6 +15,11 @@ namespace Calmerix.DataBase
         /// </summary>
         public static databaseControllerModel[] ControllerModels { get; set; }
 
+        /// <summary>
+        /// The brakes, whose codes the catalogue motors' model codes take.
+        /// </summary>
+        public static databaseBrake[] Brakes { get; set; }
+
         public static string Folder
         {
             get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DataBase"); }

@@ -22,8 +22,8 @@ namespace Calmerix.DataBase
 
     /// <summary>
     /// A motor of the catalogue. Its full code (ModelLong) is the base model with the codes of
-    /// the encoder, shaft, oil seal and connector selected for it; ModelShort identifies the
-    /// motor without the options.
+    /// the encoder, its brake, and the shaft, oil seal and connector selected for it; ModelShort
+    /// identifies the motor, brake included, without the options.
     /// </summary>
     [Serializable()]
     [XmlType(AnonymousType = true)]
@@ -49,7 +49,7 @@ namespace Calmerix.DataBase
         [XmlIgnore]
         public override string ModelShort
         {
-            get { return ModelBase; }
+            get { return ModelBase + Code(Catalogue.Brakes?.FirstOrDefault(b => b.BrakeID == BrakeID)?.BrakeCode); }
         }
 
         [XmlIgnore]
@@ -57,8 +57,8 @@ namespace Calmerix.DataBase
         {
             get
             {
-                return ModelBase + Code(_encoder?.EncoderCode) + Code(_shaft?.ShaftCode)
-                    + Code(_oilSeal?.OilSealCode) + Code(_connector?.ConnectorCode);
+                return ModelBase + Code(_encoder?.EncoderCode) + Code(Catalogue.Brakes?.FirstOrDefault(b => b.BrakeID == BrakeID)?.BrakeCode)
+                    + Code(_shaft?.ShaftCode) + Code(_oilSeal?.OilSealCode) + Code(_connector?.ConnectorCode);
             }
         }
 

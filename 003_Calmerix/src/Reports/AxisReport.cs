@@ -65,7 +65,7 @@ namespace Calmerix.Reports
             {
                 // Rotary motors are listed by their long model name, other motor types by their
                 // base model.
-                _accessoriesReport.Add(new AccessoryReport(Strings.Rep_Motor, _axis.SelectedMotor.MotorType == MotorOrigenType.OmronDatabase ? _axis.SelectedMotor.ModelLong : _axis.SelectedMotor.ModelBase, axisCounter));
+                _accessoriesReport.Add(new AccessoryReport(Strings.Rep_Motor, _axis.SelectedMotor.MovementType == MotorMovement.Rotary.ToString() ? _axis.SelectedMotor.ModelLong : _axis.SelectedMotor.ModelBase, axisCounter));
 
             }
             else
@@ -115,7 +115,7 @@ namespace Calmerix.Reports
 
             // Axis accessories appear only for rotary motors, and only the ones ticked by the
             // user.
-            if (_axis.SelectedMotor != null && _axis.SelectedMotor.MotorType == MotorOrigenType.OmronDatabase)
+            if (_axis.SelectedMotor != null && _axis.SelectedMotor.MovementType == MotorMovement.Rotary.ToString())
             {
 
                 foreach (databaseAccessory accessory in this._axis.AxisAccessories)

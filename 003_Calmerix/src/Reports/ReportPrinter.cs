@@ -28,6 +28,7 @@ namespace Calmerix.Reports
                 foreach (AxisReport axis in machine.AxesReport)
                 {
                     Line(axis.AxisLabel + " " + axis.Name, true);
+                    Image(axis.AxisImagePath);
                     foreach (AccessoryReport part in axis.AccessoriesReport)
                         Line("  " + part.AccessoryName + ": " + part.Model + " x " + part.Quantity, false);
                     foreach (ItemReport item in axis.ItemReports)
@@ -40,10 +41,13 @@ namespace Calmerix.Reports
                     if (sizing != null)
                     {
                         Line("  " + sizing.ResultTittle + ": " + sizing.CalcResultCaption1 + " / " + sizing.CalcResultCaption2 + " / " + sizing.CalcResultCaption3 + " / " + sizing.CalcResultCaption4, true);
-                        Line("    " + sizing.CalcMaxTorqueIn + " / " + sizing.CalcMaxTorqueOut + " / " + sizing.CalcMotorMaxTorque + " / " + sizing.CalcMaxTorqueRatio, false);
-                        Line("    " + sizing.CalcRmsTorqueIn + " / " + sizing.CalcRmsTorqueOut + " / " + sizing.CalcMotorRmsTorque + " / " + sizing.CalcRmsTorqueRatio, false);
-                        Line("    " + sizing.CalcMaxSpeedOut + " / " + sizing.CalcMotorMaxSpeed + " / " + sizing.CalcSpeedRatio, false);
-                        Line("    " + sizing.CalcInertiaIn + " / " + sizing.CalcInertiaOut + " / " + sizing.CalcMotorInertia + " / " + sizing.CalcInertiaRatio, false);
+                        Line("    " + sizing.CalcSpeedLabel + ": " + sizing.CalcMaxSpeedOut + " / " + sizing.CalcMotorMaxSpeed + " / " + sizing.CalcSpeedRatio, false);
+                        Line("    " + sizing.CalcMaxTorqueLabel + ": " + sizing.CalcMaxTorqueIn + " / " + sizing.CalcMaxTorqueOut + " / " + sizing.CalcMotorMaxTorque + " / " + sizing.CalcMaxTorqueRatio, false);
+                        Line("    " + sizing.CalcRmsTorqueLabel + ": " + sizing.CalcRmsTorqueIn + " / " + sizing.CalcRmsTorqueOut + " / " + sizing.CalcMotorRmsTorque + " / " + sizing.CalcRmsTorqueRatio, false);
+                        Line("    " + sizing.CalcInertiaLabel + ": " + sizing.CalcInertiaIn + " / " + sizing.CalcInertiaOut + " / " + sizing.CalcMotorInertia + " / " + sizing.CalcInertiaRatio, false);
+                        Line("    " + sizing.CalcEnergyLabel + ": " + sizing.CalcEnergyIn + " / " + sizing.CalcEnergyOut + " / " + sizing.CalcEnergyRatio, false);
+                        Line("    " + sizing.CalcPowerRegenerationLabel + ": " + sizing.CalcPowerRegenerationIn + " / " + sizing.CalcPowerRegenerationOut, false);
+                        Line("    " + sizing.RegenerationTittle + ": " + sizing.ExternalR, false);
                     }
                     foreach (GraphReport graph in axis.GraphReports)
                         Image(graph.Path);

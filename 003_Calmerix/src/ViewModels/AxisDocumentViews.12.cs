@@ -141,6 +141,7 @@ namespace Calmerix.ViewModels
             {
                 SelectedAxisDrive = null;
             }
+            UpdateAssociatedMotorParams(AssociatedMotor);
             AsociatedAxis.Validate_Axis();
         }
 
@@ -325,20 +326,21 @@ namespace Calmerix.ViewModels
         }
 
         /// <summary>
-        /// The options of a catalogue motor; its own encoder, oil seal, shaft and connector are
-        /// selected first.
+        /// The options of a catalogue motor: those chosen for it when the axis holds that motor,
+        /// else its own encoder, oil seal, shaft and connector.
         /// </summary>
         private void UpdateMotorOptions(databaseMotorCommon motor)
         {
             bool catalogue = motor != null && motor.MotorType == MotorOrigenType.OmronDatabase;
+            databaseMotorCommon chosen = catalogue && SelectedAxisMotor != null && SelectedAxisMotor.ModelShort == motor.ModelShort ? SelectedAxisMotor : null;
             EncoderTypes = catalogue ? VM.MotorEncoders.ToList() : null;
             OilSealTypes = catalogue ? VM.MotorOilSeals.ToList() : null;
             ShaftTypes = catalogue ? VM.MotorShafts.ToList() : null;
             ConnectorTypes = catalogue ? VM.MotorConnectors.ToList() : null;
-            _encoderSelected = catalogue ? EncoderTypes.FirstOrDefault(x => x.MotorEncoderID == motor.MotorEncoderID) ?? EncoderTypes.FirstOrDefault() : null;
-            _oilSealSelected = catalogue ? OilSealTypes.FirstOrDefault(x => x.MotorOilSealID == motor.MotorOilSealID) ?? OilSealTypes.FirstOrDefault() : null;
-            _shaftSelected = catalogue ? ShaftTypes.FirstOrDefault(x => x.MotorShaftID == motor.MotorShaftID) ?? ShaftTypes.FirstOrDefault() : null;
-            _connectorSelected = catalogue ? ConnectorTypes.FirstOrDefault(x => x.MotorConnectorID == motor.MotorConnectorID) ?? ConnectorTypes.FirstOrDefault() : null;
+            _encoderSelected = catalogue ? EncoderTypes.FirstOrDefault(x => x.MotorEncoderID == (chosen?.MotorEncoderSelected?.MotorEncoderID ?? motor.MotorEncoderID)) ?? EncoderTypes.FirstOrDefault() : null;
+            _oilSealSelected = catalogue ? OilSealTypes.FirstOrDefault(x => x.MotorOilSealID == (chosen?.MotorOilSealSelected?.MotorOilSealID ?? motor.MotorOilSealID)) ?? OilSealTypes.FirstOrDefault() : null;
+            _shaftSelected = catalogue ? ShaftTypes.FirstOrDefault(x => x.MotorShaftID == (chosen?.MotorShaftSelected?.MotorShaftID ?? motor.MotorShaftID)) ?? ShaftTypes.FirstOrDefault() : null;
+            _connectorSelected = catalogue ? ConnectorTypes.FirstOrDefault(x => x.MotorConnectorID == (chosen?.MotorConnectorSelected?.MotorConnectorID ?? motor.MotorConnectorID)) ?? ConnectorTypes.FirstOrDefault() : null;
             RaisePropertyChanged(() => EncoderTypes);
             RaisePropertyChanged(() => OilSealTypes);
             RaisePropertyChanged(() => ShaftTypes);

@@ -274,6 +274,8 @@ namespace Calmerix.ViewModels
                 // This runs after the motor, drive and accessories are restored, so visibility
                 // reflects the restored choices.
                 VM.UpdateFiltersVisibility(this);
+                // The list follows the filters as the region left them.
+                UpdateAvailableMotorModelsList();
 
                 // Changes after this point count as user edits.
                 _contructorFlag = false;

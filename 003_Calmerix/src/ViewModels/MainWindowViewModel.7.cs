@@ -77,7 +77,7 @@ namespace Calmerix.ViewModels
         private void LoadCatalogue()
         {
             Accessories = Catalogue.Read<databaseAccessories>("Accessories.xml").Accessory;
-            Brakes = Catalogue.Read<databaseBrakes>("Brakes.xml").Brake;
+            Brakes = Catalogue.Brakes = Catalogue.Read<databaseBrakes>("Brakes.xml").Brake;
             DriveModels = Catalogue.Read<databaseDriveModels>("DriveModels.xml").DriveModel;
             LinkTables = Catalogue.Read<databaseLinkTables>("LinkTables.xml").LinkTable;
             MotorConnectors = Catalogue.Read<databaseMotorConnectors>("MotorConnectors.xml").MotorConnector;

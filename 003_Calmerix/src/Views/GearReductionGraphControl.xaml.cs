@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Calmerix.ViewModels;
 using OxyPlot;
+using OxyPlot.Annotations;
 using OxyPlot.Axes;
 using OxyPlot.Series;
 
@@ -100,27 +101,35 @@ namespace Calmerix.Views
         }
 
         /// <summary>
-        /// Draws the curves again with the axes fitted to them.
+        /// Draws the curves again with the axes fitted to them, over the ratios that exceed the
+        /// motor's speed, torque or inertia limit (red) and the recommended range (green).
         /// </summary>
         public void resizePlotsAxis()
         {
             if (!(DataContext is AxisDocumentViews doc))
                 return;
             bool with = ShowWithMotor.IsChecked == true, without = ShowWithoutMotor.IsChecked == true;
-            SpeedPlot.Source = PlotModelToImageConverter.Render(Plot("Maximum speed",
+            SpeedPlot.Source = PlotModelToImageConverter.Render(Plot("Maximum speed", doc, new[] { doc.minX_Speed, doc.maxX_Speed },
                 with ? doc.Max_Speed_OGB_wMotor : null, without ? doc.Max_Speed_OGB_woMotor : null), 700, 250);
-            TorquePlot.Source = PlotModelToImageConverter.Render(Plot("Maximum torque",
+            TorquePlot.Source = PlotModelToImageConverter.Render(Plot("Maximum torque", doc, new[] { doc.minX_Torque0, doc.maxX_Torque0, doc.minX_Torque, doc.maxX_Torque },
                 with ? doc.Max_Torque_OGB_wMotor : null, without ? doc.Max_Torque_OGB_woMotor : null,
                 ShowEffectiveTorque.IsChecked == true && with ? doc.Effective_Torque_OGB_wMotor : null,
                 ShowEffectiveTorque.IsChecked == true && without ? doc.Effective_Torque_OGB_woMotor : null), 700, 250);
-            InertiaPlot.Source = PlotModelToImageConverter.Render(Plot("Inertia",
+            InertiaPlot.Source = PlotModelToImageConverter.Render(Plot("Inertia", doc, new[] { doc.minX_Inertia, doc.maxX_Inertia },
                 with ? doc.Inertia_OGB_wMotor : null, without ? doc.Inertia_OGB_woMotor : null,
                 ShowInertia.IsChecked == true ? doc.Inertia_OGB : null), 700, 250);
         }
 
-        private static PlotModel Plot(string title, params List<DataPoint>[] series)
+        /// <summary>
+        /// A plot of the series given, with a red band for each pair of limits (from, to) and the
+        /// green band of the recommended ratios; an empty band is not drawn.
+        /// </summary>
+        private static PlotModel Plot(string title, AxisDocumentViews doc, double[] limits, params List<DataPoint>[] series)
         {
             var plot = new PlotModel { Title = title };
+            for (int i = 0; i + 1 < limits.Length; i += 2)
+                Band(plot, limits[i], limits[i + 1], OxyColors.Red);
+            Band(plot, doc.minX_Green, doc.maxX_Green, OxyColors.Green);
             plot.Axes.Add(new LinearAxis { Position = AxisPosition.Bottom, Title = "Ratio" });
             plot.Axes.Add(new LinearAxis { Position = AxisPosition.Left });
             foreach (List<DataPoint> points in series)
@@ -132,6 +141,12 @@ namespace Calmerix.Views
                 plot.Series.Add(line);
             }
             return plot;
+        }
+
+        private static void Band(PlotModel plot, double from, double to, OxyColor color)
+        {
+            if (to > from)
+                plot.Annotations.Add(new RectangleAnnotation { MinimumX = from, MaximumX = to, Fill = OxyColor.FromAColor(50, color) });
         }
 
         private void Series_Click(object sender, RoutedEventArgs e)
