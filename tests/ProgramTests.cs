@@ -53,6 +53,25 @@ namespace Calmerix.Tests
         }
 
         [Fact]
+        public void ThirdPartyTableIsCopiedWrittenAndReadBack()
+        {
+            databaseThirdParties table = Catalogue.Read<databaseThirdParties>("ThirdParties.xml");
+            databaseThirdParties edited = ModelHelper.DeepClone(table);
+            edited.ThirdParty[0].Ke = 0.7;
+            try
+            {
+                Catalogue.Write("ThirdParties.xml", edited);
+                databaseThirdParties read = Catalogue.Read<databaseThirdParties>("ThirdParties.xml");
+                Assert.Equal(0.7, read.ThirdParty[0].Ke);
+                Assert.Equal(table.ThirdParty.Select(m => m.ModelBase), read.ThirdParty.Select(m => m.ModelBase));
+            }
+            finally
+            {
+                Catalogue.Write("ThirdParties.xml", table);
+            }
+        }
+
+        [Fact]
         public void MissingTableIsAnError()
         {
             Assert.Throws<FileNotFoundException>(() => Catalogue.Read<databaseNames>("Missing.xml"));

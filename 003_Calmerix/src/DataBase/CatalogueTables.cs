@@ -96,6 +96,7 @@ namespace Calmerix.DataBase
         }
     }
 
+    [Serializable()]
     [XmlType(AnonymousType = true)]
     [XmlRoot(Namespace = "", IsNullable = false)]
     public class databaseThirdParties

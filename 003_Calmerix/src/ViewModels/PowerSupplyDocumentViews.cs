@@ -142,11 +142,13 @@ namespace Calmerix.ViewModels
         }
 
         /// <summary>
-        /// Builds the list of the linked axes again from the machine's links.
+        /// Builds the list of the linked axes again from the machine's links; an axis listed before
+        /// keeps its shift, the time it shows and whether it is counted, a new one shows a cycle.
         /// </summary>
         public void UpdateDoc()
         {
-            foreach (LinkedProfileModel linked in SelectableProfilesLinked)
+            var before = SelectableProfilesLinked.ToList();
+            foreach (LinkedProfileModel linked in before)
                 linked.PropertyChanged -= OnLinkedChanged;
             SelectableProfilesLinked.Clear();
             if (AsociatedMachine != null)
@@ -157,7 +159,14 @@ namespace Calmerix.ViewModels
                     if (axis == null)
                         continue;
                     var linked = new LinkedProfileModel(axis, link.IdLink);
-                    if (linked.TimeList != null && linked.TimeList.Count > 0)
+                    LinkedProfileModel previous = before.FirstOrDefault(x => x.LinkID == link.IdLink);
+                    if (previous != null)
+                    {
+                        linked.TimeShift = previous.TimeShift;
+                        linked.TimeToShow = previous.TimeToShow;
+                        linked.IsVisible = previous.IsVisible;
+                    }
+                    else if (linked.TimeList != null && linked.TimeList.Count > 0)
                         linked.TimeToShow = linked.TimeList[linked.TimeList.Count - 1];
                     linked.PropertyChanged += OnLinkedChanged;
                     SelectableProfilesLinked.Add(linked);
@@ -173,6 +182,7 @@ namespace Calmerix.ViewModels
 
         private void Refresh()
         {
+            RaisePropertyChanged(() => TimeWindow);
             RaisePropertyChanged(() => PowerPlot);
             RaisePropertyChanged(() => PeakPower);
             RaisePropertyChanged(() => AveragePower);
