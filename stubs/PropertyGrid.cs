@@ -5,6 +5,7 @@
 // property's EditorAttribute names, a check box, a list of the enum's values, or a text box that
 // converts through the property's type converter.
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
 using System.Windows;
@@ -37,8 +38,19 @@ namespace Xceed.Wpf.Toolkit.PropertyGrid
             set
             {
                 PropertyDescriptor.SetValue(_instance, value);
-                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Value)));
+                Refresh();
+                Edited?.Invoke(this, EventArgs.Empty);
             }
+        }
+
+        /// <summary>
+        /// Raised when the value was changed through the item, not by the object itself.
+        /// </summary>
+        internal event EventHandler Edited;
+
+        internal void Refresh()
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Value)));
         }
     }
 
@@ -66,12 +78,31 @@ namespace Xceed.Wpf.Toolkit.PropertyGrid
         /// </summary>
         public event EventHandler PropertyValueChanged;
 
+        private readonly List<PropertyItem> _items = new List<PropertyItem>();
+        private INotifyPropertyChanged _observed;
+
+        /// <summary>
+        /// The rows follow the change notices of the object shown, so a value that another value
+        /// drives is shown as it changes.
+        /// </summary>
+        private void ObservedChanged(object sender, PropertyChangedEventArgs e)
+        {
+            foreach (PropertyItem item in _items)
+                item.Refresh();
+        }
+
         private void Build()
         {
             var rows = new Grid();
             rows.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
             rows.ColumnDefinitions.Add(new ColumnDefinition());
             object target = SelectedObject;
+            if (_observed != null)
+                _observed.PropertyChanged -= ObservedChanged;
+            _items.Clear();
+            _observed = ((target as ICustomTypeDescriptor)?.GetPropertyOwner(null) ?? target) as INotifyPropertyChanged;
+            if (_observed != null)
+                _observed.PropertyChanged += ObservedChanged;
             if (target != null)
             {
                 foreach (PropertyDescriptor descriptor in TypeDescriptor.GetProperties(target))
@@ -79,7 +110,8 @@ namespace Xceed.Wpf.Toolkit.PropertyGrid
                     if (!descriptor.IsBrowsable)
                         continue;
                     var item = new CustomPropertyItem(target, descriptor);
-                    item.PropertyChanged += (s, e) => PropertyValueChanged?.Invoke(this, EventArgs.Empty);
+                    item.Edited += (s, e) => PropertyValueChanged?.Invoke(this, EventArgs.Empty);
+                    _items.Add(item);
                     rows.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
                     var label = new TextBlock { Text = descriptor.DisplayName, Margin = new Thickness(2, 2, 8, 2) };
                     FrameworkElement editor = Editor(item);

@@ -28,6 +28,20 @@ namespace Calmerix.Tests
         }
 
         [Fact]
+        public void InertiaTypedAfterTheCalculatorStaysAsTyped()
+        {
+            var part = new Inertia(InertiaForms.Cylinder);
+            Inertia edited = part.Clone();
+            edited.IsInsideCalculator = true;
+            edited.ExternalDiameter = 0.2;
+            edited.CopyTo(part);
+
+            part.TotalInertia = 0.5;
+            part.ExternalDiameter = 0.3;
+            Assert.Equal(0.5, part.TotalInertia);
+        }
+
+        [Fact]
         public void ChangeOfMaterialScalesMassAndInertia()
         {
             var wheel = new Inertia(InertiaForms.Cylinder) { ExternalDiameter = 0.1, Thickness = 0.05, Material = Materials.Steel };
@@ -120,6 +134,20 @@ namespace Calmerix.Tests
             Assert.Same(full, screw.NextElement);
             full.Mass = 10;
             Assert.Equal(screw.ScrewInertia.TotalInertia + (1 + 10) * lead * lead, motor.AxisReducedInertia, 12);
+        }
+
+        [Fact]
+        public void LeverReflectsMassByTheSquareOfItsRatio()
+        {
+            var motor = new LinearMotor();
+            var lever = new Lever();
+            var mass = new LinearMass { Mass = 1 };
+            Assert.True(motor.SetNextElement(lever));
+            Assert.True(lever.SetNextElement(mass));
+
+            // The default arms (0.1 in, 0.02 out) give a ratio of 0.2: the lever's own 1 kg and
+            // the load's 1 kg each reflect as 0.04 kg.
+            Assert.Equal(0.08, motor.AxisReducedInertia, 12);
         }
 
         [Fact]

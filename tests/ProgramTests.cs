@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Resources;
 using System.Xml.Linq;
 using Calmerix.AxisElements;
 using Calmerix.DataBase;
@@ -75,6 +76,24 @@ namespace Calmerix.Tests
         public void MissingTableIsAnError()
         {
             Assert.Throws<FileNotFoundException>(() => Catalogue.Read<databaseNames>("Missing.xml"));
+        }
+    }
+
+    public class StatusTests
+    {
+        [Fact]
+        public void EachValueIsNamedOnceAndTheStatusTextsAreFound()
+        {
+            foreach (Type type in new[] { typeof(AxisStatus), typeof(AxisErrors), typeof(MachineStatus), typeof(AxisRole), typeof(MovementType), typeof(DirectionType), typeof(InertiaMethodTypes) })
+                Assert.Equal(Enum.GetNames(type).Length, Enum.GetValues(type).Cast<object>().Distinct().Count());
+            // The texts are read from the program's resources as the report looks them up (a
+            // ResourceManager on the program's assembly needs PresentationCore under Mono).
+            using (var texts = new ResourceSet(typeof(Strings).Assembly.GetManifestResourceStream("Calmerix.Properties.Strings.resources")))
+            {
+                foreach (AxisStatus status in Enum.GetValues(typeof(AxisStatus)))
+                    Assert.NotNull(texts.GetString("AxisStatus_" + Enum.GetName(typeof(AxisStatus), status)));
+                Assert.Equal("Empty axis", texts.GetString("AxisStatus_" + Enum.GetName(typeof(AxisStatus), AxisStatus.Axis_Empty)));
+            }
         }
     }
 

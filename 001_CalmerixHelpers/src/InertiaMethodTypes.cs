@@ -13,11 +13,6 @@ namespace Calmerix.Helpers
 		/// <summary>
 		/// When calculated using 50% from motor capacity/column, by a combinatorial 2D equation regression
 		/// </summary>
-		IntelligentMethod,
-
-		// The names the program part uses for the same two criteria.
-		Manual = byMaxInertiaRatio,
-		Auto = IntelligentMethod,
-		MaxEnergy = IntelligentMethod
+		IntelligentMethod
 	}
 }

@@ -7,11 +7,6 @@ namespace Calmerix.AxisElements
     {
         Right_to_Left,
         Left_to_Right,
-        Unknown,
-
-        // Walking directions: Left goes towards the motor, Right and Backwards towards the load.
-        Left = Right_to_Left,
-        Right = Left_to_Right,
-        Backwards = Left_to_Right
+        Unknown
     };
 }

@@ -149,7 +149,7 @@ namespace Calmerix.AxisElements
         public ElementsBase FindLastElement(DirectionType direction)
         {
             ElementsBase e = this;
-            if (direction == DirectionType.Left)
+            if (direction == DirectionType.Right_to_Left)
             {
                 while (e._previousElement.Count > 0)
                     e = e._previousElement[0];
@@ -210,11 +210,11 @@ namespace Calmerix.AxisElements
 
             if (directionOfTheUpdate == DirectionType.Unknown)
             {
-                ElementsBase first = FindLastElement(DirectionType.Left);
+                ElementsBase first = FindLastElement(DirectionType.Right_to_Left);
                 if (first is Profile && first._nextElement != null)
                     first.UpdateElement(DirectionType.Left_to_Right);
                 else
-                    FindLastElement(DirectionType.Right).UpdateElement(DirectionType.Right_to_Left);
+                    FindLastElement(DirectionType.Left_to_Right).UpdateElement(DirectionType.Right_to_Left);
                 return;
             }
 

@@ -595,7 +595,9 @@ namespace Calmerix.AxisElements
         /// </summary>
         public void CopyTo(Inertia oldInertia)
         {
-            // Copied first because the TotalInertia setter consults it.
+            // Copied first because the TotalInertia setter consults it; the target takes its own
+            // flag back at the end, so the calculator's flag does not stay on the part.
+            bool insideCalculator = oldInertia.IsInsideCalculator;
             oldInertia.IsInsideCalculator = this.IsInsideCalculator;
             oldInertia.Material = this.Material;
             // Flags go straight to the fields, which triggers no recalculation and lets the
@@ -618,6 +620,7 @@ namespace Calmerix.AxisElements
             oldInertia.InternalPerimeter = this.InternalPerimeter;
             oldInertia.Thickness = this.Thickness;
             oldInertia.Eccentricity = this.Eccentricity;
+            oldInertia.IsInsideCalculator = insideCalculator;
         }
     }
 }

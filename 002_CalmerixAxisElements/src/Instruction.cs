@@ -321,11 +321,11 @@ namespace Calmerix.AxisElements
         {
             get
             {
-                return ProfileMovementType == MovementType.Lineal ? UnitsConverter.ConvertUnits(_rampFinalPosition, UnitsTypes.LongitudeSI) : UnitsConverter.ConvertUnits(_rampFinalPosition, UnitsTypes.AngleSI);
+                return ProfileMovementType == MovementType.Linear ? UnitsConverter.ConvertUnits(_rampFinalPosition, UnitsTypes.LongitudeSI) : UnitsConverter.ConvertUnits(_rampFinalPosition, UnitsTypes.AngleSI);
             }
             set
             {
-                _rampFinalPosition = ProfileMovementType == MovementType.Lineal ? UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.LongitudeSI) : UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.AngleSI);
+                _rampFinalPosition = ProfileMovementType == MovementType.Linear ? UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.LongitudeSI) : UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.AngleSI);
                 RaisePropertyChanged(() => RampFinalPosition);
             }
 
@@ -339,11 +339,11 @@ namespace Calmerix.AxisElements
             get
             {
 
-                return ProfileMovementType == MovementType.Lineal ? UnitsConverter.ConvertUnits(_rampFinalSpeed, UnitsTypes.LongitudeSpeedSI) : UnitsConverter.ConvertUnits(_rampFinalSpeed, UnitsTypes.AngleSpeedSI);
+                return ProfileMovementType == MovementType.Linear ? UnitsConverter.ConvertUnits(_rampFinalSpeed, UnitsTypes.LongitudeSpeedSI) : UnitsConverter.ConvertUnits(_rampFinalSpeed, UnitsTypes.AngleSpeedSI);
             }
             set
             {
-                _rampFinalSpeed = ProfileMovementType == MovementType.Lineal ? UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.LongitudeSpeedSI) : UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.AngleSpeedSI);                
+                _rampFinalSpeed = ProfileMovementType == MovementType.Linear ? UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.LongitudeSpeedSI) : UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.AngleSpeedSI);                
                 RaisePropertyChanged(() => RampFinalSpeed);
             }
         }
@@ -355,11 +355,11 @@ namespace Calmerix.AxisElements
         {
             get
             {
-                return ProfileMovementType == MovementType.Lineal ? UnitsConverter.ConvertUnits(_rampAcceleration, UnitsTypes.LongitudeAccelerationSI) : UnitsConverter.ConvertUnits(_rampAcceleration, UnitsTypes.AngleAccelerationSI);
+                return ProfileMovementType == MovementType.Linear ? UnitsConverter.ConvertUnits(_rampAcceleration, UnitsTypes.LongitudeAccelerationSI) : UnitsConverter.ConvertUnits(_rampAcceleration, UnitsTypes.AngleAccelerationSI);
             }
             set
             {
-                _rampAcceleration = ProfileMovementType == MovementType.Lineal ? UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.LongitudeAccelerationSI) : UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.AngleAccelerationSI); ;
+                _rampAcceleration = ProfileMovementType == MovementType.Linear ? UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.LongitudeAccelerationSI) : UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.AngleAccelerationSI); ;
                 RaisePropertyChanged(() => RampAcceleration);
             }
         }
@@ -371,7 +371,7 @@ namespace Calmerix.AxisElements
         {
             get
             {
-                return ProfileMovementType == MovementType.Lineal ? UnitsConverter.ConvertUnits(_pos_Fin, UnitsTypes.LongitudeSI) : UnitsConverter.ConvertUnits(_pos_Fin, UnitsTypes.AngleSI);
+                return ProfileMovementType == MovementType.Linear ? UnitsConverter.ConvertUnits(_pos_Fin, UnitsTypes.LongitudeSI) : UnitsConverter.ConvertUnits(_pos_Fin, UnitsTypes.AngleSI);
             }
             // The setter stores the value exactly as given and does no back-conversion, unlike
             // RampFinalPosition. Callers pass SI here, while the getter returns display units.
@@ -392,7 +392,7 @@ namespace Calmerix.AxisElements
         {
             get
             {
-                return ProfileMovementType == MovementType.Lineal ? UnitsConverter.ConvertUnits(_speed_Fin, UnitsTypes.LongitudeSpeedSI) : UnitsConverter.ConvertUnits(_speed_Fin, UnitsTypes.AngleSpeedSI);
+                return ProfileMovementType == MovementType.Linear ? UnitsConverter.ConvertUnits(_speed_Fin, UnitsTypes.LongitudeSpeedSI) : UnitsConverter.ConvertUnits(_speed_Fin, UnitsTypes.AngleSpeedSI);
             }
             // The setter stores the value without back-conversion, so callers pass SI. The getter
             // converts it to display units.
@@ -414,7 +414,7 @@ namespace Calmerix.AxisElements
         {
             get
             {
-                return ProfileMovementType == MovementType.Lineal ? UnitsConverter.ConvertUnits(_acceleration_Fin, UnitsTypes.LongitudeAccelerationSI) : UnitsConverter.ConvertUnits(_acceleration_Fin, UnitsTypes.AngleAccelerationSI);
+                return ProfileMovementType == MovementType.Linear ? UnitsConverter.ConvertUnits(_acceleration_Fin, UnitsTypes.LongitudeAccelerationSI) : UnitsConverter.ConvertUnits(_acceleration_Fin, UnitsTypes.AngleAccelerationSI);
             }
             // The setter stores the value without back-conversion, so callers pass SI. The getter
             // converts it to display units.
@@ -436,11 +436,11 @@ namespace Calmerix.AxisElements
         {
             get
             {
-                return ProfileMovementType == MovementType.Lineal ? UnitsConverter.ConvertUnits(_externalTorque, UnitsTypes.LongitudeForceSI) : UnitsConverter.ConvertUnits(_externalTorque, UnitsTypes.AngleTorqueSI);
+                return ProfileMovementType == MovementType.Linear ? UnitsConverter.ConvertUnits(_externalTorque, UnitsTypes.LongitudeForceSI) : UnitsConverter.ConvertUnits(_externalTorque, UnitsTypes.AngleTorqueSI);
             }
             set
             {
-                _externalTorque = ProfileMovementType == MovementType.Lineal ? UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.LongitudeForceSI) : UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.AngleTorqueSI);
+                _externalTorque = ProfileMovementType == MovementType.Linear ? UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.LongitudeForceSI) : UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.AngleTorqueSI);
                 RaisePropertyChanged(() => ExternalTorque);
             }
         }
@@ -765,7 +765,7 @@ namespace Calmerix.AxisElements
                {
 
                    _CopyAcc = value;
-
+                   RaisePropertyChanged(() => CopyAcc);
                }
            }
 
@@ -776,7 +776,7 @@ namespace Calmerix.AxisElements
                {
 
                    _CopyDec = value;
-
+                   RaisePropertyChanged(() => CopyDec);
                }
            }
 
@@ -859,7 +859,7 @@ namespace Calmerix.AxisElements
         {
             get
             {
-                return ProfileMovementType == MovementType.Lineal ? UnitsConverter.ConvertUnits(_preDef_IncreasePosition, UnitsTypes.LongitudeSI) : UnitsConverter.ConvertUnits(_preDef_IncreasePosition, UnitsTypes.AngleSI);
+                return ProfileMovementType == MovementType.Linear ? UnitsConverter.ConvertUnits(_preDef_IncreasePosition, UnitsTypes.LongitudeSI) : UnitsConverter.ConvertUnits(_preDef_IncreasePosition, UnitsTypes.AngleSI);
             }
             // The previous value is saved in display units before the new one is converted back to
             // SI. Any new increase also sets FlagExceptionNonSolution to false, which makes its
@@ -867,7 +867,7 @@ namespace Calmerix.AxisElements
             set
             {
                 last_increase_position = PreDef_IncreasePosition;
-                _preDef_IncreasePosition = ProfileMovementType == MovementType.Lineal ? UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.LongitudeSI) : UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.AngleSI);
+                _preDef_IncreasePosition = ProfileMovementType == MovementType.Linear ? UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.LongitudeSI) : UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.AngleSI);
                 FlagExceptionNonSolution = false;
 
                 RaisePropertyChanged(() => PreDef_IncreasePosition);
@@ -883,12 +883,12 @@ namespace Calmerix.AxisElements
         {
             get
             {
-                return ProfileMovementType == MovementType.Lineal ? UnitsConverter.ConvertUnits(_firstInstructionSpeed, UnitsTypes.LongitudeSpeedSI) : UnitsConverter.ConvertUnits(_firstInstructionSpeed, UnitsTypes.AngleSpeedSI);
+                return ProfileMovementType == MovementType.Linear ? UnitsConverter.ConvertUnits(_firstInstructionSpeed, UnitsTypes.LongitudeSpeedSI) : UnitsConverter.ConvertUnits(_firstInstructionSpeed, UnitsTypes.AngleSpeedSI);
             }
             set
             {
 
-                _firstInstructionSpeed = ProfileMovementType == MovementType.Lineal ? UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.LongitudeSpeedSI) : UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.AngleSpeedSI);
+                _firstInstructionSpeed = ProfileMovementType == MovementType.Linear ? UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.LongitudeSpeedSI) : UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.AngleSpeedSI);
                 RaisePropertyChanged(() => FirstInstructionSpeed);
 
             }
@@ -937,11 +937,11 @@ namespace Calmerix.AxisElements
         {
             get
             {
-                return ProfileMovementType == MovementType.Lineal ? UnitsConverter.ConvertUnits(_vertex1Time, UnitsTypes.LongitudeSpeedSI) : UnitsConverter.ConvertUnits(_vertex1Time, UnitsTypes.AngleSpeedSI);
+                return ProfileMovementType == MovementType.Linear ? UnitsConverter.ConvertUnits(_vertex1Time, UnitsTypes.LongitudeSpeedSI) : UnitsConverter.ConvertUnits(_vertex1Time, UnitsTypes.AngleSpeedSI);
             }
             set
             {
-                _vertex1Time = ProfileMovementType == MovementType.Lineal ? UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.LongitudeSpeedSI) : UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.AngleSpeedSI);
+                _vertex1Time = ProfileMovementType == MovementType.Linear ? UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.LongitudeSpeedSI) : UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.AngleSpeedSI);
                 RaisePropertyChanged(() => Vertex1Time);
             }
 
@@ -954,11 +954,11 @@ namespace Calmerix.AxisElements
         {
             get
             {
-                return ProfileMovementType == MovementType.Lineal ? UnitsConverter.ConvertUnits(_vertex2Time, UnitsTypes.LongitudeSpeedSI) : UnitsConverter.ConvertUnits(_vertex2Time, UnitsTypes.AngleSpeedSI); ;
+                return ProfileMovementType == MovementType.Linear ? UnitsConverter.ConvertUnits(_vertex2Time, UnitsTypes.LongitudeSpeedSI) : UnitsConverter.ConvertUnits(_vertex2Time, UnitsTypes.AngleSpeedSI); ;
             }
             set
             {
-                _vertex2Time = ProfileMovementType == MovementType.Lineal ? UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.LongitudeSpeedSI) : UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.AngleSpeedSI); ;
+                _vertex2Time = ProfileMovementType == MovementType.Linear ? UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.LongitudeSpeedSI) : UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.AngleSpeedSI); ;
                 RaisePropertyChanged(() => Vertex2Time);
             }
         }

@@ -181,14 +181,15 @@ namespace Calmerix.AxisElements
         protected override double CalculateMyInertia()
         {
             // The lever mass is scaled like load inertia: 1 kg with the 0.02/0.1 defaults gives
-            // 0.2 kg.
+            // 0.04 kg.
             return TransformInertia(_mass);
         }
 
         protected override double TransformInertia(double inertia)
         {
-            // The ratio is applied once (output/input) and not squared.
-            return inertia * _outputLength / _inputLength;
+            // The kinetic energy of the load reflects the mass by the square of the ratio
+            // (output/input).
+            return inertia * (_outputLength / _inputLength) * (_outputLength / _inputLength);
         }
 
         protected override double TransformPosition(DirectionType directionOfTheProfile)

@@ -9,12 +9,6 @@ namespace Calmerix.AxisElements
         Linear,
         Indiferent,
         No_Movement,
-        Only_MotorProfile,
-
-        // Other spellings that the parts use for the same movements.
-        Lineal = Linear,
-        linear = Linear,
-        rotational = Rotational,
-        None = No_Movement
+        Only_MotorProfile
     };
 }

@@ -149,7 +149,8 @@ namespace Calmerix.AxisElements
             {
                 MovementType movement = MovementOfTheAxis() == MovementType.Linear ? MovementType.Linear : MovementType.Rotational;
                 foreach (Instruction instruction in _instructions)
-                    instruction.ProfileMovementType = movement;
+                    if (instruction.ProfileMovementType != movement)
+                        KeepTypedValues(instruction, movement);
 
                 target.Time.Clear();
                 target.Position.Clear();
@@ -195,6 +196,27 @@ namespace Calmerix.AxisElements
             {
                 _generating = false;
             }
+        }
+
+        /// <summary>
+        /// Gives an instruction the movement of the axis, keeping the values typed into it as
+        /// they read, so that a value typed before the profile is linked means what it would
+        /// mean typed after.
+        /// </summary>
+        private static void KeepTypedValues(Instruction instruction, MovementType movement)
+        {
+            double increase = instruction.PreDef_IncreasePosition, firstSpeed = instruction.FirstInstructionSpeed, torque = instruction.ExternalTorque,
+                rampPosition = instruction.RampFinalPosition, rampSpeed = instruction.RampFinalSpeed, rampAcceleration = instruction.RampAcceleration,
+                vertex1 = instruction.Vertex1Time, vertex2 = instruction.Vertex2Time;
+            instruction.ProfileMovementType = movement;
+            instruction.PreDef_IncreasePosition = increase;
+            instruction.FirstInstructionSpeed = firstSpeed;
+            instruction.ExternalTorque = torque;
+            instruction.RampFinalPosition = rampPosition;
+            instruction.RampFinalSpeed = rampSpeed;
+            instruction.RampAcceleration = rampAcceleration;
+            instruction.Vertex1Time = vertex1;
+            instruction.Vertex2Time = vertex2;
         }
 
         private void Add(ProfileType target, double time, Sample sample, double torque, int brake)

@@ -67,7 +67,7 @@ namespace Calmerix.Models
 
             itemHeight = 110;
             itemWidth = 110;
-            _role = AxisRole.AXIS_ROLE_UNDEF;
+            _role = AxisRole.Single_Axis;
             PersistFilterMotorVoltages = new ObservableCollection<databaseRatedVoltage>();
             PersistFilterMotorFamilies = new ObservableCollection<databaseMotorFamily>();
             PersistFilterMotorRotations = new ObservableCollection<databaseRatedRotation>();
@@ -376,14 +376,14 @@ namespace Calmerix.Models
                 UpdateGroupAxesRole(element as Carriatge);
                 // Only a carriage with a defined top role creates a sub-axis. Otherwise the method
                 // validates and returns Ok before the carriage reaches Items.
-                if ((element as Carriatge).RoleOnTop != AxisRole.AXIS_ROLE_CARRIAGE_OR_PRESS_UNDEF)
+                if ((element as Carriatge).RoleOnTop != AxisRole.Unavailable)
                 {
                     Role = (element as Carriatge).Role;
                     // The first sub-axis gets this axis's Id plus 50, and each later one gets the
                     // last sub-axis Id plus 1. For example, Id 3 gives 53, then 54.
                     var axisId = Others_Axis.Count == 0 ? Id + 50 : Others_Axis.Last().Id + 1;
                     // The sub-axis takes its role from the carriage's RoleOnTop. It is named after
-                    // that role plus its Id, for example "AXIS_ROLE_FEEDER54".
+                    // that role plus its Id, for example "Z_Axis54".
                     Axis otheraxis = new Axis()
                     {
                         Name = (element as Carriatge).RoleOnTop.ToString() + axisId.ToString(),
@@ -520,23 +520,23 @@ namespace Calmerix.Models
 
             switch (element.Role)
             {
-                case AxisRole.AXIS_ROLE_UNDEF:
-                    element.Role = AxisRole.AXIS_ROLE_UNIT;
-                    element.RoleOnTop = AxisRole.AXIS_ROLE_STANDARD;
+                case AxisRole.Single_Axis:
+                    element.Role = AxisRole.X_Axis;
+                    element.RoleOnTop = AxisRole.Y_Axis;
                     break;
-                case AxisRole.AXIS_ROLE_UNIT:
-                    element.RoleOnTop = AxisRole.AXIS_ROLE_STANDARD;
+                case AxisRole.X_Axis:
+                    element.RoleOnTop = AxisRole.Y_Axis;
                     break;
-                case AxisRole.AXIS_ROLE_STANDARD:
-                    element.RoleOnTop = AxisRole.AXIS_ROLE_FEEDER;
+                case AxisRole.Y_Axis:
+                    element.RoleOnTop = AxisRole.Z_Axis;
                     break;
-                case AxisRole.AXIS_ROLE_FEEDER:
-                    element.RoleOnTop = AxisRole.AXIS_ROLE_DISPENSER;
+                case AxisRole.Z_Axis:
+                    element.RoleOnTop = AxisRole.U_Axis;
                     break;
 
 
                 default:
-                    element.RoleOnTop = AxisRole.AXIS_ROLE_CARRIAGE_OR_PRESS_UNDEF;
+                    element.RoleOnTop = AxisRole.Unavailable;
                     System.Windows.MessageBox.Show(Strings.ErrorOnTop);
                     break;
             }

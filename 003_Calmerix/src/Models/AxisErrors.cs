@@ -58,9 +58,5 @@ namespace Calmerix.Models
         [Display(Name = "ELEMENT_CAN_NOT_BE_CONNECTED_WITH_MOVING_PINION_IN_AXIS", ResourceType = typeof(Resources.StringResources))]
         [Description("Axis errors")]
         ELEMENT_CAN_NOT_BE_CONNECTED_WITH_MOVING_PINION_IN_AXIS, // Solo puede haber un unico pi-p para mover el eje. y es requerido por el carro
-
-        // The names the program uses for no error.
-        ErrorFree = ERROR_AXIS_OK,
-        ErrorNone = ERROR_AXIS_OK,
     }
 }

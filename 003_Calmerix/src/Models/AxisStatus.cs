@@ -75,12 +75,7 @@ namespace Calmerix.Models
         /// </summary>
         [Display(Name = "Axis_Link_Required_with_PowerSupply", ResourceType = typeof(Resources.StringResources))]
         [Description("Axis status")]
-        Axis_Link_Required_with_PowerSupply = 12,
+        Axis_Link_Required_with_PowerSupply = 12
 
-        // The names the program uses for an axis without faults, and for an empty one.
-        Ok = Axis_Ok,
-        None = Axis_Ok,
-        Created = Axis_Ok,
-        Incomplete = Axis_Empty
     }
 }

@@ -42,8 +42,6 @@ namespace Calmerix.Models
         /// <summary>
         /// Machine_Controller_not_Ok
         /// </summary>
-        Machine_Controller_not_Ok = 3,
-
-        Ok = Machine_Ok
+        Machine_Controller_not_Ok = 3
     }
 }

@@ -75,7 +75,7 @@ namespace Calmerix.Reports
             {
                 // Only axes with status None get charts and a report. Any other status produces a
                 // warning box and the axis is left out of the report.
-                if (axis.Status==AxisStatus.None)
+                if (axis.Status==AxisStatus.Axis_Ok)
                 {
                     // axisN keeps counting across both loops so that chart file names stay unique
                     // within the machine.
@@ -111,7 +111,7 @@ namespace Calmerix.Reports
             //Print group axis
             foreach (Axis axis in _machine.Axes.Where(x => x.Others_Axis.Count != 0).ToList())
             {
-                if (axis.Status == AxisStatus.None)
+                if (axis.Status == AxisStatus.Axis_Ok)
                 {
                     // Clears the previous group before the reference is replaced by a fresh
                     // collection.

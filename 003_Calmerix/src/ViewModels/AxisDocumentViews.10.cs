@@ -365,7 +365,7 @@ namespace Calmerix.ViewModels
                             var element1 = (connector.SourceConnectorInfo.DataItem as ElementsBase);
                             var element2 = ((connector.SinkConnectorInfo as FullyCreatedConnectorInfo).DataItem as ElementsBase);
                             AxisErrors msesage = AsociatedAxis.ConnectElements(element1, element2);
-                            if (msesage != AxisErrors.ErrorNone)
+                            if (msesage != AxisErrors.ERROR_AXIS_OK)
                             {
                                 App.Message_Error(msesage);
                                 return;
@@ -380,7 +380,7 @@ namespace Calmerix.ViewModels
                     // Elements must be accepted by the axis before they are selected. A rejected
                     // element shows the error and stays unselected.
                     AxisErrors message = AsociatedAxis.AddElement(p as ElementsBase);
-                    if (message == AxisErrors.ErrorNone)
+                    if (message == AxisErrors.ERROR_AXIS_OK)
                     {
                         // Only the first motor added becomes the associated motor. It copies the
                         // brake list from the first profile present, if any.

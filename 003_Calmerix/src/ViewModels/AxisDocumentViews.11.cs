@@ -67,7 +67,7 @@ namespace Calmerix.ViewModels {
                     // Tabs are already closed when this runs. If the axis refuses the removal, the
                     // method returns and the element stays, but its tabs remain closed.
                     AxisErrors res = AsociatedAxis.RemoveElement(itemToRemove as ElementsBase);
-                    if (res != AxisErrors.ErrorFree) {
+                    if (res != AxisErrors.ERROR_AXIS_OK) {
                         App.Message_Error(res);
                         return;
                     }
@@ -102,7 +102,7 @@ namespace Calmerix.ViewModels {
                             // If disconnecting fails, the method returns before Items.Remove, so
                             // the connector stays visible and matches the axis model.
                             var res = AsociatedAxis.DisConnectElements(source, sink);
-                            if (res != AxisErrors.ErrorFree) {
+                            if (res != AxisErrors.ERROR_AXIS_OK) {
                                 App.Message_Error(res);
                                 return;
                             }
@@ -172,7 +172,7 @@ namespace Calmerix.ViewModels {
                 // The gearbox option is enabled only for a ReductionGear on an axis with status
                 // Created and no MechanicalCam. The visibility property is set inversely, so it is
                 // Hidden when the option is enabled.
-                if(((ElementsBase)lastItemSelected).GetType() == typeof(ReductionGear) && AsociatedAxis.Status == AxisStatus.Created && !(AsociatedAxis.Items.OfType<MechanicalCam>()).Any()){
+                if(((ElementsBase)lastItemSelected).GetType() == typeof(ReductionGear) && AsociatedAxis.Status == AxisStatus.Axis_Ok && !(AsociatedAxis.Items.OfType<MechanicalCam>()).Any()){
                     EnableGBOpt = true;
                     EnableGBOptVisibility = Visibility.Hidden;
                 }

@@ -314,7 +314,7 @@ namespace Calmerix.ViewModels
         private double InertiaCriterion(databaseMotorCommon motor)
         {
             double rotor = motor.RotorInertia / 10000;
-            if (UnitsConverter._selectedInertiaCalculationCriteria == InertiaMethodTypes.Manual)
+            if (UnitsConverter._selectedInertiaCalculationCriteria == InertiaMethodTypes.byMaxInertiaRatio)
                 return AssociatedMotor.AxisReducedInertia / rotor;
             double speed = MaxAbs(AssociatedMotor.OutProfile.Speed);
             return 0.5 * (AssociatedMotor.AxisReducedInertia + rotor) * speed * speed;

@@ -45,16 +45,16 @@ namespace Calmerix.ViewModels
                 {
                     // Each selected part is traced to the left end of its chain, so a motor is
                     // found even when only a later part of its chain is selected.
-                    lastItem = (diagramItem as ElementsBase).FindLastElement(DirectionType.Left);
+                    lastItem = (diagramItem as ElementsBase).FindLastElement(DirectionType.Right_to_Left);
                     // Only the first motor in layout order is taken; any further motors are
                     // ignored.
                     if (lastItem is Motor && motor == null)
                     {
                         motor = lastItem;
                         connectionMovementType = motor.OutputMovementType;
-                        if (connectionMovementType == MovementType.rotational)
+                        if (connectionMovementType == MovementType.Rotational)
                             this.QueueRotational.Enqueue(motor);
-                        else if (connectionMovementType == MovementType.linear)
+                        else if (connectionMovementType == MovementType.Linear)
                             this.QueueLinear.Enqueue(motor);
                     }
 
@@ -69,27 +69,27 @@ namespace Calmerix.ViewModels
                     // A part counts as free when nothing feeds it, or when it is a tail whose
                     // chain does not begin at a motor.
                     if ((diagramItem as ElementsBase).PreviousElement.Count == 0 ||
-                    ((diagramItem as ElementsBase).NextElement == null && !((diagramItem as ElementsBase).FindLastElement(DirectionType.Left) is Motor)))   // to check that is a free item
+                    ((diagramItem as ElementsBase).NextElement == null && !((diagramItem as ElementsBase).FindLastElement(DirectionType.Right_to_Left) is Motor)))   // to check that is a free item
                     {
                         if (!(diagramItem is Motor) && !(diagramItem is Profile))
                         {
-                            if ((diagramItem as ElementsBase).InputMovementType == MovementType.rotational
-                             && (diagramItem as ElementsBase).OutputMovementType == MovementType.rotational)
+                            if ((diagramItem as ElementsBase).InputMovementType == MovementType.Rotational
+                             && (diagramItem as ElementsBase).OutputMovementType == MovementType.Rotational)
                             {
                                 this.QueueRotational.Enqueue(diagramItem as ElementsBase);
                             }
-                            else if ((diagramItem as ElementsBase).InputMovementType == MovementType.rotational
-                                  && (diagramItem as ElementsBase).OutputMovementType == MovementType.linear)
+                            else if ((diagramItem as ElementsBase).InputMovementType == MovementType.Rotational
+                                  && (diagramItem as ElementsBase).OutputMovementType == MovementType.Linear)
                             {
                                 this.QueueRotational2Linear.Enqueue(diagramItem as ElementsBase);
                             }
-                            else if ((diagramItem as ElementsBase).InputMovementType == MovementType.linear
-                                  && (diagramItem as ElementsBase).OutputMovementType == MovementType.linear)
+                            else if ((diagramItem as ElementsBase).InputMovementType == MovementType.Linear
+                                  && (diagramItem as ElementsBase).OutputMovementType == MovementType.Linear)
                             {
                                 this.QueueLinear.Enqueue(diagramItem as ElementsBase);
                             }
-                            else if ((diagramItem as ElementsBase).InputMovementType == MovementType.linear
-                                  && (diagramItem as ElementsBase).OutputMovementType == MovementType.rotational)
+                            else if ((diagramItem as ElementsBase).InputMovementType == MovementType.Linear
+                                  && (diagramItem as ElementsBase).OutputMovementType == MovementType.Rotational)
                             {
                                 this.QueueLinear2Rotational.Enqueue(diagramItem as ElementsBase);
                             }
@@ -106,7 +106,7 @@ namespace Calmerix.ViewModels
 
             // Queue priority follows the start motion: rotary queues are drained first, then the
             // converters, then the other motion type.
-            if (connectionMovementType == MovementType.rotational) // initial movement type
+            if (connectionMovementType == MovementType.Rotational) // initial movement type
             {
                 ElementsBase backward = null;
                 if (QueueRotational.Count > 0)
@@ -147,19 +147,19 @@ namespace Calmerix.ViewModels
                 while (!(backward is Profile) && backward != null && profileQueueFilled == false) // add connections
                 {
                     // Find forward element
-                    forward = backward.FindLastElement(DirectionType.Right);
+                    forward = backward.FindLastElement(DirectionType.Left_to_Right);
                     // The output motion of the current chain end, not of backward itself, picks
                     // the queue to draw from, because backward may already carry parts joined to
                     // its right.
                     MovementType typeBackward = forward.OutputMovementType;
                     switch (typeBackward) 
                     {
-                        case MovementType.rotational:
+                        case MovementType.Rotational:
                             if (QueueRotational.Count > 0)
                             {
                                 // If the chain end is itself the head of the queue, it is dropped
                                 // first so that a part is never connected to itself.
-                                if (backward.FindLastElement(DirectionType.Right) == QueueRotational.FirstOrDefault())
+                                if (backward.FindLastElement(DirectionType.Left_to_Right) == QueueRotational.FirstOrDefault())
                                 {
                                     QueueRotational.Dequeue();
                                 }
@@ -167,7 +167,7 @@ namespace Calmerix.ViewModels
                             }
                             else if (QueueRotational2Linear.Count > 0)
                             {
-                                if (backward.FindLastElement(DirectionType.Right) == QueueRotational2Linear.FirstOrDefault())
+                                if (backward.FindLastElement(DirectionType.Left_to_Right) == QueueRotational2Linear.FirstOrDefault())
                                 {
                                     QueueRotational2Linear.Dequeue();
                                 }
@@ -185,7 +185,7 @@ namespace Calmerix.ViewModels
                                 forward = null;
                             }
                             break;
-                        case MovementType.linear:
+                        case MovementType.Linear:
                             // Captured before any dequeue in this pass: it records whether a
                             // linear-to-rotary converter is still free. Rotary parts are taken in
                             // a linear stage only when such a converter exists, and the profile
@@ -194,7 +194,7 @@ namespace Calmerix.ViewModels
                             bool queuefilled = QueueLinear2Rotational.Count == 0 ? false : true;
                             if (QueueLinear.Count > 0)
                             {
-                                if (backward.FindLastElement(DirectionType.Right) == QueueLinear.FirstOrDefault())
+                                if (backward.FindLastElement(DirectionType.Left_to_Right) == QueueLinear.FirstOrDefault())
                                 {
                                     QueueLinear.Dequeue();
                                 }
@@ -202,7 +202,7 @@ namespace Calmerix.ViewModels
                             }
                             else if (QueueLinear2Rotational.Count > 0)
                             {
-                                if (backward.FindLastElement(DirectionType.Right) == QueueLinear2Rotational.FirstOrDefault())
+                                if (backward.FindLastElement(DirectionType.Left_to_Right) == QueueLinear2Rotational.FirstOrDefault())
                                 {
                                     QueueLinear2Rotational.Dequeue();
                                 }
@@ -212,7 +212,7 @@ namespace Calmerix.ViewModels
                             // Rotary elements are left in the queue
                             else if (QueueRotational.Count > 0 && queuefilled != false)
                             {
-                                if (backward.FindLastElement(DirectionType.Right) == QueueRotational.FirstOrDefault())
+                                if (backward.FindLastElement(DirectionType.Left_to_Right) == QueueRotational.FirstOrDefault())
                                 {
                                     QueueRotational.Dequeue();
                                 }
@@ -220,7 +220,7 @@ namespace Calmerix.ViewModels
                             }
                             else if (QueueRotational2Linear.Count > 0 && queuefilled != false)
                             {
-                                if (backward.FindLastElement(DirectionType.Right) == QueueRotational2Linear.FirstOrDefault())
+                                if (backward.FindLastElement(DirectionType.Left_to_Right) == QueueRotational2Linear.FirstOrDefault())
                                 {
                                     QueueRotational2Linear.Dequeue();
                                 }
@@ -256,7 +256,7 @@ namespace Calmerix.ViewModels
                     {
                         // The connector starts at the last element to the right of backward, so
                         // parts already joined behind it keep their links.
-                        var connectorForward = new FullyCreatedConnectorInfo(backward.FindLastElement(DirectionType.Right), ConnectorOrientation.Right);
+                        var connectorForward = new FullyCreatedConnectorInfo(backward.FindLastElement(DirectionType.Left_to_Right), ConnectorOrientation.Right);
                         var connectorBackward = new FullyCreatedConnectorInfo(forward, ConnectorOrientation.Left);
                         // Connect two items with the same motion type or Profile
                         if ((connectorForward.DataItem as ElementsBase).OutputMovementType == (connectorBackward.DataItem as ElementsBase).InputMovementType ||
@@ -276,7 +276,7 @@ namespace Calmerix.ViewModels
                     backward = forward;
                 }
             }
-            else if (connectionMovementType == MovementType.linear) // initial movement type
+            else if (connectionMovementType == MovementType.Linear) // initial movement type
             {
                 ElementsBase backward = null;
                 if (QueueLinear.Count > 0)
@@ -313,10 +313,10 @@ namespace Calmerix.ViewModels
                 // end.
                 while (!(backward is Profile) && backward != null && queueFilled == false) // add connections
                 {
-                    forward = backward.FindLastElement(DirectionType.Right);
+                    forward = backward.FindLastElement(DirectionType.Left_to_Right);
                     switch (forward.OutputMovementType)
                     {
-                        case MovementType.linear:
+                        case MovementType.Linear:
                             if (QueueLinear.Count > 0)
                             {
                                 forward = QueueLinear.Dequeue();
@@ -337,7 +337,7 @@ namespace Calmerix.ViewModels
                                 forward = null;
                             }
                             break;
-                        case MovementType.rotational:
+                        case MovementType.Rotational:
                             // Set when a rotary-to-linear converter is still free. It lets linear
                             // parts follow a rotary stage and blocks re-linking the profile when
                             // it already has a predecessor.
@@ -380,7 +380,7 @@ namespace Calmerix.ViewModels
 
                     if (forward != null && backward != forward)
                     {
-                        var connectorForward = new FullyCreatedConnectorInfo(backward.FindLastElement(DirectionType.Right), ConnectorOrientation.Right);
+                        var connectorForward = new FullyCreatedConnectorInfo(backward.FindLastElement(DirectionType.Left_to_Right), ConnectorOrientation.Right);
                         var connectorBackward = new FullyCreatedConnectorInfo(forward, ConnectorOrientation.Left);
                         // Connect two items with the same motion type or Profile
                         if ((connectorForward.DataItem as ElementsBase).OutputMovementType == (connectorBackward.DataItem as ElementsBase).InputMovementType ||

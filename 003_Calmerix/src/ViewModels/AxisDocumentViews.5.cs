@@ -29,7 +29,7 @@ namespace Calmerix.ViewModels
 
         private MovementType SearchAnchor4Connect()
         {
-            var selectedAnchorType = MovementType.None;
+            var selectedAnchorType = MovementType.No_Movement;
 
             // Rotational takes precedence: if any element has a rotational output, the result is
             // Rotational even when linear ones are present. None means no element has either
@@ -51,7 +51,7 @@ namespace Calmerix.ViewModels
 
             // Auto-connection runs only for an axis that is not Incomplete and contains both a
             // motor and a profile; otherwise nothing changes.
-            if (AsociatedAxis.Status != Models.AxisStatus.Incomplete)
+            if (AsociatedAxis.Status != Models.AxisStatus.Axis_Empty)
             {
 
                 if (AsociatedAxis.Items.Any(x => x is Motor))
@@ -59,7 +59,7 @@ namespace Calmerix.ViewModels
                     // check if there is a profile element                   
                     if (AsociatedAxis.Items.Any(x => x is AxisElements.Profile))
                     {
-                        var selectedSequenceType = MovementType.None;
+                        var selectedSequenceType = MovementType.No_Movement;
                         var existReductionGearConectedNull = false;
                         // Elements are processed in order of DistanceTopLeftCorner, so their
                         // placement on the canvas decides the order in which they are chained. The
@@ -141,7 +141,7 @@ namespace Calmerix.ViewModels
                             // loop stops once the profile is reached or no candidate is left.
                             for (var fromElement = QueueRotational.Dequeue(); !(fromElement is AxisElements.Profile) && fromElement != null; fromElement = toElement)
                             {
-                                toElement = fromElement.FindLastElement(DirectionType.Backwards);
+                                toElement = fromElement.FindLastElement(DirectionType.Left_to_Right);
                                 // The next element is chosen by the output type of the element
                                 // FindLastElement returns for fromElement, not of fromElement
                                 // itself. The connector below also starts from that returned
@@ -196,7 +196,7 @@ namespace Calmerix.ViewModels
                                 // without a final connector.
                                 if (toElement != null)
                                 {
-                                    var fromConnector = new FullyCreatedConnectorInfo(fromElement.FindLastElement(DirectionType.Backwards), ConnectorOrientation.Right);
+                                    var fromConnector = new FullyCreatedConnectorInfo(fromElement.FindLastElement(DirectionType.Left_to_Right), ConnectorOrientation.Right);
                                     var toConnector = new FullyCreatedConnectorInfo(toElement, ConnectorOrientation.Left);
 
                                     // A connector is added only when the source output type equals
@@ -220,7 +220,7 @@ namespace Calmerix.ViewModels
                             // first element in QueueLinear.
                             for (var fromElement = QueueLinear.Dequeue(); !(fromElement is AxisElements.Profile) && fromElement != null; fromElement = toElement)
                             {
-                                toElement = fromElement.FindLastElement(DirectionType.Backwards);
+                                toElement = fromElement.FindLastElement(DirectionType.Left_to_Right);
 
                                 switch ((toElement as AxisElements.ElementsBase).OutputMovementType)
                                 {
@@ -264,7 +264,7 @@ namespace Calmerix.ViewModels
 
                                 if (toElement != null)
                                 {
-                                    var fromConnector = new FullyCreatedConnectorInfo(fromElement.FindLastElement(DirectionType.Backwards), ConnectorOrientation.Right);
+                                    var fromConnector = new FullyCreatedConnectorInfo(fromElement.FindLastElement(DirectionType.Left_to_Right), ConnectorOrientation.Right);
                                     var toConnector = new FullyCreatedConnectorInfo(toElement, ConnectorOrientation.Left);
 
                                     if ((fromConnector.DataItem as AxisElements.ElementsBase).OutputMovementType == (toConnector.DataItem as AxisElements.ElementsBase).InputMovementType || ((toConnector.DataItem as AxisElements.ElementsBase) is AxisElements.Profile && (profile as AxisElements.Profile).PreviousElement.Count == 0))

@@ -182,7 +182,7 @@ namespace Calmerix.ViewModels
         {
             get
             {
-                if (UnitsConverter._selectedInertiaCalculationCriteria == InertiaMethodTypes.MaxEnergy)
+                if (UnitsConverter._selectedInertiaCalculationCriteria == InertiaMethodTypes.IntelligentMethod)
                 {
                     return Strings.Tooltip_MaxEnergyCriteria_MotorList;
                 }
@@ -194,7 +194,7 @@ namespace Calmerix.ViewModels
         {
             get
             {
-                if (UnitsConverter._selectedInertiaCalculationCriteria == InertiaMethodTypes.MaxEnergy)
+                if (UnitsConverter._selectedInertiaCalculationCriteria == InertiaMethodTypes.IntelligentMethod)
                 {
                     return Strings.MS_TableRatioInertiaAdv;
                 }

@@ -60,7 +60,7 @@ namespace Calmerix.ViewModels
             // orange, and above twice it red.
             get
             {
-                if (UnitsConverter._selectedInertiaCalculationCriteria == InertiaMethodTypes.Manual)
+                if (UnitsConverter._selectedInertiaCalculationCriteria == InertiaMethodTypes.byMaxInertiaRatio)
                 {
                     // With no selected motor, or when the associated motor is not rotary, no ratio
                     // is judged and the colour stays green.
@@ -112,7 +112,7 @@ namespace Calmerix.ViewModels
             // InertiaRatioColor.
             get
             {
-                if (UnitsConverter._selectedInertiaCalculationCriteria == InertiaMethodTypes.Manual)
+                if (UnitsConverter._selectedInertiaCalculationCriteria == InertiaMethodTypes.byMaxInertiaRatio)
                 {
                     return Brushes.Black;
                 }
@@ -917,7 +917,7 @@ namespace Calmerix.ViewModels
                 // In Auto mode with a rotary motor the value returned is the minimum stiffness
                 // ratio, not the stored field, so a value given to the setter is not seen here
                 // until Manual mode or a non-rotary motor applies.
-                if (UnitsConverter._selectedInertiaCalculationCriteria == InertiaMethodTypes.Auto && AssociatedMotor != null && ModelHelper.IsRotary(AssociatedMotor))
+                if (UnitsConverter._selectedInertiaCalculationCriteria == InertiaMethodTypes.IntelligentMethod && AssociatedMotor != null && ModelHelper.IsRotary(AssociatedMotor))
                 {
                     // A minimum ratio of 1000 or more is reported as 0, both here and on the axis.
                     if (_axis_Stiffness_Min_Ratio >= 1000) 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.Windows;
 using Calmerix.AxisElements;
+using Calmerix.Helpers;
 using Calmerix.Models;
 
 namespace Calmerix.ViewModels
@@ -35,6 +36,61 @@ namespace Calmerix.ViewModels
         public Array CurveTypes
         {
             get { return Enum.GetValues(typeof(CurveTypeDef)); }
+        }
+
+        public string[] RampControls
+        {
+            get { return Enum.GetNames(typeof(ControlTypeRamp)); }
+        }
+
+        public string[] TrapezoidControls
+        {
+            get { return Enum.GetNames(typeof(ControlTypeTrapAdv)); }
+        }
+
+        public string[] ImportControls
+        {
+            get { return Enum.GetNames(typeof(ControlTypeImport)); }
+        }
+
+        /// <summary>
+        /// The units in which the instructions show positions, speeds, accelerations and the
+        /// external load: those of the settings for the movement of the axis. The rates of an
+        /// advanced trapezoid are kept in SI.
+        /// </summary>
+        public string PositionUnits
+        {
+            get { return Units(UnitsTypes.LongitudeSI, UnitsTypes.AngleSI); }
+        }
+
+        public string SpeedUnits
+        {
+            get { return Units(UnitsTypes.LongitudeSpeedSI, UnitsTypes.AngleSpeedSI); }
+        }
+
+        public string AccelerationUnits
+        {
+            get { return Units(UnitsTypes.LongitudeAccelerationSI, UnitsTypes.AngleAccelerationSI); }
+        }
+
+        public string LoadUnits
+        {
+            get { return Units(UnitsTypes.LongitudeForceSI, UnitsTypes.AngleTorqueSI); }
+        }
+
+        public string RateUnits
+        {
+            get { return IsLinear ? "m/s²" : "rad/s²"; }
+        }
+
+        private bool IsLinear
+        {
+            get { return Instructions.Count > 0 && Instructions[0].ProfileMovementType == MovementType.Linear; }
+        }
+
+        private string Units(UnitsTypes linear, UnitsTypes rotational)
+        {
+            return UnitsConverter.GetUnitSymbol(IsLinear ? linear : rotational);
         }
 
         public Instruction SelectedInstruction

@@ -1,19 +1,30 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Windows.Data;
 using System.Windows.Media.Imaging;
 using OxyPlot;
+using OxyPlot.Series;
 
 namespace Calmerix.Views
 {
     /// <summary>
-    /// Shows a plot as a picture: the plot is drawn by OxyPlot's SkiaSharp exporter.
+    /// Shows a plot, or a curve of points as a small plot, as a picture: the plot is drawn by
+    /// OxyPlot's SkiaSharp exporter.
     /// </summary>
     public class PlotModelToImageConverter : IValueConverter
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
+            if (value is IEnumerable<DataPoint> points)
+            {
+                var curve = new PlotModel();
+                var line = new LineSeries();
+                line.Points.AddRange(points);
+                curve.Series.Add(line);
+                return Render(curve, 240, 150);
+            }
             return value is PlotModel plot ? Render(plot, 700, 300) : null;
         }
 

@@ -9,13 +9,13 @@ namespace Calmerix.Helpers.AvalonDock
     public class AxisStatusToIconConverter : IValueConverter
     {
         /// <summary>
-        /// Returns a BitmapImage despite the Uri in the attribute. Only AxisStatus.Ok gets the OK
+        /// Returns a BitmapImage despite the Uri in the attribute. Only AxisStatus.Axis_Ok gets the OK
         /// icon; every other status gets the not-OK one. A null value throws on unboxing.
         /// </summary>
         public object Convert(object value, Type targetType, object parameter,
             System.Globalization.CultureInfo culture)
         {
-            if ((AxisStatus)value == AxisStatus.Ok)
+            if ((AxisStatus)value == AxisStatus.Axis_Ok)
             {
                 Uri UriSource = new Uri(@"pack://application:,,,/Resources/Axis_Elements_Images/Axis_Ok.png", UriKind.RelativeOrAbsolute);
                 System.Windows.Media.Imaging.BitmapImage image = new System.Windows.Media.Imaging.BitmapImage(UriSource);

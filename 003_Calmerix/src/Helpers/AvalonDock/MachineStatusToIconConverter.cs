@@ -9,14 +9,14 @@ namespace Calmerix.Helpers.AvalonDock
     public class MachineStatusToIconConverter : IValueConverter
     {
         /// <summary>
-        /// Returns a BitmapImage despite the Uri in the attribute. Only MachineStatus.Ok gets the
+        /// Returns a BitmapImage despite the Uri in the attribute. Only MachineStatus.Machine_Ok gets the
         /// OK icon; every other status gets the not-OK one, the same images used for axes. A null
         /// value throws on unboxing.
         /// </summary>
         public object Convert(object value, Type targetType, object parameter,
             System.Globalization.CultureInfo culture)
         {
-            if ((MachineStatus)value == MachineStatus.Ok)
+            if ((MachineStatus)value == MachineStatus.Machine_Ok)
             {
                 Uri UriSource = new Uri(@"pack://application:,,,/Resources/Axis_Elements_Images/Axis_Ok.png", UriKind.RelativeOrAbsolute);
                 System.Windows.Media.Imaging.BitmapImage image = new System.Windows.Media.Imaging.BitmapImage(UriSource);
