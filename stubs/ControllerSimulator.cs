@@ -2,10 +2,10 @@
 // host program that runs the controller's robot program; it cannot be had here and is not rebuilt.
 // This stand-in keeps the variables it is asked for, runs a started program at once to its end,
 // and writes the trajectory file of the points that the program was given: the samples of one
-// cycle, a task period apart, each marked with the point it leads to. It has no robot model, so
-// positions, joint angles and speeds stay at zero. The trajectory goes to the folder that the
-// environment variable SIMULATOR_CARD names (the simulator's memory card), or else to the working
-// folder.
+// cycle, a task period apart, each marked with the point it leads to (numbered from 0). It has no
+// robot model, so positions, joint angles and speeds stay at zero. The trajectory goes to the
+// folder that the environment variable SIMULATOR_CARD names (the simulator's memory card), or else
+// to the working folder; the folder is created when it is missing.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -17,20 +17,15 @@ namespace ControllerSimulator
 {
     public static class Simulator
     {
-        public const string TrajectoryFileName = "W_File_V110.txt";
+        private const string TrajectoryFileName = "W_File_V110.txt";
 
         /// <summary>
         /// The primary period of the simulated controller [ms].
         /// </summary>
-        public const double TaskPeriod = 4;
+        private const double TaskPeriod = 4;
 
         private static readonly Dictionary<string, string> Values = new Dictionary<string, string>();
         private static bool _connected;
-
-        public static string CardFolder
-        {
-            get { return Environment.GetEnvironmentVariable("SIMULATOR_CARD") ?? Directory.GetCurrentDirectory(); }
-        }
 
         public static bool Initialize()
         {
@@ -112,10 +107,12 @@ namespace ControllerSimulator
             text.AppendLine(Number(TaskPeriod) + ";" + samples + ";" + Number(cycle / 1000));
             Block(text, "X;Y;Z;Rz", samples, i => "0;0;0;0");
             Block(text, "M1;M2;M3;Srot", samples, i => "0;0;0;0");
-            Block(text, "PointNbr", samples, i => (PointAt(times, i * TaskPeriod) + 1).ToString(CultureInfo.InvariantCulture));
+            Block(text, "PointNbr", samples, i => PointAt(times, i * TaskPeriod).ToString(CultureInfo.InvariantCulture));
             Block(text, "TcpVelocity", samples, i => "0");
             text.AppendLine("End");
-            File.WriteAllText(Path.Combine(CardFolder, TrajectoryFileName), text.ToString());
+            string card = Environment.GetEnvironmentVariable("SIMULATOR_CARD") ?? Directory.GetCurrentDirectory();
+            Directory.CreateDirectory(card);
+            File.WriteAllText(Path.Combine(card, TrajectoryFileName), text.ToString());
             Values["VAR://Error_FBCode"] = "0";
             Values["VAR://Error_Id"] = "0";
             Values["VAR://Error_Point"] = "0";

@@ -1,6 +1,6 @@
 // Stand-in for the property-grid types of the Xceed WPF toolkit (not served by a registry here):
 // the grid, the editor interface, the item that an editor binds to, and the attribute that marks
-// an expandable object. Each item reads and writes its property of the selected object. The grid
+// an expandable object. Each item reads and writes its property of the selected object, and follows its change notices. The grid
 // lists the browsable properties of its selected object, one row each: the editor that the
 // property's EditorAttribute names, a check box, a list of the enum's values, or a text box that
 // converts through the property's type converter.

@@ -20,6 +20,11 @@ namespace Calmerix.DataBase
         /// </summary>
         public static databaseBrake[] Brakes { get; set; }
 
+        /// <summary>
+        /// The robot models, whose limits the robots take.
+        /// </summary>
+        public static databaseRobotModel[] RobotModels { get; set; }
+
         public static string Folder
         {
             get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DataBase"); }

@@ -46,6 +46,9 @@ namespace Calmerix.Models
 
         public string Description { get; set; }
 
+        /// <summary>
+        /// The model of the robot; the robot takes the limits of the model in the catalogue.
+        /// </summary>
         public RobotModel Model
         {
             get { return _model; }
@@ -54,6 +57,14 @@ namespace Calmerix.Models
                 if (_model != value)
                 {
                     _model = value;
+                    DataBase.databaseRobotModel limits = DataBase.Catalogue.RobotModels?.FirstOrDefault(x => x.Model == value.ToString());
+                    if (limits != null)
+                    {
+                        VelAngMax = limits.VelAngMax;
+                        AccAngMax = limits.AccAngMax;
+                        AccMaxTCP = limits.AccMaxTCP;
+                        ToolLoad = limits.ToolLoad;
+                    }
                     RaisePropertyChanged(() => Model);
                 }
             }
@@ -137,7 +148,25 @@ namespace Calmerix.Models
         /// The time of one cycle of the path [s].
         /// </summary>
         [ReadOnly(true)]
-        public double Cycle_Time { get; set; }
+        public double Cycle_Time
+        {
+            get { return _cycleTime; }
+            set
+            {
+                _cycleTime = value;
+                RaisePropertyChanged(() => Cycle_Time);
+            }
+        }
+
+        private double _cycleTime;
+
+        /// <summary>
+        /// The path as the simulator's program takes it: the time of each move [ms], in order.
+        /// </summary>
+        public string PathForSimulator()
+        {
+            return string.Join(";", RobotArrayListPoints.Select(p => p.PointCycleTime.ToString(CultureInfo.InvariantCulture)));
+        }
 
         /// <summary>
         /// The picture of the robot; every template shows the same one.

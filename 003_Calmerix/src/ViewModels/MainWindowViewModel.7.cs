@@ -90,7 +90,7 @@ namespace Calmerix.ViewModels
             RatedVoltages = Catalogue.Read<databaseRatedVoltages>("RatedVoltages.xml").RatedVoltage;
             dataBaseThirdparty = Catalogue.Read<databaseThirdParties>("ThirdParties.xml");
             ControllerModels = Catalogue.ControllerModels = Catalogue.Read<databaseControllerModels>("ControllerModels.xml").ControllerModel;
-            RobotModels = Catalogue.Read<databaseRobotModels>("RobotModels.xml").RobotModel;
+            RobotModels = Catalogue.RobotModels = Catalogue.Read<databaseRobotModels>("RobotModels.xml").RobotModel;
             PowerSupplyModels = Catalogue.Read<databasePowerSupplyModels>("PowerSupplyModels.xml").PowerSupplyModel;
             MotorModelsAll = new List<databaseMotorCommon>(Catalogue.Read<databaseMotorModels>("MotorModels.xml").MotorModel);
             MotorModelsAll.AddRange(dataBaseThirdparty.ThirdParty ?? new databaseThirdParty[0]);

@@ -130,7 +130,7 @@ namespace Calmerix.ViewModels
                         break;
                     _globalMessageErrorToShow = 0;
                     Simulator.Initialize();
-                    Simulator.Command("SetVarText VAR://Prg_Points " + string.Join(";", AsociateRobot.RobotArrayListPoints.Select(p => p.PointCycleTime.ToString(CultureInfo.InvariantCulture))), new char[MaxDataCharSS]);
+                    Simulator.Command("SetVarText VAR://Prg_Points " + AsociateRobot.PathForSimulator(), new char[MaxDataCharSS]);
                     SequenceCommunications = (int)SequenceComms.INIT_COMMS;
                     IsStartCommunication = true;
                     break;
@@ -150,6 +150,68 @@ namespace Calmerix.ViewModels
                     break;
             }
         }
+
+        #region Path and playback
+
+        private PointXYZ _selectedPoint;
+        private RelayCommand _addPointCommand, _removePointCommand, _controlSimulation3DCommand;
+
+        /// <summary>
+        /// The move chosen in the robot's path; the property grid edits it.
+        /// </summary>
+        public PointXYZ SelectedPoint
+        {
+            get { return _selectedPoint; }
+            set
+            {
+                _selectedPoint = value;
+                vm.LastObjectSelected = value == null ? null : DynamicViewModelFactory.CreateDynamicInstance(value, typeof(DynamicViewModel), AsociateRobot.Name);
+                RaisePropertyChanged(() => SelectedPoint);
+            }
+        }
+
+        /// <summary>
+        /// Adds a move of the type given (MoveTimeAbsolut, SyncLinearConveyor or SyncOut) at the
+        /// end of the path and selects it.
+        /// </summary>
+        public RelayCommand AddPointCommand
+        {
+            get
+            {
+                return _addPointCommand ?? (_addPointCommand = new RelayCommand(p =>
+                {
+                    var point = (PointXYZ)Activator.CreateInstance((Type)p);
+                    AsociateRobot.RobotArrayListPoints.Add(point);
+                    SelectedPoint = point;
+                }));
+            }
+        }
+
+        public RelayCommand RemovePointCommand
+        {
+            get
+            {
+                return _removePointCommand ?? (_removePointCommand = new RelayCommand(
+                    p => { AsociateRobot.RobotArrayListPoints.Remove(SelectedPoint); SelectedPoint = null; },
+                    p => SelectedPoint != null));
+            }
+        }
+
+        /// <summary>
+        /// Plays, pauses or stops the simulated path (the ControlView3D given); there is something
+        /// to play once a simulation or a result file gave the robot its trajectory.
+        /// </summary>
+        public RelayCommand ControlSimulation3DCommand
+        {
+            get
+            {
+                return _controlSimulation3DCommand ?? (_controlSimulation3DCommand = new RelayCommand(
+                    p => ControlSimulation3D = (ControlView3D)p,
+                    p => AsociateRobot.RobotDataInverseCinematicSS.ArrayDataSS.Count > 0));
+            }
+        }
+
+        #endregion
 
         #region Simulator
 
