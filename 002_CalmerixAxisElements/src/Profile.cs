@@ -28,6 +28,8 @@ namespace Calmerix.AxisElements
         private bool _isLiteFlag;
         [NonSerialized]
         private bool _generating;
+        [NonSerialized]
+        private bool _typedUnlinked;
 
         public Profile()
         {
@@ -149,8 +151,12 @@ namespace Calmerix.AxisElements
             {
                 MovementType movement = MovementOfTheAxis() == MovementType.Linear ? MovementType.Linear : MovementType.Rotational;
                 foreach (Instruction instruction in _instructions)
-                    if (instruction.ProfileMovementType != movement)
+                    if (instruction.ProfileMovementType != movement && _typedUnlinked)
                         KeepTypedValues(instruction, movement);
+                    else
+                        instruction.ProfileMovementType = movement;
+                if (NextElement != null || PreviousElement.Count > 0)
+                    _typedUnlinked = false;
 
                 target.Time.Clear();
                 target.Position.Clear();
@@ -199,9 +205,9 @@ namespace Calmerix.AxisElements
         }
 
         /// <summary>
-        /// Gives an instruction the movement of the axis, keeping the values typed into it as
-        /// they read, so that a value typed before the profile is linked means what it would
-        /// mean typed after.
+        /// Gives an instruction the movement of the axis, keeping the values typed into it before
+        /// the profile was linked as they read, so that they mean what they would mean typed
+        /// after.
         /// </summary>
         private static void KeepTypedValues(Instruction instruction, MovementType movement)
         {
@@ -468,8 +474,11 @@ namespace Calmerix.AxisElements
 
         private void InstructionChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (!_generating)
-                UpdateElement();
+            if (_generating)
+                return;
+            if (NextElement == null && PreviousElement.Count == 0)
+                _typedUnlinked = true;
+            UpdateElement();
         }
 
         #endregion
