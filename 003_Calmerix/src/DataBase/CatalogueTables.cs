@@ -49,7 +49,7 @@ namespace Calmerix.DataBase
         [XmlIgnore]
         public override string ModelShort
         {
-            get { return ModelBase + Code(Catalogue.Brakes?.FirstOrDefault(b => b.BrakeID == BrakeID)?.BrakeCode); }
+            get { return ModelBase + BrakeCode; }
         }
 
         [XmlIgnore]
@@ -57,7 +57,7 @@ namespace Calmerix.DataBase
         {
             get
             {
-                return ModelBase + Code(_encoder?.EncoderCode) + Code(Catalogue.Brakes?.FirstOrDefault(b => b.BrakeID == BrakeID)?.BrakeCode)
+                return ModelBase + Code(_encoder?.EncoderCode) + BrakeCode
                     + Code(_shaft?.ShaftCode) + Code(_oilSeal?.OilSealCode) + Code(_connector?.ConnectorCode);
             }
         }
@@ -65,6 +65,14 @@ namespace Calmerix.DataBase
         private static string Code(string code)
         {
             return string.IsNullOrEmpty(code) ? "" : code;
+        }
+
+        /// <summary>
+        /// The code of the motor's brake in the catalogue's brakes.
+        /// </summary>
+        private string BrakeCode
+        {
+            get { return Code(Catalogue.Brakes?.FirstOrDefault(b => b.BrakeID == BrakeID)?.BrakeCode); }
         }
 
         [XmlIgnore]
