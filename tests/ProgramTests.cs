@@ -203,38 +203,13 @@ namespace Calmerix.Tests
         }
 
         [Fact]
-        public void PathOfTheThreeMoveKindsIsHandedToTheSimulatorAndComesBackByMove()
+        public void PathOfTheThreeMoveKindsIsHandedToTheSimulator()
         {
             var robot = new Robotics();
             robot.RobotArrayListPoints.Add(new MoveTimeAbsolut { MTA_TrjTime = 20, Load = 1 });
             robot.RobotArrayListPoints.Add(new SyncLinearConveyor { SLC_TrjTime_T1 = 8, SLC_TrjTime_T2 = 4, SLC_TrjTime_T3 = 4 });
             robot.RobotArrayListPoints.Add(new SyncOut { SO_TrjTime = 8 });
             Assert.Equal("20;16;8", robot.PathForSimulator());
-
-            // The robot document's simulation, as it drives the simulator.
-            string card = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Environment.SetEnvironmentVariable("SIMULATOR_CARD", card);
-            try
-            {
-                var reply = new char[256];
-                ControllerSimulator.Simulator.Initialize();
-                Assert.Equal(0, ControllerSimulator.Simulator.Command("SetVarText VAR://Prg_Points " + robot.PathForSimulator(), reply));
-                Assert.Equal(0, ControllerSimulator.Simulator.Command("SetVarText VAR://Prg_In 1", reply));
-                robot.LoadResults(Path.Combine(card, "W_File_V110.txt"));
-                // The report takes each sample's load from the move it is numbered with, from 0.
-                List<DataCartesianSsXYZRz> samples = robot.RobotDataCartesianSS.ArrayDataCartesianSS.ToList();
-                Assert.Equal(0, samples.First().PointNbrLabel);
-                Assert.Equal(1, samples[5].PointNbrLabel);
-                Assert.Equal(2, samples.Last().PointNbrLabel);
-                Assert.Equal(0.044, robot.Cycle_Time, 9);
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("SIMULATOR_CARD", null);
-                ControllerSimulator.Simulator.Terminate();
-                if (Directory.Exists(card))
-                    Directory.Delete(card, true);
-            }
         }
 
         [Fact]

@@ -41,11 +41,11 @@ namespace Calmerix.Reports
                     if (sizing != null)
                     {
                         Line("  " + sizing.ResultTittle + ": " + sizing.CalcResultCaption1 + " / " + sizing.CalcResultCaption2 + " / " + sizing.CalcResultCaption3 + " / " + sizing.CalcResultCaption4, true);
-                        Line("    " + sizing.CalcSpeedLabel + ": " + sizing.CalcMaxSpeedOut + " / " + sizing.CalcMotorMaxSpeed + " / " + sizing.CalcSpeedRatio, false);
+                        Line("    " + sizing.CalcSpeedLabel + ":  / " + sizing.CalcMaxSpeedOut + " / " + sizing.CalcMotorMaxSpeed + " / " + sizing.CalcSpeedRatio, false);
                         Line("    " + sizing.CalcMaxTorqueLabel + ": " + sizing.CalcMaxTorqueIn + " / " + sizing.CalcMaxTorqueOut + " / " + sizing.CalcMotorMaxTorque + " / " + sizing.CalcMaxTorqueRatio, false);
                         Line("    " + sizing.CalcRmsTorqueLabel + ": " + sizing.CalcRmsTorqueIn + " / " + sizing.CalcRmsTorqueOut + " / " + sizing.CalcMotorRmsTorque + " / " + sizing.CalcRmsTorqueRatio, false);
                         Line("    " + sizing.CalcInertiaLabel + ": " + sizing.CalcInertiaIn + " / " + sizing.CalcInertiaOut + " / " + sizing.CalcMotorInertia + " / " + sizing.CalcInertiaRatio, false);
-                        Line("    " + sizing.CalcEnergyLabel + ": " + sizing.CalcEnergyIn + " / " + sizing.CalcEnergyOut + " / " + sizing.CalcEnergyRatio, false);
+                        Line("    " + sizing.CalcEnergyLabel + ": " + sizing.CalcEnergyIn + " / " + sizing.CalcEnergyOut + " /  / " + sizing.CalcEnergyRatio, false);
                         Line("    " + sizing.CalcPowerRegenerationLabel + ": " + sizing.CalcPowerRegenerationIn + " / " + sizing.CalcPowerRegenerationOut, false);
                         Line("    " + sizing.RegenerationTittle + ": " + sizing.ExternalR, false);
                     }

@@ -265,7 +265,9 @@ namespace Calmerix.ViewModels
                 ListItemsIds.Remove(robot.Id);
                 ListItemsNames.Remove(robot.Name);
                 foreach (AvalonDockVMBase doc in OpenDocuments.Where(d => (d as RobotDocumentViews)?.AsociateRobot == robot || (d as PlotsViewsRobot)?.AssociatedElement == robot).ToList())
-                    OpenDocuments.Remove(doc);
+                    doc.CloseCommand.Execute(null);
+                if (!OpenDocuments.Contains(ActiveDocument))
+                    ActiveDocument = null;
             }
             else if (param is PowerSupply powerSupply)
             {

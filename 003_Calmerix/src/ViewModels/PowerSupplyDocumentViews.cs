@@ -20,6 +20,7 @@ namespace Calmerix.ViewModels
     {
         private const int Samples = 1000;
         private databasePowerSupplyModel _selectedModel;
+        private readonly HashSet<int> _shownSetByUser = new HashSet<int>();
 
         public PowerSupplyDocumentViews(MainWindowViewModel vm, PowerSupply powerSupply)
             : base(vm)
@@ -143,7 +144,7 @@ namespace Calmerix.ViewModels
 
         /// <summary>
         /// Builds the list of the linked axes again from the machine's links; an axis listed before
-        /// keeps its shift, the time it shows and whether it is counted, a new one shows a cycle.
+        /// keeps its shift, a shown time the user set and whether it is counted; any other shows a cycle.
         /// </summary>
         public void UpdateDoc()
         {
@@ -163,9 +164,10 @@ namespace Calmerix.ViewModels
                     if (previous != null)
                     {
                         linked.TimeShift = previous.TimeShift;
-                        linked.TimeToShow = previous.TimeToShow;
                         linked.IsVisible = previous.IsVisible;
                     }
+                    if (previous != null && _shownSetByUser.Contains(link.IdLink))
+                        linked.TimeToShow = previous.TimeToShow;
                     else if (linked.TimeList != null && linked.TimeList.Count > 0)
                         linked.TimeToShow = linked.TimeList[linked.TimeList.Count - 1];
                     linked.PropertyChanged += OnLinkedChanged;
@@ -177,6 +179,8 @@ namespace Calmerix.ViewModels
 
         private void OnLinkedChanged(object sender, PropertyChangedEventArgs e)
         {
+            if (e.PropertyName == "TimeToShow")
+                _shownSetByUser.Add(((LinkedProfileModel)sender).LinkID);
             Refresh();
         }
 
