@@ -174,6 +174,7 @@ namespace Calmerix.ViewModels
                     SelectableProfilesLinked.Add(linked);
                 }
             }
+            _shownSetByUser.IntersectWith(SelectableProfilesLinked.Select(x => x.LinkID));
             Refresh();
         }
 
