@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Resources;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Xml.Linq;
 using Calmerix.AxisElements;
 using Calmerix.DataBase;
@@ -159,6 +161,11 @@ namespace Calmerix.Tests
 
                 ObjectSerializer<Project>.Save(project, path, SerializedFormat.Document);
                 Assert.Equal("Press", ObjectSerializer<Project>.Load(path, SerializedFormat.Document).Machines.Single().Name);
+
+                // A file that holds a type the program does not write is refused before it is read.
+                using (var stream = File.Create(path))
+                    new BinaryFormatter().Serialize(stream, new System.Text.StringBuilder("Press"));
+                Assert.Throws<SerializationException>(() => new ProjectFile().getProject(path));
             }
             finally
             {
