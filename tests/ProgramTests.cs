@@ -10,6 +10,7 @@ using Calmerix.DataBase;
 using Calmerix.Domain;
 using Calmerix.Helpers;
 using Calmerix.Models;
+using Calmerix.Reports;
 using Xunit;
 
 namespace Calmerix.Tests
@@ -102,9 +103,10 @@ namespace Calmerix.Tests
     public class JudgementTests : WithPackScheme
     {
         /// <summary>
-        /// The motor turning at a constant 100 rad/s for a second with the load torque given.
+        /// The motor turning at a constant speed, 100 rad/s unless given, for a second with the
+        /// load torque given.
         /// </summary>
-        private static RotaryMotor MotorCarrying(double torque)
+        private static RotaryMotor MotorCarrying(double torque, double speed = 100)
         {
             var motor = new RotaryMotor();
             var load = new RotationalBlock();
@@ -113,8 +115,8 @@ namespace Calmerix.Tests
             load.InProfile = new ProfileType
             {
                 Time = time,
-                Position = time.Select(t => 100 * t).ToList(),
-                Speed = time.Select(t => 100.0).ToList(),
+                Position = time.Select(t => speed * t).ToList(),
+                Speed = time.Select(t => speed).ToList(),
                 Acceleration = time.Select(t => 0.0).ToList(),
                 Torque = time.Select(t => torque).ToList()
             };
@@ -138,6 +140,35 @@ namespace Calmerix.Tests
             Assert.True(ModelHelper.CalculateOverloadLevel(catalogued, heavy));
 
             Assert.False(ModelHelper.IsMotorInsideMomentaryArea(catalogued, MotorCarrying(5.0)));
+
+            // Backwards at 5000 rpm the curves have fallen to 3.48 and 1.02 N·m, as forwards.
+            double backwards = -5000 * Math.PI / 30;
+            Assert.False(ModelHelper.IsMotorInsideMomentaryArea(catalogued, MotorCarrying(3.6, backwards)));
+            Assert.False(ModelHelper.IsMotorInsideContinuosArea(catalogued, MotorCarrying(1.1, backwards)));
+        }
+    }
+
+    public class ReportTests : WithPackScheme
+    {
+        [Fact]
+        public void PartOfAnElementIsReportedInTheChosenUnits()
+        {
+            LongitudeTypes length = UnitsConverter._longitudeType;
+            MassTypes mass = UnitsConverter._massType;
+            try
+            {
+                UnitsConverter._longitudeType = LongitudeTypes.Mm;
+                UnitsConverter._massType = MassTypes.g;
+                var load = new CylinderLoad();
+                var rows = new ItemReport(load, 1).PropertiesReport;
+                Assert.Equal(load.ElementInertia.ExternalDiameter * 1000, double.Parse(rows.Single(r => r.PropertyName.EndsWith(" mm:")).Value), 6);
+                Assert.Equal(load.ElementInertia.Mass * 1000, double.Parse(rows.Single(r => r.PropertyName.EndsWith(" g:")).Value), 3);
+            }
+            finally
+            {
+                UnitsConverter._longitudeType = length;
+                UnitsConverter._massType = mass;
+            }
         }
     }
 
@@ -216,6 +247,20 @@ namespace Calmerix.Tests
             robot.RobotArrayListPoints.Add(new SyncLinearConveyor { SLC_TrjTime_T1 = 8, SLC_TrjTime_T2 = 4, SLC_TrjTime_T3 = 4 });
             robot.RobotArrayListPoints.Add(new SyncOut { SO_TrjTime = 8 });
             Assert.Equal("20;16;8", robot.PathForSimulator());
+        }
+
+        [Fact]
+        public void BlendingAfterASyncOutNeedsTheRemainingTimeTransition()
+        {
+            var move = new MoveTimeAbsolut
+            {
+                AvailablePointCombination = Combinations.So_Mta,
+                MTA_BufferMode = MotionCommandTypeInBufferMode._mcBlendingLow,
+                MTA_TransMode = MotionCommandTypeInTransitionMode._mcTMStartHeight
+            };
+            Assert.True(move.IsBadConfigurationTransitionFilter);
+            move.MTA_TransMode = MotionCommandTypeInTransitionMode._mcTMStartRemainingTime;
+            Assert.False(move.IsBadConfigurationTransitionFilter);
         }
 
         [Fact]

@@ -1,3 +1,5 @@
+using System;
+using System.Windows.Threading;
 using Calmerix.ViewModels;
 using Calmerix.Views;
 
@@ -10,9 +12,13 @@ namespace Calmerix.Helpers
         {
             _caption = caption;
             var waitWindowVM = new WaitWindowVM(text, caption);
-            // Show is non-modal, so this returns at once and leaves the window open.
-            new WaitWindow { DataContext = waitWindowVM }.Show();
-           
+            // Show is non-modal, so this returns at once; the window closes itself once the
+            // timeout, in milliseconds, has passed.
+            var window = new WaitWindow { DataContext = waitWindowVM };
+            window.Show();
+            var timer = new DispatcherTimer { Interval = TimeSpan.FromMilliseconds(timeout) };
+            timer.Tick += (sender, e) => { timer.Stop(); window.Close(); };
+            timer.Start();
         }
 
         /// <summary>

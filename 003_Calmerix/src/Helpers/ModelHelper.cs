@@ -189,9 +189,8 @@ namespace Calmerix.Helpers
             foreach (var speed in physicalMotor.OutProfile.Speed)
             {
                 double w = (double)speed;
-                // Signed speed is compared here, so negative speeds always take the flat branch;
-                // only the sloped branch uses Math.Abs(w).
-                if (w <= Mn1Speed || Double.IsNaN(AngularCoefficientM) || Double.IsInfinity(AngularCoefficientM))
+                // The speed is compared by its size, so the curve is the same in both directions.
+                if (Math.Abs(w) <= Mn1Speed || Double.IsNaN(AngularCoefficientM) || Double.IsInfinity(AngularCoefficientM))
                 {
                     // Torque is indexed by position, so Torque needs at least as many entries as
                     // Speed.
@@ -226,7 +225,7 @@ namespace Calmerix.Helpers
             foreach (var speed in physicalMotor.OutProfile.Speed)
             {
                 double w = (double)speed;
-                if (w <= RatedSpeed || Double.IsNaN(AngularCoefficientC) || Double.IsInfinity(AngularCoefficientC))
+                if (Math.Abs(w) <= RatedSpeed || Double.IsNaN(AngularCoefficientC) || Double.IsInfinity(AngularCoefficientC))
                 {
                     if (Math.Abs(physicalMotor.OutProfile.Torque.ElementAt(i)) > motorModel.RatedTorque)
                         isInside = false;
@@ -388,9 +387,9 @@ namespace Calmerix.Helpers
                     break;
             } while (loop_cnt++ < 1000 && Unstable == false);
 
-            // If the loop never converges or the result reaches 300, 300 is returned; a result at
-            // or below ambient gives 25.
-            if (loop_cnt == 1000 || Unstable == true || Thsink >= 300)
+            // If the loop never converges (the counter ends past 1000) or the result reaches 300,
+            // 300 is returned; a result at or below ambient gives 25.
+            if (loop_cnt > 1000 || Unstable == true || Thsink >= 300)
                 Thsink = 300;
             else if (Thsink <= Ta)
                 Thsink = 25; 

@@ -385,13 +385,12 @@ namespace Calmerix.Main
             omst.CreateSubKey("DefaultIcon").SetValue("",AppDomain.CurrentDomain.BaseDirectory + "icon2.ico");
             omst.CreateSubKey("PerceivedType").SetValue("", "MST");
 
-            // The exe path is quoted and %1 is left unquoted here, unlike the command written in
-            // Create_omst_FileAssociation.
-            exe.CreateSubKey("shell\\open\\command").SetValue("", "\"" + AppDomain.CurrentDomain.BaseDirectory + "Omron.Mst.Main.exe\" %1");
-            exe.CreateSubKey("shell\\edit\\command").SetValue("", "\"" + AppDomain.CurrentDomain.BaseDirectory + "Omron.Mst.Main.exe\" %1");
+            // The exe path and %1 are both quoted, so a path with spaces stays one argument.
+            exe.CreateSubKey("shell\\open\\command").SetValue("", "\"" + AppDomain.CurrentDomain.BaseDirectory + "Omron.Mst.Main.exe\" \"%1\"");
+            exe.CreateSubKey("shell\\edit\\command").SetValue("", "\"" + AppDomain.CurrentDomain.BaseDirectory + "Omron.Mst.Main.exe\" \"%1\"");
             exe.CreateSubKey("DefaultIcon").SetValue("", AppDomain.CurrentDomain.BaseDirectory + "icon2.ico");
 
-            fileExt.CreateSubKey("UserChoice").SetValue("Progid", "Software\\Classes\\Applications\\Omron.Mst.Main.exe");
+            fileExt.CreateSubKey("UserChoice").SetValue("Progid", "Applications\\Omron.Mst.Main.exe");
 
             //Refresh the Shell to update the associations on the fly
             SHChangeNotify(0x08000000, 0, IntPtr.Zero, IntPtr.Zero);

@@ -165,8 +165,7 @@ namespace Calmerix.Models
 
             }
             // The four blending checks that follow require _mcTMStartRemainingTime, but only for
-            // UNKNOWN and Mta_Slc. For So_Mta and So_Slc the same rule is applied again further
-            // down.
+            // UNKNOWN and Mta_Slc. For So_Mta and So_Slc the same rule is applied further down.
             if (_mta_buffermode == MotionCommandTypeInBufferMode._mcBlendingLow && _mta_transmode != MotionCommandTypeInTransitionMode._mcTMStartRemainingTime)
             {
                 //Its bad configuration
@@ -202,10 +201,9 @@ namespace Calmerix.Models
                 }
 
             }
-            // For So_Mta and So_Slc, blending low is flagged only when the transition mode is
-            // none, so any other transition mode passes for those combinations. The other three
-            // blending modes keep the stricter rule that the mode must be _mcTMStartRemainingTime.
-            if (_mta_buffermode == MotionCommandTypeInBufferMode._mcBlendingLow && _mta_transmode == MotionCommandTypeInTransitionMode._mcTMNone)
+            // For So_Mta and So_Slc, each of the four blending modes also requires
+            // _mcTMStartRemainingTime.
+            if (_mta_buffermode == MotionCommandTypeInBufferMode._mcBlendingLow && _mta_transmode != MotionCommandTypeInTransitionMode._mcTMStartRemainingTime)
             {
                 //Its bad configuration
                 if (AvailablePointCombination == Combinations.So_Mta || AvailablePointCombination == Combinations.So_Slc)

@@ -85,6 +85,7 @@ namespace Calmerix.Reports
                         else if (property2.Name == string.Format("ExternalDiameter"))
                         {
                             bool success = double.TryParse(property2.GetValue(reteraObject).ToString(), out value);
+                            value = UnitsConverter.ConvertUnits(value, UnitsTypes.Length);
                             if (success)
                             {
                                 // Sub-rows start with " -" so they appear indented under the
@@ -98,6 +99,7 @@ namespace Calmerix.Reports
                         else if (property2.Name == string.Format("Mass"))
                         {
                             bool success = double.TryParse(property2.GetValue(reteraObject).ToString(), out value);
+                            value = UnitsConverter.ConvertUnits(value, UnitsTypes.Mass);
                             if (success)
                             {
                                 // The mass sub-row is always labelled as pinion mass, with the
