@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.ComponentModel.DataAnnotations;
+using System.Reflection;
 using System.Resources;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
@@ -96,6 +98,13 @@ namespace Calmerix.Tests
                 foreach (AxisStatus status in Enum.GetValues(typeof(AxisStatus)))
                     Assert.NotNull(texts.GetString("AxisStatus_" + Enum.GetName(typeof(AxisStatus), status)));
                 Assert.Equal("Empty axis", texts.GetString("AxisStatus_" + Enum.GetName(typeof(AxisStatus), AxisStatus.Axis_Empty)));
+            }
+            // Each display name that names a resource is a property of that resource.
+            foreach (var field in new[] { typeof(AxisStatus), typeof(AxisErrors), typeof(MachineStatus), typeof(RobotStatus), typeof(RobotTemplate), typeof(SerializedFormat), typeof(SupplyType), typeof(TypeOfProject) }.SelectMany(t => t.GetFields(BindingFlags.Public | BindingFlags.Static)))
+            {
+                var display = field.GetCustomAttribute<DisplayAttribute>();
+                if (display?.ResourceType != null)
+                    Assert.True(display.ResourceType.GetProperty(display.Name, BindingFlags.Public | BindingFlags.Static) != null, field.DeclaringType.Name + "." + field.Name);
             }
         }
     }

@@ -12,11 +12,11 @@ namespace Calmerix.Helpers
         /// The Display names are resource keys looked up in StringResources, not text shown as
         /// written.
         /// </summary>
-        [Display(Name = "Binary format", ResourceType = typeof(Calmerix.Resources.StringResources))]
+        [Display(Name = "Binary_format", ResourceType = typeof(Calmerix.Resources.StringResources))]
         [Description(null)]
         Binary,
 
-        [Display(Name = "Document format", ResourceType = typeof(Calmerix.Resources.StringResources))]
+        [Display(Name = "Document_format", ResourceType = typeof(Calmerix.Resources.StringResources))]
         [Description(null)]
         Document
     }

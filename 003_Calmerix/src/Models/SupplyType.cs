@@ -9,11 +9,11 @@ namespace Calmerix.Models
         /// <summary>
         /// Other covers any supply that is neither of the two listed.
         /// </summary>
-        [Display(Name = "Supply Type 110-240", ResourceType = typeof(Calmerix.Resources.StringResources))]
+        [Display(Name = "Supply_Type_110_240", ResourceType = typeof(Calmerix.Resources.StringResources))]
         [Description(null)]
         AC_100to240V,
 
-        [Display(Name = "Supply Type DC_24V", ResourceType = typeof(Calmerix.Resources.StringResources))]
+        [Display(Name = "Supply_Type_DC_24V", ResourceType = typeof(Calmerix.Resources.StringResources))]
         [Description(null)]
         DC_24V,
 

@@ -13,11 +13,11 @@ namespace Calmerix.Models
         /// The values are fixed at 0 and 1 because WizardDialog compares against Lite to choose the
         /// start flow.
         /// </summary>
-        [Display(Name = "Full Project", ResourceType = typeof(Calmerix.Resources.StringResources))]
+        [Display(Name = "Full_Project", ResourceType = typeof(Calmerix.Resources.StringResources))]
         [Description("Type of Project")]
         Full = 0,
 
-        [Display(Name = "Light Project", ResourceType = typeof(Calmerix.Resources.StringResources))]
+        [Display(Name = "Light_Project", ResourceType = typeof(Calmerix.Resources.StringResources))]
         [Description("Type of Project")]
         Lite = 1
     }

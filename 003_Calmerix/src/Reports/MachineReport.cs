@@ -454,6 +454,11 @@ namespace Calmerix.Reports
                     // matching the "[m/s]" title.
                     mnPoints.Add(new DataPoint(Axis.OutProfile.Speed[i], Axis.OutProfile.Torque[i]));
 
+                    // As on rotary motors, the envelopes are drawn only when a motor model is
+                    // selected.
+                    if (motorModel == null)
+                        continue;
+
                     // For linear motors the peak envelope is a rectangle of ±MaxSpeed by
                     // ±MaxTorque, closed back to its first point.
                     motorMomenPoints.Add(new DataPoint(0, motorModel.MaxTorque));
@@ -712,11 +717,10 @@ namespace Calmerix.Reports
                 // every sample still gets one point.
                 if (i > 1)
                 {
-                    // X, Y and Z take the previous sample minus the current one. Rz, on the next
-                    // line, takes the current sample minus the previous one.
-                    vel1 = (Robot.RobotDataCartesianSS.ArrayDataCartesianSS[i - 1].CartesianPosX - Robot.RobotDataCartesianSS.ArrayDataCartesianSS[i].CartesianPosX) / (Robot.RobotDataCartesianSS.CPUTaskTime * 0.001);
-                    vel2 = (Robot.RobotDataCartesianSS.ArrayDataCartesianSS[i - 1].CartesianPosY - Robot.RobotDataCartesianSS.ArrayDataCartesianSS[i].CartesianPosY) / (Robot.RobotDataCartesianSS.CPUTaskTime * 0.001);
-                    vel3 = (Robot.RobotDataCartesianSS.ArrayDataCartesianSS[i - 1].CartesianPosZ - Robot.RobotDataCartesianSS.ArrayDataCartesianSS[i].CartesianPosZ) / (Robot.RobotDataCartesianSS.CPUTaskTime * 0.001);
+                    // Each takes the current sample minus the previous one.
+                    vel1 = (Robot.RobotDataCartesianSS.ArrayDataCartesianSS[i].CartesianPosX - Robot.RobotDataCartesianSS.ArrayDataCartesianSS[i - 1].CartesianPosX) / (Robot.RobotDataCartesianSS.CPUTaskTime * 0.001);
+                    vel2 = (Robot.RobotDataCartesianSS.ArrayDataCartesianSS[i].CartesianPosY - Robot.RobotDataCartesianSS.ArrayDataCartesianSS[i - 1].CartesianPosY) / (Robot.RobotDataCartesianSS.CPUTaskTime * 0.001);
+                    vel3 = (Robot.RobotDataCartesianSS.ArrayDataCartesianSS[i].CartesianPosZ - Robot.RobotDataCartesianSS.ArrayDataCartesianSS[i - 1].CartesianPosZ) / (Robot.RobotDataCartesianSS.CPUTaskTime * 0.001);
                     velRz = (Robot.RobotDataCartesianSS.ArrayDataCartesianSS[i].CartesianPosRz - Robot.RobotDataCartesianSS.ArrayDataCartesianSS[i - 1].CartesianPosRz) / (Robot.RobotDataCartesianSS.CPUTaskTime * 0.001);
                 }
 
@@ -733,13 +737,11 @@ namespace Calmerix.Reports
             for (int i = 1; i < Robot.RobotDataCartesianSS.NbrOfPoints; i++)
             {
                 // Acceleration is the difference between neighbouring velocities over the task
-                // time in seconds, previous minus current, as for velocity.
-                accel1 = (xPointsVelRob[i - 1].Y - xPointsVelRob[i].Y) / (Robot.RobotDataCartesianSS.CPUTaskTime * 0.001);
-                accel2 = (yPointsVelRob[i - 1].Y - yPointsVelRob[i].Y) / (Robot.RobotDataCartesianSS.CPUTaskTime * 0.001);
-                accel3 = (zPointsVelRob[i - 1].Y - zPointsVelRob[i].Y) / (Robot.RobotDataCartesianSS.CPUTaskTime * 0.001);
-                // The Rz value is the velocity change per sample and is not divided by the task
-                // time.
-                accelRz = (RzPointsVelRob[i].Y - RzPointsVelRob[i - 1].Y);
+                // time in seconds, current minus previous, as for velocity.
+                accel1 = (xPointsVelRob[i].Y - xPointsVelRob[i - 1].Y) / (Robot.RobotDataCartesianSS.CPUTaskTime * 0.001);
+                accel2 = (yPointsVelRob[i].Y - yPointsVelRob[i - 1].Y) / (Robot.RobotDataCartesianSS.CPUTaskTime * 0.001);
+                accel3 = (zPointsVelRob[i].Y - zPointsVelRob[i - 1].Y) / (Robot.RobotDataCartesianSS.CPUTaskTime * 0.001);
+                accelRz = (RzPointsVelRob[i].Y - RzPointsVelRob[i - 1].Y) / (Robot.RobotDataCartesianSS.CPUTaskTime * 0.001);
 
                 // X, Y and Z accelerations are plotted multiplied by 100. Rz is plotted as
                 // computed.
@@ -798,7 +800,7 @@ namespace Calmerix.Reports
             }
 
             //Load Robot
-            double[] pointLoad = new double[15];
+            double[] pointLoad = new double[Math.Max(15, Robot.RobotArrayListPoints.Count)];
             int nPointLoad = 0;
 
             // Only MoveTimeAbsolut, SyncLinearConveyor and SyncOut points take a slot. Other point

@@ -366,9 +366,7 @@ namespace Calmerix.Reports
             _calcMotorMaxSpeed = Math.Round(axis.SelectedMotor.MaxSpeed, significativeDecimal(axis.SelectedMotor.MaxSpeed) + 1);
             _calcMotorMaxTorque = Math.Round(axis.SelectedMotor.MaxTorque, significativeDecimal(axis.SelectedMotor.MaxTorque) + 1);
             _calcMotorRmsTorque = Math.Round(axis.SelectedMotor.RatedTorque, significativeDecimal(axis.SelectedMotor.RatedTorque) + 1);
-            // The digit count comes from RatioInertia, not from CalcMotorInertia, so the precision
-            // follows a different value than the one being rounded.
-            _calcMotorInertia = Math.Round(axis.CalcMotorInertia, significativeDecimal(axis.SelectedMotor.RatioInertia) + 1);
+            _calcMotorInertia = Math.Round(axis.CalcMotorInertia, significativeDecimal(axis.CalcMotorInertia) + 1);
             
             _calcSpeedRatio = axis._maxSpeedRatio;
             _calcMaxTorqueRatio = axis._maxTorqueRatio;

@@ -336,5 +336,60 @@ namespace Calmerix.Resources {
                 return ResourceManager.GetString("Template_4", resourceCulture);
             }
         }
+    
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Binary format.
+        /// </summary>
+        public static string Binary_format {
+            get {
+                return ResourceManager.GetString("Binary_format", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Document format.
+        /// </summary>
+        public static string Document_format {
+            get {
+                return ResourceManager.GetString("Document_format", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Full project.
+        /// </summary>
+        public static string Full_Project {
+            get {
+                return ResourceManager.GetString("Full_Project", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Lite project.
+        /// </summary>
+        public static string Light_Project {
+            get {
+                return ResourceManager.GetString("Light_Project", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to AC 100 to 240 V.
+        /// </summary>
+        public static string Supply_Type_110_240 {
+            get {
+                return ResourceManager.GetString("Supply_Type_110_240", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to DC 24 V.
+        /// </summary>
+        public static string Supply_Type_DC_24V {
+            get {
+                return ResourceManager.GetString("Supply_Type_DC_24V", resourceCulture);
+            }
+        }
     }
 }

@@ -54,8 +54,8 @@ namespace Calmerix.ViewModels
                         profile = item;
                         duration_auxiliar = profile.Instructions[1].Duration;
                         resolucio_auxiliar = profile.Instructions[1].Resolucio;
-                        profile.Instructions[1].Resolucio = 250;
-                    }				
+                    }
+                    profile.Instructions[1].Resolucio = 250;
                 }
                 win_GRG.GRUC.setAllCheckBoxTrue();
                 Effective_Torque_OGB_woMotor = new List<DataPoint>();
@@ -151,11 +151,10 @@ namespace Calmerix.ViewModels
                 Max_Torque_aux= (double)UnitsConverter.ConvertUnits(Convert.ToDouble(this.SelectedAxisMotor.MaxTorque), UnitsTypes.Newton);
                 if (Inertia_OGB_wMotor.Count > 0)
                 {
-                    // FindIndex's count is Count - 1, so the last sweep point is never tested; -1
-                    // means no ratio brought the load-to-rotor inertia ratio under the motor's
-                    // RatioInertia limit. The factor 10000 matches the 0.0001 scaling applied to
-                    // RotorInertia when Inertia_aux is built.
-                    indexw = Inertia_OGB_wMotor.FindIndex(0, (Inertia_OGB_wMotor.Count - 1), x => x.Y * 10000 / (this.SelectedAxisMotor.RotorInertia) < this.SelectedAxisMotor.RatioInertia);
+                    // Every sweep point is tested; -1 means no ratio brought the load-to-rotor
+                    // inertia ratio under the motor's RatioInertia limit. The factor 10000 matches
+                    // the 0.0001 scaling applied to RotorInertia when Inertia_aux is built.
+                    indexw = Inertia_OGB_wMotor.FindIndex(0, Inertia_OGB_wMotor.Count, x => x.Y * 10000 / (this.SelectedAxisMotor.RotorInertia) < this.SelectedAxisMotor.RatioInertia);
                     if (indexw != -1)
                     {
                         _minX_Inertia = 0;
@@ -175,7 +174,7 @@ namespace Calmerix.ViewModels
                 {
                     // The first ratio whose output speed exceeds the motor's max speed marks where
                     // the speed-limited region starts on the plot.
-                    position0 = Max_Speed_OGB_wMotor.FindIndex(0, (Max_Speed_OGB_wMotor.Count - 1), x => x.Y > Max_speed_aux);
+                    position0 = Max_Speed_OGB_wMotor.FindIndex(0, Max_Speed_OGB_wMotor.Count, x => x.Y > Max_speed_aux);
                     if (position0 != -1)
                     {
                         _minX_Speed = Max_Speed_OGB_wMotor[position0].X;
@@ -195,7 +194,7 @@ namespace Calmerix.ViewModels
                 {
                     // The first point within the motor's max torque ends the torque-limited band,
                     // which runs from 0 to its ratio.
-                    indexwo = Max_Torque_OGB_wMotor.FindIndex(0, (Max_Torque_OGB_wMotor.Count - 1), x => x.Y <= Max_Torque_aux);
+                    indexwo = Max_Torque_OGB_wMotor.FindIndex(0, Max_Torque_OGB_wMotor.Count, x => x.Y <= Max_Torque_aux);
                     if (indexwo != -1)
                     {
                         _minX_Torque0 = 0;
@@ -206,9 +205,9 @@ namespace Calmerix.ViewModels
                     else
                     {
                         _minX_Torque0 = 0;
-                        _maxX_Torque0 = _minX_Torque;
-                        _minY_Torque = _minX_Torque;
-                        _maxY_Torque = _minX_Torque;
+                        _maxX_Torque0 = _minX_Torque0;
+                        _minY_Torque = _minX_Torque0;
+                        _maxY_Torque = _minX_Torque0;
                     }
                     //Torque Related
                     position1 = -1;

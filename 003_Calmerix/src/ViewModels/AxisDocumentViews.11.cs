@@ -221,9 +221,9 @@ namespace Calmerix.ViewModels {
             BitmapEncoder pngEncoder = new PngBitmapEncoder();
             pngEncoder.Frames.Add(BitmapFrame.Create(rtb));
             // The file name is unique per machine and axis, for example
-            // Machine3Axis7Background.png in TEMP. Rendering again writes to the same file.
+            // Machine3Axis7Background.png in TEMP. Rendering again replaces the file.
             string path = System.Environment.GetEnvironmentVariable("TEMP") + "\\Machine" + AsociatedMachine.Id.ToString() + "Axis" + AsociatedAxis.Id.ToString() + "Background.png";
-            using (var fs = System.IO.File.OpenWrite(path)) {
+            using (var fs = System.IO.File.Create(path)) {
                 pngEncoder.Save(fs);
             }
             // The axis keeps only the path. The picture is read from TEMP later.

@@ -231,7 +231,7 @@ namespace Calmerix.ViewModels
             {
                 // The saved check state, option and quantity are copied onto the entry that
                 // matches both AccessoryID and ModelGlobal.
-                if (SelectableAccessories.Any(x => x.AccessoryID == accessory.AccessoryID))
+                if (SelectableAccessories.Any(x => x.AccessoryID == accessory.AccessoryID && x.ModelGlobal == accessory.ModelGlobal))
                 {
                     SelectableAccessories.First(x => x.AccessoryID == accessory.AccessoryID && x.ModelGlobal == accessory.ModelGlobal).IsChecked = accessory.IsChecked;
                     SelectableAccessories.First(x => x.AccessoryID == accessory.AccessoryID && x.ModelGlobal == accessory.ModelGlobal).OptionSelected = accessory.OptionSelected;

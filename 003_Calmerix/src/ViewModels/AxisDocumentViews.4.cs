@@ -148,6 +148,11 @@ namespace Calmerix.ViewModels
                 {
                     // Find forward element
                     forward = backward.FindLastElement(DirectionType.Left_to_Right);
+                    // A queue whose head is the chain end drops it first, so that a part is never
+                    // connected to itself and a queue that held only the chain end counts as empty.
+                    foreach (Queue<ElementsBase> queue in new[] { QueueRotational, QueueRotational2Linear, QueueLinear, QueueLinear2Rotational })
+                        if (queue.Count > 0 && queue.Peek() == forward)
+                            queue.Dequeue();
                     // The output motion of the current chain end, not of backward itself, picks
                     // the queue to draw from, because backward may already carry parts joined to
                     // its right.
@@ -157,20 +162,10 @@ namespace Calmerix.ViewModels
                         case MovementType.Rotational:
                             if (QueueRotational.Count > 0)
                             {
-                                // If the chain end is itself the head of the queue, it is dropped
-                                // first so that a part is never connected to itself.
-                                if (backward.FindLastElement(DirectionType.Left_to_Right) == QueueRotational.FirstOrDefault())
-                                {
-                                    QueueRotational.Dequeue();
-                                }
                                 forward = QueueRotational.Dequeue();
                             }
                             else if (QueueRotational2Linear.Count > 0)
                             {
-                                if (backward.FindLastElement(DirectionType.Left_to_Right) == QueueRotational2Linear.FirstOrDefault())
-                                {
-                                    QueueRotational2Linear.Dequeue();
-                                }
                                 forward = QueueRotational2Linear.Dequeue();
                             }
                             else if (profile != null)
@@ -194,36 +189,20 @@ namespace Calmerix.ViewModels
                             bool queuefilled = QueueLinear2Rotational.Count == 0 ? false : true;
                             if (QueueLinear.Count > 0)
                             {
-                                if (backward.FindLastElement(DirectionType.Left_to_Right) == QueueLinear.FirstOrDefault())
-                                {
-                                    QueueLinear.Dequeue();
-                                }
                                 forward = QueueLinear.Dequeue();
                             }
                             else if (QueueLinear2Rotational.Count > 0)
                             {
-                                if (backward.FindLastElement(DirectionType.Left_to_Right) == QueueLinear2Rotational.FirstOrDefault())
-                                {
-                                    QueueLinear2Rotational.Dequeue();
-                                }
                                 forward = QueueLinear2Rotational.Dequeue();
                             }
 
                             // Rotary elements are left in the queue
                             else if (QueueRotational.Count > 0 && queuefilled != false)
                             {
-                                if (backward.FindLastElement(DirectionType.Left_to_Right) == QueueRotational.FirstOrDefault())
-                                {
-                                    QueueRotational.Dequeue();
-                                }
                                 forward = QueueRotational.Dequeue();
                             }
                             else if (QueueRotational2Linear.Count > 0 && queuefilled != false)
                             {
-                                if (backward.FindLastElement(DirectionType.Left_to_Right) == QueueRotational2Linear.FirstOrDefault())
-                                {
-                                    QueueRotational2Linear.Dequeue();
-                                }
                                 forward = QueueRotational2Linear.Dequeue();
                             }
                             else
@@ -308,12 +287,15 @@ namespace Calmerix.ViewModels
                 // Find forward element
                 ElementsBase forward = null;
                 bool queueFilled = false;
-                // Mirror of the rotary branch with linear and rotary swapped. This branch has no
-                // head-of-queue check, so it depends on the queues not holding the current chain
-                // end.
+                // Mirror of the rotary branch with linear and rotary swapped.
                 while (!(backward is Profile) && backward != null && queueFilled == false) // add connections
                 {
                     forward = backward.FindLastElement(DirectionType.Left_to_Right);
+                    // A queue whose head is the chain end drops it first, so that a part is never
+                    // connected to itself and a queue that held only the chain end counts as empty.
+                    foreach (Queue<ElementsBase> queue in new[] { QueueRotational, QueueRotational2Linear, QueueLinear, QueueLinear2Rotational })
+                        if (queue.Count > 0 && queue.Peek() == forward)
+                            queue.Dequeue();
                     switch (forward.OutputMovementType)
                     {
                         case MovementType.Linear:

@@ -1020,17 +1020,16 @@ namespace Calmerix.ViewModels
                 // As for motors, 0 means that no drive was selected.
                 int driveID = SelectedAxisDrive == null ? 0 : SelectedAxisDrive.DriveModelID;
 
-                System.Reflection.PropertyInfo prop = typeof(databaseMotorCommon).GetProperty(property);
+                System.Reflection.PropertyInfo prop = typeof(databaseDriveModel).GetProperty(property);
                 var driveSorted = new List<databaseDriveModel>();
                 if (_ascendingOrder)
                 {
-                    // The drive list is ordered by Model, whatever property name is passed.
-                    driveSorted = _selectableDrives.OrderBy(x => x.Model).ToList();
+                    driveSorted = _selectableDrives.OrderBy(x => prop.GetValue(x, null)).ToList();
                     _ascendingOrder = false;
                 }
                 else
                 {
-                    driveSorted = _selectableDrives.OrderByDescending(x => x.Model).ToList();
+                    driveSorted = _selectableDrives.OrderByDescending(x => prop.GetValue(x, null)).ToList();
                     _ascendingOrder = true;
                 }
 

@@ -219,7 +219,8 @@ namespace Calmerix.ViewModels
             }
             if (linkedPSupply >= 0)
             {
-                if (AsociatedMachine.LinksInMachine.Any(x => x.IdPowerSupply == linkedPSupply))
+                // Every link to the power supply is removed, since several axes can share it.
+                while (AsociatedMachine.LinksInMachine.Any(x => x.IdPowerSupply == linkedPSupply))
                 {
                     // The power supply's document tab is closed only when a link to it is actually
                     // found and removed.

@@ -426,9 +426,10 @@ namespace Calmerix.ViewModels
         private ulong lcm(ulong a, double b)
         {
             // Convert.ToUInt64 rounds to the nearest integer and throws for negative or too-large
-            // values. The method returns gcd of a and that rounded value.
+            // values. The method returns the least common multiple of a and that rounded value, 0
+            // when either is 0.
             ulong b2 = Convert.ToUInt64(b);
-            return gcd(a, b2);
+            return a == 0 || b2 == 0 ? 0 : a / gcd(a, b2) * b2;
         }
 
         /// <summary>

@@ -25,9 +25,7 @@ namespace Calmerix.Helpers.AvalonDock
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            // PowerSupplyDocumentViews is not accepted here, so activating that document does not
-            // flow back through this converter.
-            if (value is AxisDocumentViews || value is PlotsViewsModel || value is RobotDocumentViews || value is MachineDocumentViews || value is PlotsViewsRobot)
+            if (value is AxisDocumentViews || value is PlotsViewsModel || value is RobotDocumentViews || value is MachineDocumentViews || value is PlotsViewsRobot || value is PowerSupplyDocumentViews)
             {
                 return value;
             }
