@@ -65,9 +65,11 @@ namespace Calmerix.Helpers
                 try
                 {
                     // Opening the file checks that it can be read; any failure is shown in a
-                    // message box.
-                    if(ofd.OpenFile() != null)
+                    // message box. The file is closed again at once.
+                    var file = ofd.OpenFile();
+                    if(file != null)
                     {
+                        file.Dispose();
                         tb.Text = ofd.FileName;
                         BindingExpression be = tb.GetBindingExpression(TextBox.TextProperty);
                         // Pushes the new path to the property straight away.

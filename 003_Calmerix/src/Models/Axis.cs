@@ -353,9 +353,12 @@ namespace Calmerix.Models
             {
                 return AxisErrors.ELEMENT_CAN_NOT_BE_CONNECTED_WITH_PROFILE_WITH_MUCH_INSTRUCTIONS;
             }
-            // A rack and pinion cannot share an axis with a moving-pinion rack.
+            // A rack and pinion cannot share an axis with a moving-pinion rack, whichever comes first.
             if (element is RackPinion)
                 if (Items.Where(x => x is PinionRackMovingPinion).Count() > 0)
+                    return AxisErrors.ELEMENT_CAN_NOT_BE_CONNECTED_WITH_MOVING_PINION_IN_AXIS;
+            if (element is PinionRackMovingPinion)
+                if (Items.Where(x => x is RackPinion).Count() > 0)
                     return AxisErrors.ELEMENT_CAN_NOT_BE_CONNECTED_WITH_MOVING_PINION_IN_AXIS;
             // Motors are recognised by their direct base type being Motor, so deeper subclasses
             // are not counted as motors here or in Validate_Axis.

@@ -392,6 +392,7 @@ namespace Calmerix.ViewModels
             {
                 if (_associatedMotor != value)
                 {
+                    if (_associatedMotor != null) { _associatedMotor.PropertyChanged -= MotorChanged; }
                     _associatedMotor = value;
                     if (_associatedMotor != null) { _associatedMotor.PropertyChanged += MotorChanged; }
                     RaisePropertyChanged(() => MotorFamilies);

@@ -174,7 +174,9 @@ namespace Calmerix.ViewModels
                     }
                     catch (Exception e)
                     {
+                        // Nothing was saved, so no toolbox entry is offered for the file.
                         System.Windows.MessageBox.Show(e.Message);
+                        return;
                     }
 
                     System.Windows.Forms.MessageBoxManager.Yes = Strings.PE_OK;
@@ -342,7 +344,7 @@ namespace Calmerix.ViewModels
 
                     // copyItemCounter -> 1..20 and reset
                     copyItemCounter++;
-                    if (copyItemCounter >= 20) copyItemCounter = 0;
+                    if (copyItemCounter >= 20) copyItemCounter = 1;
 
                     if (item_copy.Left > 840d - item_copy.ItemWidth) item_copy.Left = 840d - item_copy.ItemWidth;
                     if (item_copy.Top > 540d - item_copy.ItemHeight) item_copy.Top = 540d - item_copy.ItemHeight;

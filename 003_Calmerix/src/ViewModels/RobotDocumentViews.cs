@@ -189,6 +189,8 @@ namespace Calmerix.ViewModels
 								//Todo Correcto Programa Terminado.
 								if (outProgramOutVarName.ReadVariable == 0 && outProgramOutVarName.OutCharData[0] == 1)
 								{
+									// A run that ends on the last poll is finished, not unfinished.
+									errorValue &= ~MESSAGE_ERROR_SIMULATION_UNFINISHED_FROM_SS;
 									SequenceCommunications = (int)SequenceComms.READ_ERROR_SS_SIM3D;
 								}
 
@@ -343,9 +345,10 @@ namespace Calmerix.ViewModels
 						CinematicaInversa(ConfigCinematicaInversa.INITIAL_CONFIG, AsociateRobot.RobotDataInverseCinematicSS.ArrayDataSS[increment].RobotTheta1,
 							AsociateRobot.RobotDataInverseCinematicSS.ArrayDataSS[increment].RobotTheta2,
 							AsociateRobot.RobotDataInverseCinematicSS.ArrayDataSS[increment].RobotTheta3, AsociateRobot.RobotDataInverseCinematicSS.ArrayDataSS[increment].AngleRz);
-						// The displayed time and the point index move by the same step each tick.
-						// A negative step plays the trajectory backward and adds time back.
-						timeSim -= TimeSpan.FromMilliseconds(_incrementSimulation3D);
+						// The displayed time and the point index move by the same step each tick,
+						// the time by the step's points times the task time of each point. A
+						// negative step plays the trajectory backward and adds time back.
+						timeSim -= TimeSpan.FromMilliseconds(_incrementSimulation3D * AsociateRobot.RobotDataInverseCinematicSS.CPUTaskTime);
 
 						increment += _incrementSimulation3D;
 
