@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Windows;
 using System.Windows.Data;
 using System.Windows.Markup;
 
@@ -29,7 +30,8 @@ namespace Calmerix.Helpers
 
         public override object ProvideValue(IServiceProvider serviceProvider)
         {
-            return Instance;
+            // Without a parameterless construction yet, this instance serves.
+            return Instance ?? this;
         }
 
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
@@ -37,7 +39,7 @@ namespace Calmerix.Helpers
             // Converts twice, first to choose a format by magnitude and then to format the value,
             // and requires a double result.
             string parameterFormat = GlobalParams.ParameterFormatSelection((Double)UnitsConverter.ConvertUnits(value, UnitsTypes.Area));
-            return String.Format(parameterFormat, UnitsConverter.ConvertUnits(value, UnitsTypes.Area));
+            return String.Format(culture, parameterFormat, UnitsConverter.ConvertUnits(value, UnitsTypes.Area));
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
@@ -48,12 +50,13 @@ namespace Calmerix.Helpers
             }
             catch (FormatException)
             {
-                // Unparsable or out-of-range text falls back to zero in base units.
-                return 0d;
+                // Unparsable or out-of-range text is refused: no value goes back to the source,
+                // and the binding reports a conversion error.
+                return DependencyProperty.UnsetValue;
             }
             catch (OverflowException)
             {
-                return 0d;
+                return DependencyProperty.UnsetValue;
             }
         }
 

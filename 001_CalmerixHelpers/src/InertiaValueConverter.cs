@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Windows;
 using System.Windows.Data;
 using System.Windows.Markup;
 
@@ -31,14 +32,15 @@ namespace Calmerix.Helpers
 
         public override object ProvideValue(IServiceProvider serviceProvider)
         {
-            return Instance;
+            // Without a parameterless construction yet, this instance serves.
+            return Instance ?? this;
         }
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             // The value is converted once to pick a format for its size. It is converted again for
             // output, and both results must be doubles for the cast to hold.
             string parameterFormat = GlobalParams.ParameterFormatSelection((Double)UnitsConverter.ConvertUnits(value, UnitsTypes.Inertia));
-            return String.Format(parameterFormat, UnitsConverter.ConvertUnits(value, UnitsTypes.Inertia));
+            return String.Format(culture, parameterFormat, UnitsConverter.ConvertUnits(value, UnitsTypes.Inertia));
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
@@ -50,13 +52,13 @@ namespace Calmerix.Helpers
             }
             catch (FormatException)
             {
-                // Unparsable or out-of-range text becomes zero, not an error, so a bad entry
-                // silently writes 0 to the source.
-                return 0d;
+                // Unparsable or out-of-range text is refused: no value goes back to the source,
+                // and the binding reports a conversion error.
+                return DependencyProperty.UnsetValue;
             }
             catch (OverflowException)
             {
-                return 0d;
+                return DependencyProperty.UnsetValue;
             }
         }
     }
