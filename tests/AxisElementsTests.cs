@@ -42,6 +42,34 @@ namespace Calmerix.Tests
         }
 
         [Fact]
+        public void CopiedPartKeepsTheSourcesSizesAndModes()
+        {
+            // A fresh part copied over another gives it its own 0.2 diameter.
+            var target = new Inertia(InertiaForms.Cylinder) { ExternalDiameter = 0.1 };
+            new Inertia(InertiaForms.Cylinder).CopyTo(target);
+            Assert.Equal(0.2, target.ExternalDiameter, 12);
+            Assert.Equal(0.2 * Math.PI, new Inertia(InertiaForms.Cylinder).ExternalPerimeter, 12);
+
+            // A part whose inertia follows its sizes copies over one that differs and still does.
+            var drive = new Inertia(InertiaForms.Cylinder) { ExternalDiameter = 0.1 };
+            drive.CopyTo(target);
+            target.ExternalDiameter = 0.3;
+            Assert.Equal(new Inertia(InertiaForms.Cylinder) { ExternalDiameter = 0.3 }.TotalInertia, target.TotalInertia, 12);
+        }
+
+        [Fact]
+        public void TypedMassSurvivesAZeroVolume()
+        {
+            var part = new Inertia(InertiaForms.Cylinder) { IsDirectMass = true };
+            part.Mass = 10;
+            part.Thickness = 0;
+            Assert.False(double.IsInfinity(part.Density) || double.IsNaN(part.Density));
+            part.Thickness = 0.05;
+            Assert.Equal(10, part.Mass, 12);
+            Assert.Equal(10 * 0.2 * 0.2 / 8, part.TotalInertia, 12);
+        }
+
+        [Fact]
         public void ChangeOfMaterialScalesMassAndInertia()
         {
             var wheel = new Inertia(InertiaForms.Cylinder) { ExternalDiameter = 0.1, Thickness = 0.05, Material = Materials.Steel };
@@ -151,6 +179,46 @@ namespace Calmerix.Tests
         }
 
         [Fact]
+        public void AReplacedPartStillMovesItsElement()
+        {
+            var parts = new (ElementsBase element, string property)[]
+            {
+                (new Balancer(), "Roller1Inertia"), (new Balancer(), "Roller2Inertia"), (new Ballscrew(), "ScrewInertia"),
+                (new BeltConveyor(), "DrivePulleyInertia"), (new BeltConveyor(), "SlavePulleyInertia"),
+                (new BeltTransmission(), "DrivePulleyInertia"), (new BeltTransmission(), "SlavePulleyInertia"), (new Crank(), "Wheel"),
+                (new CylinderLoad(), "ElementInertia"), (new Excentric(), "ElementInertia"), (new Gear(), "InputInertia"), (new Gear(), "OutputInertia"),
+                (new NutRotating(), "ScrewInertia"), (new NutRotating(), "NutOuterInertia"), (new PinionRack(), "PinionInertia"),
+                (new PinionRackMovingPinion(), "PinionInertia"), (new RackPinion(), "PinionInertia"), (new RollFeed(), "DriveRollerInertia"),
+                (new RollFeed(), "SlaveRollerInertia"), (new RotationalBlock(), "ElementInertia"), (new Suspension(), "DriveRollerInertia"),
+                (new Suspension(), "SlaveRollerInertia"), (new WinderUnwinder(), "EmptyCore"), (new WinderUnwinder(), "WebRoll"),
+                (new ReductionGear(), "ElementInertia"), (new ReductionGear(), "InertiaOfPropertyGrid")
+            };
+            foreach (var (element, property) in parts)
+            {
+                Motor motor = element.InputMovementType == MovementType.Linear ? (Motor)new LinearMotor() : new RotaryMotor();
+                Assert.True(motor.SetNextElement(element));
+                var part = new Inertia(InertiaForms.Cylinder) { ExternalDiameter = 0.05 };
+                var setter = element.GetType().GetProperty(property);
+                setter.SetValue(element, setter.PropertyType == typeof(ProxyInertia) ? (object)new ProxyInertia(part) : part);
+                double before = motor.AxisReducedInertia;
+                part.ExternalDiameter = 0.1;
+                Assert.True(before != motor.AxisReducedInertia, element.GetType().Name + "." + property);
+            }
+
+            // A new ratio of a reducer counts at once and follows its own edits.
+            var reducer = new ReductionGear();
+            var rotary = new RotaryMotor();
+            Assert.True(rotary.SetNextElement(reducer));
+            Assert.True(reducer.SetNextElement(new CylinderLoad()));
+            double oneToOne = rotary.AxisReducedInertia;
+            reducer.ReductionRatio = new ReductRatio { MotorRevolutions = 50 };
+            double fiveToOne = rotary.AxisReducedInertia;
+            Assert.True(fiveToOne < oneToOne);
+            reducer.ReductionRatio.MotorRevolutions = 100;
+            Assert.True(rotary.AxisReducedInertia < fiveToOne);
+        }
+
+        [Fact]
         public void CamLiftsOverItsRiseAngleAndRestsAfterIt()
         {
             var motor = new RotaryMotor();
@@ -169,6 +237,15 @@ namespace Calmerix.Tests
             Assert.Equal(0.01 * Math.Sin(Math.PI / 4), lift[45], 9);
             Assert.Equal(0.0, lift[270], 9);
             Assert.True(lift.All(x => x >= 0 && x <= 0.01 + 1e-12));
+
+            // A cam with no rise angle yet rests, and while the motor stands it needs no torque.
+            var flat = new MechanicalCam { H = 0.01 };
+            var still = new RotaryMotor();
+            Assert.True(still.SetNextElement(flat));
+            still.OutProfile = Motion(time, new double[n + 1], new double[n + 1], new double[n + 1]);
+            still.UpdateElement(DirectionType.Left_to_Right);
+            Assert.All(flat.InProfile.Position, x => Assert.Equal(0.0, x));
+            Assert.All(flat.OutProfile.Torque, t => Assert.Equal(0.0, t));
         }
     }
 }

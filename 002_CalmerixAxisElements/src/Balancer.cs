@@ -50,8 +50,8 @@ namespace Calmerix.AxisElements
             this._roller1Inertia = new Inertia(InertiaForms.Cylinder, 0) { ExternalDiameter = 0.1 };
             this._roller2Inertia = new Inertia(InertiaForms.Cylinder, 0) { ExternalDiameter = 0.02 };
 
-            // Changes inside a roller only reach the element through InertiaChanged; assigning a
-            // new Inertia through a property setter leaves the handler on the old object.
+            // Changes inside a roller reach the element through InertiaChanged; assigning a new
+            // Inertia through a property setter moves the handler to the new object.
             this._roller1Inertia.PropertyChanged += InertiaChanged;
             this._roller2Inertia.PropertyChanged += InertiaChanged;
 
@@ -117,7 +117,9 @@ namespace Calmerix.AxisElements
             }
             set
             {
+                this._roller1Inertia.PropertyChanged -= InertiaChanged;
                 this._roller1Inertia = value;
+                this._roller1Inertia.PropertyChanged += InertiaChanged;
                 setFormulaeOfJ(this._roller1Inertia.Form);
                 RaisePropertyChanged(() => this.Roller1Inertia);
                 UpdateElement();
@@ -133,7 +135,9 @@ namespace Calmerix.AxisElements
             }
             set
             {
+                this._roller2Inertia.PropertyChanged -= InertiaChanged;
                 this._roller2Inertia = value;
+                this._roller2Inertia.PropertyChanged += InertiaChanged;
                 setFormulaeOfJSecundary(this._roller2Inertia.Form);
                 RaisePropertyChanged(() => this.Roller2Inertia);
                 UpdateElement();

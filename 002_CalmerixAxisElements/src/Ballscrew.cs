@@ -87,9 +87,11 @@ namespace Calmerix.AxisElements
             get { return _screwInertia; }
             set
             {
-                // The replacement Inertia object is not subscribed, so changes inside it alone do
-                // not trigger an update.
+                // The handler moves to the replacement Inertia object, so changes inside it update
+                // the element.
+                _screwInertia.PropertyChanged -= InertiaChanged;
                 _screwInertia = value;
+                _screwInertia.PropertyChanged += InertiaChanged;
                 setFormulaeOfJ(_screwInertia.Form);
                 RaisePropertyChanged(() => ScrewInertia);
                 UpdateElement(DirectionType.Unknown);

@@ -82,8 +82,10 @@ namespace Calmerix.AxisElements
             get { return _drivePulleyInertia; }
             set
             {
-                // Replacing the object keeps InertiaChanged attached to the old instance.
+                // Replacing the object moves InertiaChanged to the new instance.
+                _drivePulleyInertia.PropertyChanged -= InertiaChanged;
                 _drivePulleyInertia = value;
+                _drivePulleyInertia.PropertyChanged += InertiaChanged;
                 setFormulaeOfJ(_drivePulleyInertia.Form);
                 this.RaisePropertyChanged(() => DrivePulleyInertia);
                 UpdateElement();
@@ -96,7 +98,9 @@ namespace Calmerix.AxisElements
             get { return _slavePulleyInertia; }
             set
             {
+                _slavePulleyInertia.PropertyChanged -= InertiaChanged;
                 _slavePulleyInertia = value;
+                _slavePulleyInertia.PropertyChanged += InertiaChanged;
                 setFormulaeOfJSecundary(_slavePulleyInertia.Form);
                 this.RaisePropertyChanged(() => SlavePulleyInertia);
                 UpdateElement();

@@ -139,9 +139,11 @@ namespace Calmerix.AxisElements
             get { return _drivePulleyInertia; }
             set 
             { 
-                // Replacing the object recomputes the ratio here, because InertiaChanged is still
-                // attached only to the previous object.
+                // Replacing the object moves InertiaChanged to the new one and recomputes the ratio
+                // here, since the new object raises no change of its own.
+                _drivePulleyInertia.PropertyChanged -= InertiaChanged;
                 _drivePulleyInertia = value;
+                _drivePulleyInertia.PropertyChanged += InertiaChanged;
                 _reductionRatio = _drivePulleyInertia.ExternalDiameter / _slavePulleyInertia.ExternalDiameter;
                 setFormulaeOfJ(_drivePulleyInertia.Form);
                 RaisePropertyChanged(() => DrivePulleyInertia);
@@ -161,9 +163,10 @@ namespace Calmerix.AxisElements
             }
             set 
             { 
-                // Same as for the drive pulley: the ratio is recomputed directly and the handler
-                // is not moved.
+                // Same as for the drive pulley: the handler moves and the ratio is recomputed.
+                _slavePulleyInertia.PropertyChanged -= InertiaChanged;
                 _slavePulleyInertia = value;
+                _slavePulleyInertia.PropertyChanged += InertiaChanged;
                 _reductionRatio = _drivePulleyInertia.ExternalDiameter / _slavePulleyInertia.ExternalDiameter;
                 setFormulaeOfJSecundary(_slavePulleyInertia.Form);
                 RaisePropertyChanged(() => SlavePulleyInertia);

@@ -107,7 +107,9 @@ namespace Calmerix.AxisElements
             }
             set
             {
+                _wheel.PropertyChanged -= InertiaChanged;
                 _wheel = value;
+                _wheel.PropertyChanged += InertiaChanged;
                 // Replacing the wheel can push the radius above the current arm, so the arm is
                 // raised to the new radius before the views are notified.
                 if (_armLength < _wheel.ExternalDiameter / 2)
@@ -551,9 +553,10 @@ namespace Calmerix.AxisElements
                     double temp = d * d - r * r * Math.Sin(betta) * Math.Sin(betta);
                     double temp2 = temp * Math.Sqrt(temp);
 
-                    // The centripetal term only. It scales with the angular speed squared and
-                    // assumes zero angular acceleration.
-                    Dest.Acceleration.Add(a / temp2 * vBetta * vBetta * r);
+                    // The centripetal term, the travel's second derivative by the angle (-a / temp2
+                    // * r) times the angular speed squared, plus the tangential term, v times the
+                    // angular acceleration.
+                    Dest.Acceleration.Add(-a / temp2 * vBetta * vBetta * r + v * Origin.Acceleration[i]);
 
                 }
             }

@@ -75,12 +75,13 @@ namespace Calmerix.AxisElements
         public Inertia ElementInertia
         {
             get { return _inputInertia; }
-            // A new Inertia is stored without moving the PropertyChanged subscription, so later
-            // edits to the new object's own fields do not reach InertiaChanged unless it is
-            // subscribed elsewhere.
+            // A new Inertia takes over the PropertyChanged subscription, so later edits to its
+            // own fields reach InertiaChanged.
             set
             {
+                _inputInertia.PropertyChanged -= InertiaChanged;
                 _inputInertia = value;
+                _inputInertia.PropertyChanged += InertiaChanged;
                 setFormulaeOfJ(_inputInertia.Form);
                 RaisePropertyChanged(() => ElementInertia);
                 UpdateElement(DirectionType.Unknown);

@@ -84,7 +84,7 @@ namespace Calmerix.AxisElements
         public FrameworkElement ResolveEditor(PropertyItem propertyItem)
         {
             DockPanel panel = new DockPanel();
-            panel.LastChildFill = true;
+            panel.LastChildFill = false;
             Button b = new Button();
             // The label comes from the localized resources, so its width follows the language;
             // docking it to the left keeps the button at its natural width instead of stretching
@@ -106,8 +106,9 @@ namespace Calmerix.AxisElements
 
             // Initialize the dialog
             dlg = FactoryOfViews();
-            // A Closing handler is attached on every click, so a window opened several times holds
-            // several handlers; each of them only cancels and hides, so the repeats are harmless.
+            // The window is a shared singleton, so the handler is taken off before it is attached
+            // again and each click leaves one.
+            dlg.Closing -= new System.ComponentModel.CancelEventHandler(DataWindow_Closing);
             dlg.Closing += new System.ComponentModel.CancelEventHandler(DataWindow_Closing);
            
 

@@ -72,8 +72,10 @@ namespace Calmerix.AxisElements
             get { return _inputInertia; }
             set
             {
-                // When the Inertia object is replaced, the handler stays attached to the old one.
+                // When the Inertia object is replaced, the handler moves to the new one.
+                _inputInertia.PropertyChanged -= InertiaChanged;
                 _inputInertia = value;
+                _inputInertia.PropertyChanged += InertiaChanged;
                 setFormulaeOfJ(_inputInertia.Form);
                 RaisePropertyChanged(() => ElementInertia);
                 UpdateElement(DirectionType.Unknown);

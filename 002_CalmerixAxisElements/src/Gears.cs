@@ -124,9 +124,10 @@ namespace Calmerix.AxisElements
             set 
             { 
                 // The ratio is recomputed here because replacing the object bypasses
-                // InertiaChanged. The new object is not subscribed to InertiaChanged, while the
-                // old one still is.
+                // InertiaChanged. The handler moves from the old object to the new one.
+                _outputInertia.PropertyChanged -= InertiaChanged;
                 _outputInertia = value;
+                _outputInertia.PropertyChanged += InertiaChanged;
                 _reductionRatio = _inputInertia.ExternalDiameter / _outputInertia.ExternalDiameter;
                 setFormulaeOfJSecundary(_outputInertia.Form);
                 RaisePropertyChanged(() => OutputInertia);
@@ -143,9 +144,11 @@ namespace Calmerix.AxisElements
             get { return _inputInertia; }
             set 
             { 
-                // As for OutputInertia, the ratio is recomputed directly, and the handler stays on
-                // the replaced object.
+                // As for OutputInertia, the ratio is recomputed directly, and the handler moves to
+                // the new object.
+                _inputInertia.PropertyChanged -= InertiaChanged;
                 _inputInertia = value;
+                _inputInertia.PropertyChanged += InertiaChanged;
                 _reductionRatio = _inputInertia.ExternalDiameter / _outputInertia.ExternalDiameter;
                 setFormulaeOfJ(_inputInertia.Form);
                 RaisePropertyChanged(() => InputInertia);

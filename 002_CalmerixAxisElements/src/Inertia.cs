@@ -158,7 +158,8 @@ namespace Calmerix.AxisElements
                     // a table density over the derived one.
                     Material = Materials.Custom;
                     // Density follows as mass / volume, e.g. mass 10 over volume 0.002 gives 5000.
-                    Density = _mass / _volume;
+                    // With no volume the density is kept until the sizes give one again.
+                    if (_volume > 0) Density = _mass / _volume;
                 }
             }
         }
@@ -183,13 +184,13 @@ namespace Calmerix.AxisElements
                 RaisePropertyChanged(() => Volume);
 
                 // Without direct mass, mass follows volume. With it, density is re-derived so the
-                // entered mass stays unchanged.
+                // entered mass stays unchanged; a zero volume keeps the density it had.
                 if (!_isDirectMass)
                 {
                     _mass = _volume * _density;
                     RaisePropertyChanged(() => Mass);
                 }
-                else
+                else if (_volume > 0)
                 {
                     Density = _mass / _volume;
                 }
@@ -502,6 +503,9 @@ namespace Calmerix.AxisElements
             if (_form == InertiaForms.Block)
                 _internalDiameter = 0.2;
             _thickness = 0.05;
+            // The perimeters are kept in step with the diameters, as their setters do.
+            _externalPerimeter = _externalDiameter * Math.PI;
+            _internalPerimeter = _internalDiameter * Math.PI;
             _eccentricity = eccentricity;
             // Order matters: volume needs the dimensions, mass needs volume and density, and
             // inertia needs mass.
@@ -595,10 +599,12 @@ namespace Calmerix.AxisElements
         /// </summary>
         public void CopyTo(Inertia oldInertia)
         {
-            // Copied first because the TotalInertia setter consults it; the target takes its own
-            // flag back at the end, so the calculator's flag does not stay on the part.
+            // Set first because the TotalInertia setter consults it: while copying, the target takes
+            // the source's modes below and the copied inertia does not switch them. The target
+            // takes its own flag back at the end, so the calculator's flag does not stay on the
+            // part.
             bool insideCalculator = oldInertia.IsInsideCalculator;
-            oldInertia.IsInsideCalculator = this.IsInsideCalculator;
+            oldInertia.IsInsideCalculator = true;
             oldInertia.Material = this.Material;
             // Flags go straight to the fields, which triggers no recalculation and lets the
             // setters below run in the source's modes.
@@ -606,8 +612,6 @@ namespace Calmerix.AxisElements
             oldInertia._isDirectMass = this.IsDirectMass;
             oldInertia._isDirectExternalPerimeter = this.IsDirectExternalPerimeter;
             oldInertia._isDirectInternalPerimeter = this.IsDirectInternalPerimeter;
-            // Outside the calculator, a changed TotalInertia switches the target to direct inertia
-            // and clears direct mass.
             oldInertia.TotalInertia = this.TotalInertia;
             oldInertia.Form = this.Form;
             oldInertia.Density = this.Density;

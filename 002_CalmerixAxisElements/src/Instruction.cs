@@ -834,7 +834,7 @@ namespace Calmerix.AxisElements
             // never negative, this path never drives Duration to zero or below.
             set
             {
-                last_increase_position = PreDef_TimetoPosition;
+                last_time_to_position = PreDef_TimetoPosition;
                 if (_preDef_TimetoPosition != value)
                 {
                     if (value <= 0)
@@ -931,34 +931,34 @@ namespace Calmerix.AxisElements
         }
 
         /// <summary>
-        /// Get and Set of the Vertex1Time depending of the Movement type and the units 
+        /// Get and Set of the Vertex1Time, a time in seconds whatever the movement type and units
         /// </summary>
         public double Vertex1Time
         {
             get
             {
-                return ProfileMovementType == MovementType.Linear ? UnitsConverter.ConvertUnits(_vertex1Time, UnitsTypes.LongitudeSpeedSI) : UnitsConverter.ConvertUnits(_vertex1Time, UnitsTypes.AngleSpeedSI);
+                return UnitsConverter.ConvertUnits(_vertex1Time, UnitsTypes.Seconds);
             }
             set
             {
-                _vertex1Time = ProfileMovementType == MovementType.Linear ? UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.LongitudeSpeedSI) : UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.AngleSpeedSI);
+                _vertex1Time = UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.Seconds);
                 RaisePropertyChanged(() => Vertex1Time);
             }
 
         }
 
         /// <summary>
-        /// Get and Set of the Vertex2Time depending of the Movement type and the units 
+        /// Get and Set of the Vertex2Time, a time in seconds whatever the movement type and units
         /// </summary>
         public double Vertex2Time
         {
             get
             {
-                return ProfileMovementType == MovementType.Linear ? UnitsConverter.ConvertUnits(_vertex2Time, UnitsTypes.LongitudeSpeedSI) : UnitsConverter.ConvertUnits(_vertex2Time, UnitsTypes.AngleSpeedSI); ;
+                return UnitsConverter.ConvertUnits(_vertex2Time, UnitsTypes.Seconds);
             }
             set
             {
-                _vertex2Time = ProfileMovementType == MovementType.Linear ? UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.LongitudeSpeedSI) : UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.AngleSpeedSI); ;
+                _vertex2Time = UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.Seconds);
                 RaisePropertyChanged(() => Vertex2Time);
             }
         }

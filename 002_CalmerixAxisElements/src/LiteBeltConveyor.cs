@@ -32,8 +32,12 @@ namespace Calmerix.AxisElements
             get { return (_parent as BeltConveyor).DrivePulleyInertia; }
             set
             {
+                // The grid rows follow the new drive pulley from here on.
+                DrivePulleyInertia.PropertyChanged -= UpdateInertia;
                 (_parent as BeltConveyor).DrivePulleyInertia = value;
                 (_parent as BeltConveyor).DrivePulleyInertia.CopyTo((_parent as BeltConveyor).SlavePulleyInertia);
+                DrivePulleyInertia.PropertyChanged += UpdateInertia;
+                UpdateInertia(this, null);
             }
         }
 
@@ -88,8 +92,8 @@ namespace Calmerix.AxisElements
             (_parent as BeltConveyor).TransmissionEfficiencyBrake = 100;
             (_parent as BeltConveyor).TransmissionEfficiencyMotor = 100;
             Inclination = (_parent as BeltConveyor).Inclination;
-            // Subscribes to the current drive object only. If the drive is replaced later, the new
-            // object is not watched.
+            // Subscribes to the current drive object; the DrivePulleyInertia setter moves the
+            // subscription when the drive is replaced.
             DrivePulleyInertia.PropertyChanged += UpdateInertia;
         }
 

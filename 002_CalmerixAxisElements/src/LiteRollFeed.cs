@@ -61,8 +61,12 @@ namespace Calmerix.AxisElements
             get { return (_parent as RollFeed).DriveRollerInertia; }
             set
             {
+                // The grid rows follow the new drive roller from here on.
+                DriveRollerInertia.PropertyChanged -= UpdateInertia;
                 (_parent as RollFeed).DriveRollerInertia = value;
                 (_parent as RollFeed).DriveRollerInertia.CopyTo((_parent as RollFeed).SlaveRollerInertia);
+                DriveRollerInertia.PropertyChanged += UpdateInertia;
+                UpdateInertia(this, null);
             }
         }
 

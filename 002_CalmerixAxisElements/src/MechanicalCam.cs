@@ -176,10 +176,10 @@ namespace Calmerix.AxisElements
                 double aux;
                 if (Origin.Position[i] >= 0)
                 {
-                    // The angle is reduced to one turn. Past theta the follower sits at 0; within
-                    // theta it follows h·sin(π·φ/θ), one half-sine lobe. Example: h = 0.01 m, θ =
-                    // π, φ = π/2 gives 0.01 m.
-                    if (Origin.Position[i] % (2.0f * Math.PI) > _theta)
+                    // The angle is reduced to one turn. From theta on the follower sits at 0, so a
+                    // theta of 0 keeps it there; below theta it follows h·sin(π·φ/θ), one
+                    // half-sine lobe. Example: h = 0.01 m, θ = π, φ = π/2 gives 0.01 m.
+                    if (Origin.Position[i] % (2.0f * Math.PI) >= _theta)
                         Dest.Position.Add(0.0);
                     else {                       
                         aux = _h * Math.Sin(((Origin.Position[i] % (2.0f * Math.PI)) * Math.PI) / _theta);
@@ -211,7 +211,7 @@ namespace Calmerix.AxisElements
                 {
                      // For negative angles the lift is mirrored using the absolute angle, so the
                      // position is negative.
-                     if (-Origin.Position[i] % (2.0f * Math.PI) > _theta)
+                     if (-Origin.Position[i] % (2.0f * Math.PI) >= _theta)
                         Dest.Position.Add(0.0);
                     else {                        
                         aux = -_h * Math.Sin(((-Origin.Position[i] % (2.0f * Math.PI))* Math.PI) / _theta);
@@ -254,10 +254,10 @@ namespace Calmerix.AxisElements
                     
                     // Energy at each step is ½·J·ω² plus a 9.81·J·position term. Power is its time
                     // difference, and torque is power divided by output speed plus the external
-                    // torque. A zero speed divides by zero.
+                    // torque. While the motor stands, no power passes and the power term is 0.
                     Energy.Add(InProfile.Speed[i] * InProfile.Speed[i] * ((accumulatedDownInertia + _linearMass) / 2) + ((accumulatedDownInertia + _linearMass) * 9.81 * InProfile.Position[i])); 
                     OutProfile.Power.Add((Energy[i] - Energy[i - 1]) / (InProfile.Time[i]- InProfile.Time[i-1]));
-                    OutProfile.Torque.Add(OutProfile.Power[i] / OutProfile.Speed[i] + _externalTorque);
+                    OutProfile.Torque.Add((OutProfile.Speed[i] != 0 ? OutProfile.Power[i] / OutProfile.Speed[i] : 0) + _externalTorque);
                     
                 }
                 else

@@ -86,9 +86,11 @@ namespace Calmerix.AxisElements
         {
             get { return _screwInertia; }
             set {
-                // Replacing the object does not move the InertiaChanged subscription to the new
-                // instance. Edits to the new object then raise no UpdateElement from here.
+                // Replacing the object moves the InertiaChanged subscription to the new instance,
+                // so edits to the new object raise UpdateElement from here.
+                _screwInertia.PropertyChanged -= InertiaChanged;
                 _screwInertia = value;
+                _screwInertia.PropertyChanged += InertiaChanged;
                 _mass = _screwInertia.Mass;
                 setFormulaeOfJ(_screwInertia.Form);
                 this.RaisePropertyChanged(() => ScrewInertia);
@@ -102,7 +104,9 @@ namespace Calmerix.AxisElements
             get { return _nutOuterInertia; }
             set
             {
+                _nutOuterInertia.PropertyChanged -= InertiaChanged;
                 _nutOuterInertia = value;
+                _nutOuterInertia.PropertyChanged += InertiaChanged;
                 setFormulaeOfJSecundary(_nutOuterInertia.Form);
                 this.RaisePropertyChanged(() => NutOuterInertia);
                 UpdateElement();

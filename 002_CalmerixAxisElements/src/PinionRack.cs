@@ -98,7 +98,9 @@ namespace Calmerix.AxisElements
             set
             {
                 // Replacing the pinion refreshes its formula label and recalculates the element.
+                _pinionInertia.PropertyChanged -= InertiaChanged;
                 _pinionInertia = value;
+                _pinionInertia.PropertyChanged += InertiaChanged;
                 setFormulaeOfJ(_pinionInertia.Form);
                 RaisePropertyChanged(() => PinionInertia);
                 UpdateElement(DirectionType.Unknown);

@@ -99,7 +99,9 @@ namespace Calmerix.AxisElements
             get { return _pinionInertia; ; }
             set
             {
+                _pinionInertia.associatedInertia.PropertyChanged -= InertiaChanged;
                 _pinionInertia = value;
+                _pinionInertia.associatedInertia.PropertyChanged += InertiaChanged;
                 setFormulaeOfJ(_pinionInertia.associatedInertia.Form);
                 RaisePropertyChanged(() => PinionInertia);
                 UpdateElement(DirectionType.Unknown);

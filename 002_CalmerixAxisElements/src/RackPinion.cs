@@ -82,7 +82,9 @@ namespace Calmerix.AxisElements
             get { return _pinionInertia; }
             set
             {
+                _pinionInertia.PropertyChanged -= InertiaChanged;
                 _pinionInertia = value;
+                _pinionInertia.PropertyChanged += InertiaChanged;
                 setFormulaeOfJ(_pinionInertia.Form);
 
                 RaisePropertyChanged(() => PinionInertia);

@@ -146,12 +146,16 @@ namespace Calmerix.AxisElements
             set
             {
                 // Compared by reference, so assigning the same object again raises no event.
-                // Replacing the object does not move the Ratio handler to the new instance and
-                // does not update _reductionRatio.
+                // Replacing the object moves the Ratio handler to the new instance and takes its
+                // ratio, as an edit of the ratio does.
                 if (!ReferenceEquals(_reductRatio, value))
                 {
+                    _reductRatio.PropertyChanged -= ReductionRatioChanged;
                     _reductRatio = value;
+                    _reductRatio.PropertyChanged += ReductionRatioChanged;
+                    _reductionRatio = 1 / _reductRatio.Ratio;
                     RaisePropertyChanged(() => ReductionRatio);
+                    UpdateElement();
                 }
             }
         }
@@ -169,8 +173,14 @@ namespace Calmerix.AxisElements
             set
             {
                 // There is no equality check, so every assignment updates the formula and
-                // recalculates. The PropertyChanged handler stays on the previous Inertia object.
+                // recalculates. Both subscriptions, the direct one and the grid proxy's, move to
+                // the new Inertia, and the proxy is rebuilt around it.
+                _inputInertia.PropertyChanged -= InertiaChanged;
+                _proxiedInertia.associatedInertia.PropertyChanged -= InertiaChanged;
                 _inputInertia = value;
+                _inputInertia.PropertyChanged += InertiaChanged;
+                _proxiedInertia = new ProxyInertia(_inputInertia);
+                _proxiedInertia.associatedInertia.PropertyChanged += InertiaChanged;
                 setFormulaeOfJ(_inputInertia.Form);
                 RaisePropertyChanged(() => ElementInertia);
                 UpdateElement();
@@ -190,9 +200,14 @@ namespace Calmerix.AxisElements
             }
             set
             {
-                // Assigning a new proxy changes only the grid wrapper. _inputInertia and the
-                // calculation inertia are not replaced here.
+                // Assigning a new proxy also makes its inertia the calculation inertia, and both
+                // subscriptions move to it.
+                _inputInertia.PropertyChanged -= InertiaChanged;
+                _proxiedInertia.associatedInertia.PropertyChanged -= InertiaChanged;
                 _proxiedInertia = value;
+                _inputInertia = _proxiedInertia.associatedInertia;
+                _inputInertia.PropertyChanged += InertiaChanged;
+                _proxiedInertia.associatedInertia.PropertyChanged += InertiaChanged;
                 setFormulaeOfJ(_proxiedInertia.associatedInertia.Form);
                 RaisePropertyChanged(() => InertiaOfPropertyGrid);
                 UpdateElement();

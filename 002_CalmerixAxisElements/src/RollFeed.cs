@@ -73,7 +73,9 @@ namespace Calmerix.AxisElements
             get { return _driveRollerInertia; }
             set
             {
+                _driveRollerInertia.PropertyChanged -= InertiaChanged;
                 _driveRollerInertia = value;
+                _driveRollerInertia.PropertyChanged += InertiaChanged;
                 setFormulaeOfJ(_driveRollerInertia.Form);
                 this.RaisePropertyChanged(() => DriveRollerInertia);
                 UpdateElement();
@@ -86,7 +88,9 @@ namespace Calmerix.AxisElements
             get { return _slaveRollerInertia; }
             set
             {
+                _slaveRollerInertia.PropertyChanged -= InertiaChanged;
                 _slaveRollerInertia = value;
+                _slaveRollerInertia.PropertyChanged += InertiaChanged;
                 setFormulaeOfJSecundary(_slaveRollerInertia.Form);
                 this.RaisePropertyChanged(() => SlaveRollerInertia);
                 UpdateElement();

@@ -73,9 +73,10 @@ namespace Calmerix.AxisElements
             get { return _inputInertia; }
             set
             {
-                // Replacing the Inertia object does not move the change subscription to the new
-                // one.
+                // Replacing the Inertia object moves the change subscription to the new one.
+                _inputInertia.PropertyChanged -= InertiaChanged;
                 _inputInertia = value;
+                _inputInertia.PropertyChanged += InertiaChanged;
                 setFormulaeOfJ(_inputInertia.Form);
                 RaisePropertyChanged(() => ElementInertia);
                 UpdateElement(DirectionType.Unknown);

@@ -80,8 +80,8 @@ namespace Calmerix.AxisElements
             double torqueIn, torque, TposInverse;
             double transmisionEfficiency;
             double inertia;
-            // Despite the name, this is the 1 / r factor from TransformPosition, which turns a
-            // force into a torque.
+            // Despite the name, this is the travel per radian r from TransformPosition, which
+            // turns a force into a torque.
             double averageLinearMass = TransformPosition(DirectionType.Left_to_Right);
             
 
@@ -133,9 +133,9 @@ namespace Calmerix.AxisElements
                 }
                          
 
-                // Force is scaled by 1 / r into torque. Linear inertia times output acceleration
-                // and the constant terms are added as they stand.
-                torque = TorqueRack * averageLinearMass + inertia * OutProfile.Acceleration[i] + frictionConstantTorque + _externalForce;
+                // Forces, the external one with them, are scaled by r into torque. Linear inertia
+                // times output acceleration and the constant friction term are added as they stand.
+                torque = (TorqueRack + _externalForce) * averageLinearMass + inertia * OutProfile.Acceleration[i] + frictionConstantTorque;
                 TposInverse = torque * OutProfile.Speed[i];
 
                 // When power flows to the load (driving), torque is divided by the motor

@@ -57,7 +57,7 @@ namespace Calmerix.AxisElements
             _balancerMass = _balancerMassDefault;
             // The unbalanced torque is (workpiece - balancer) * g * D/2. With the defaults, (1 -
             // 1) * 9.81 * 0.05 = 0.
-            ad = (_workpieceMass - _balancerMass)*9.81*_driveRollerInertia.ExternalDiameter*0.5;
+            ac = (_workpieceMass - _balancerMass)*9.81*_driveRollerInertia.ExternalDiameter*0.5;
 
             // The Kp formula is set only when the resource text is not empty.
             if (Properties.AxisElements.SuspensionKp != "")
@@ -107,9 +107,12 @@ namespace Calmerix.AxisElements
             get { return _driveRollerInertia; }
             set
             {
-                // Replacing the drive roller also refreshes its formula label and recalculates the
-                // element.
+                // Replacing the drive roller also refreshes its formula label, the imbalance torque
+                // at its radius and the element.
+                _driveRollerInertia.PropertyChanged -= InertiaChanged;
                 _driveRollerInertia = value;
+                _driveRollerInertia.PropertyChanged += InertiaChanged;
+                ac = (_workpieceMass - _balancerMass)*9.81*_driveRollerInertia.ExternalDiameter*0.5;
                 setFormulaeOfJ(_driveRollerInertia.Form);
                 RaisePropertyChanged(() => DriveRollerInertia);
                 UpdateElement(DirectionType.Unknown);
@@ -127,7 +130,9 @@ namespace Calmerix.AxisElements
             {
                 // Replacing the slave roller also refreshes its secondary formula label and
                 // recalculates the element.
+                _slaveRollerInertia.PropertyChanged -= InertiaChanged;
                 _slaveRollerInertia = value;
+                _slaveRollerInertia.PropertyChanged += InertiaChanged;
                 setFormulaeOfJSecundary(_slaveRollerInertia.Form);
                 RaisePropertyChanged(() => SlaveRollerInertia);
                 UpdateElement(DirectionType.Unknown);
@@ -353,8 +358,12 @@ namespace Calmerix.AxisElements
             get { return (_parent as Suspension).DriveRollerInertia; }
             set 
             {
+                // The grid rows follow the new drive roller from here on.
+                DriveRollerInertia.PropertyChanged -= UpdateInertia;
                 (_parent as Suspension).DriveRollerInertia = value;
                 (_parent as Suspension).DriveRollerInertia.CopyTo((_parent as Suspension).SlaveRollerInertia);
+                DriveRollerInertia.PropertyChanged += UpdateInertia;
+                UpdateInertia(this, null);
             }
         }
 

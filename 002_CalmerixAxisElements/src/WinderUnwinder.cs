@@ -82,7 +82,9 @@ namespace Calmerix.AxisElements
             get { return _emptyCore; }
             set
             {
+                _emptyCore.PropertyChanged -= InertiaChanged;
                 _emptyCore = value;
+                _emptyCore.PropertyChanged += InertiaChanged;
                 setFormulaeOfJ(_emptyCore.Form);
                 this.RaisePropertyChanged(() => EmptyCore);
                 UpdateElement();
@@ -95,7 +97,9 @@ namespace Calmerix.AxisElements
             get { return _webRoll; }
             set
             {
+                _webRoll.PropertyChanged -= InertiaChanged;
                 _webRoll = value;
+                _webRoll.PropertyChanged += InertiaChanged;
                 setFormulaeOfJSecundary(_webRoll.Form);
                 this.RaisePropertyChanged(() => WebRoll);
                 UpdateElement();
