@@ -173,14 +173,8 @@ namespace Calmerix.AxisElements
             set
             {
                 // There is no equality check, so every assignment updates the formula and
-                // recalculates. Both subscriptions, the direct one and the grid proxy's, move to
-                // the new Inertia, and the proxy is rebuilt around it.
-                _inputInertia.PropertyChanged -= InertiaChanged;
-                _proxiedInertia.associatedInertia.PropertyChanged -= InertiaChanged;
-                _inputInertia = value;
-                _inputInertia.PropertyChanged += InertiaChanged;
-                _proxiedInertia = new ProxyInertia(_inputInertia);
-                _proxiedInertia.associatedInertia.PropertyChanged += InertiaChanged;
+                // recalculates. The grid proxy is rebuilt around the new Inertia.
+                TakeInertia(new ProxyInertia(value));
                 setFormulaeOfJ(_inputInertia.Form);
                 RaisePropertyChanged(() => ElementInertia);
                 UpdateElement();
@@ -200,14 +194,8 @@ namespace Calmerix.AxisElements
             }
             set
             {
-                // Assigning a new proxy also makes its inertia the calculation inertia, and both
-                // subscriptions move to it.
-                _inputInertia.PropertyChanged -= InertiaChanged;
-                _proxiedInertia.associatedInertia.PropertyChanged -= InertiaChanged;
-                _proxiedInertia = value;
-                _inputInertia = _proxiedInertia.associatedInertia;
-                _inputInertia.PropertyChanged += InertiaChanged;
-                _proxiedInertia.associatedInertia.PropertyChanged += InertiaChanged;
+                // Assigning a new proxy also makes its inertia the calculation inertia.
+                TakeInertia(value);
                 setFormulaeOfJ(_proxiedInertia.associatedInertia.Form);
                 RaisePropertyChanged(() => InertiaOfPropertyGrid);
                 UpdateElement();
@@ -373,6 +361,20 @@ namespace Calmerix.AxisElements
                 return _reductionRatio;
             else
                 return 1 / _reductionRatio;
+        }
+
+        /// <summary>
+        /// Makes the proxy the grid's and its inertia the calculation's, moving both
+        /// subscriptions, the direct one and the proxy's, from the old inertia to the new one.
+        /// </summary>
+        private void TakeInertia(ProxyInertia proxy)
+        {
+            _inputInertia.PropertyChanged -= InertiaChanged;
+            _proxiedInertia.associatedInertia.PropertyChanged -= InertiaChanged;
+            _proxiedInertia = proxy;
+            _inputInertia = proxy.associatedInertia;
+            _inputInertia.PropertyChanged += InertiaChanged;
+            _proxiedInertia.associatedInertia.PropertyChanged += InertiaChanged;
         }
 
         /// <summary>

@@ -19,6 +19,17 @@ namespace Calmerix.ViewModels
 {
     public partial class AxisDocumentViews : AvalonDockVMBase, IDiagramViewModel
     {
+        /// <summary>
+        /// A queue whose head is the chain end drops it, so that a part is never connected to
+        /// itself and a queue that held only the chain end counts as empty.
+        /// </summary>
+        private void DropChainEndFromQueues(ElementsBase chainEnd)
+        {
+            foreach (Queue<ElementsBase> queue in new[] { QueueRotational, QueueRotational2Linear, QueueLinear, QueueLinear2Rotational })
+                if (queue.Count > 0 && queue.Peek() == chainEnd)
+                    queue.Dequeue();
+        }
+
         private void AutoConnectSelection(object param)
         {
             // This is only the fallback motion type. It is overwritten by the first motor found,
@@ -148,11 +159,7 @@ namespace Calmerix.ViewModels
                 {
                     // Find forward element
                     forward = backward.FindLastElement(DirectionType.Left_to_Right);
-                    // A queue whose head is the chain end drops it first, so that a part is never
-                    // connected to itself and a queue that held only the chain end counts as empty.
-                    foreach (Queue<ElementsBase> queue in new[] { QueueRotational, QueueRotational2Linear, QueueLinear, QueueLinear2Rotational })
-                        if (queue.Count > 0 && queue.Peek() == forward)
-                            queue.Dequeue();
+                    DropChainEndFromQueues(forward);
                     // The output motion of the current chain end, not of backward itself, picks
                     // the queue to draw from, because backward may already carry parts joined to
                     // its right.
@@ -291,11 +298,7 @@ namespace Calmerix.ViewModels
                 while (!(backward is Profile) && backward != null && queueFilled == false) // add connections
                 {
                     forward = backward.FindLastElement(DirectionType.Left_to_Right);
-                    // A queue whose head is the chain end drops it first, so that a part is never
-                    // connected to itself and a queue that held only the chain end counts as empty.
-                    foreach (Queue<ElementsBase> queue in new[] { QueueRotational, QueueRotational2Linear, QueueLinear, QueueLinear2Rotational })
-                        if (queue.Count > 0 && queue.Peek() == forward)
-                            queue.Dequeue();
+                    DropChainEndFromQueues(forward);
                     switch (forward.OutputMovementType)
                     {
                         case MovementType.Linear:
