@@ -35,9 +35,8 @@ namespace Calmerix.Helpers
         }
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            // Converts twice, first to choose a format by magnitude and then to format the value,
-            // and requires a double result.
-            string parameterFormat = GlobalParams.ParameterFormatSelection((Double)UnitsConverter.ConvertUnits(value, UnitsTypes.Density));
+            // Converts twice, first to choose a format by magnitude and then to format the value.
+            string parameterFormat = GlobalParams.ParameterFormatSelection(UnitsConverter.ConvertUnits(value, UnitsTypes.Density));
             return String.Format(culture, parameterFormat, UnitsConverter.ConvertUnits(value, UnitsTypes.Density));
         }
 

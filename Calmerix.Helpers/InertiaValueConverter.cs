@@ -38,8 +38,8 @@ namespace Calmerix.Helpers
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             // The value is converted once to pick a format for its size. It is converted again for
-            // output, and both results must be doubles for the cast to hold.
-            string parameterFormat = GlobalParams.ParameterFormatSelection((Double)UnitsConverter.ConvertUnits(value, UnitsTypes.Inertia));
+            // output.
+            string parameterFormat = GlobalParams.ParameterFormatSelection(UnitsConverter.ConvertUnits(value, UnitsTypes.Inertia));
             return String.Format(culture, parameterFormat, UnitsConverter.ConvertUnits(value, UnitsTypes.Inertia));
         }
 
