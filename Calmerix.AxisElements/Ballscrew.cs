@@ -222,17 +222,13 @@ namespace Calmerix.AxisElements
         {
             // Example: 1 kg on a 0.01 pitch gives 1 × 0.0001 / 39.48, about 2.53e-6, added to the
             // screw's own inertia.
-            double ret = ScrewInertia.TotalInertia + TransformInertia(_tableMass);
-
-            return ret;
+            return ScrewInertia.TotalInertia + TransformInertia(_tableMass);
         }
 
         protected override double TransformInertia(double inertia)
         {
             // This is m·(p/2π)², the table mass seen at the screw shaft.
-            double ret = inertia * _screwPitch * _screwPitch / (4 * Math.PI * Math.PI);
-
-            return ret;
+            return inertia * _screwPitch * _screwPitch / (4 * Math.PI * Math.PI);
         }
 
         protected override double TransformPosition(DirectionType directionOfTheUpdate)

@@ -313,10 +313,9 @@ namespace Calmerix.AxisElements
             // The belt is treated as a mass on the drive pulley radius, m·(d/2)², e.g. 0.5 kg on
             // 0.1 m gives 0.5 · 0.01 / 4 = 0.00125 kg·m².
             double beltInertia = _beltMass * DrivePulleyInertia.ExternalDiameter * DrivePulleyInertia.ExternalDiameter / 4;
-            double myInertia = beltInertia;
             // The slave pulley is reflected by ratio squared. The drive pulley and the belt are
             // already on the drive side.
-            return TransformInertia(SlavePulleyInertia.TotalInertia) + DrivePulleyInertia.TotalInertia + myInertia ;
+            return TransformInertia(SlavePulleyInertia.TotalInertia) + DrivePulleyInertia.TotalInertia + beltInertia ;
         }
 
         /// <summary>

@@ -17,7 +17,7 @@ namespace Calmerix.AxisElements
     /// </summary>
     public class SlaveInertiaEditor : ITypeEditor
     {
-        Label l;
+        Label label;
         PropertyItem PropertyItem;
 
         /// <summary>
@@ -34,12 +34,12 @@ namespace Calmerix.AxisElements
             Panel.LastChildFill = true;
 
             // Slave inertia element
-            l = new Label();
+            label = new Label();
             // This text holds until the binding below is set and is replaced as soon as the
             // binding resolves.
-            l.Content = "xyz";
+            label.Content = "xyz";
 
-            Panel.Children.Add(l);
+            Panel.Children.Add(label);
 
 
             // Bind the grid data to the selected element properties
@@ -54,9 +54,8 @@ namespace Calmerix.AxisElements
             // OneWay because the total inertia is computed from the axis and is only shown; the
             // converter only has to convert in one direction, model to view.
             binding.Mode = BindingMode.OneWay;
-            BindingOperations.SetBinding(l, ContentControl.ContentProperty, binding);
+            BindingOperations.SetBinding(label, ContentControl.ContentProperty, binding);
 
-            var be = BindingOperations.GetBindingExpression(l, ContentControl.ContentProperty);
 
 
             return Panel;
@@ -381,7 +380,6 @@ namespace Calmerix.AxisElements
             
 
             BindingOperations.SetBinding(libTextBox, TextBox.TextProperty, binding);
-            var be = BindingOperations.GetBindingExpression(libTextBox, TextBox.TextProperty);
 
 
             return Panel;
@@ -397,7 +395,7 @@ namespace Calmerix.AxisElements
     /// </summary>
     public class SlaveLongitudeEditor : ITypeEditor
     {
-        Label l;
+        Label label;
         PropertyItem PropertyItem;
 
         /// <summary>
@@ -414,10 +412,10 @@ namespace Calmerix.AxisElements
             Panel.LastChildFill = true;
 
             // Slave longitude element
-            l = new Label();
-            l.Content = "xyz";
+            label = new Label();
+            label.Content = "xyz";
 
-            Panel.Children.Add(l);
+            Panel.Children.Add(label);
 
 
             // Bind the grid data to the selected element properties
@@ -432,8 +430,7 @@ namespace Calmerix.AxisElements
             binding.Converter = new LongitudeValueConverter();
             
 
-            BindingOperations.SetBinding(l, ContentControl.ContentProperty, binding);
-            var be = BindingOperations.GetBindingExpression(l, ContentControl.ContentProperty);
+            BindingOperations.SetBinding(label, ContentControl.ContentProperty, binding);
 
 
             return Panel;
@@ -486,7 +483,6 @@ namespace Calmerix.AxisElements
             binding.StringFormat = "{0:0.0###}";
             
             BindingOperations.SetBinding(libTextBox, TextBox.TextProperty, binding);
-            var be = BindingOperations.GetBindingExpression(libTextBox, TextBox.TextProperty);   
 
             //read only
             tb.IsReadOnly = true;

@@ -65,7 +65,6 @@ namespace Calmerix.AxisElements
             binding.ValidatesOnDataErrors = true;
             binding.Mode = BindingMode.TwoWay;
             tb.SetBinding(TextBox.TextProperty, binding);
-            BindingExpression be = tb.GetBindingExpression(TextBox.TextProperty);
             return dockPanel;
         }
 
@@ -78,7 +77,7 @@ namespace Calmerix.AxisElements
             Xceed.Wpf.Toolkit.PropertyGrid.CustomPropertyItem csPropertyItem = ((Xceed.Wpf.Toolkit.PropertyGrid.CustomPropertyItem)PropertyItem);
 
             // get the propertyitem value.
-            object o = csPropertyItem.Value;
+            object value = csPropertyItem.Value;
 
             Calmerix.AxisElements.ViewModels.InertiaViewModel vm;
             if (PropertyItem.PropertyType == typeof(ProxyInertia))
@@ -87,7 +86,7 @@ namespace Calmerix.AxisElements
 
                 // Edit a clone so that cancelling the dialog leaves the part's inertia untouched;
                 // changes are copied back only on OK.
-                inertia = (o as ProxyInertia).associatedInertia.Clone();
+                inertia = (value as ProxyInertia).associatedInertia.Clone();
 
                 vm = new Calmerix.AxisElements.ViewModels.InertiaViewModel(inertia);
                 
@@ -95,7 +94,7 @@ namespace Calmerix.AxisElements
             else
             {
               
-                inertia = (o as Inertia).Clone();
+                inertia = (value as Inertia).Clone();
 
                 vm = new Calmerix.AxisElements.ViewModels.InertiaViewModel(inertia);
                
@@ -147,11 +146,11 @@ namespace Calmerix.AxisElements
                     {
                         // Copy into the existing object rather than replacing it, so the part and
                         // the text field binding keep the same instance.
-                        inertia.CopyTo((o as ProxyInertia).associatedInertia);      
+                        inertia.CopyTo((value as ProxyInertia).associatedInertia);      
                     }
                     else
                     {
-                        inertia.CopyTo(o as Inertia);
+                        inertia.CopyTo(value as Inertia);
                     }
                 }
             }

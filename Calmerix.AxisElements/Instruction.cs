@@ -325,7 +325,7 @@ namespace Calmerix.AxisElements
             }
             set
             {
-                _rampFinalPosition = ProfileMovementType == MovementType.Linear ? UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.LongitudeSI) : UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.AngleSI);
+                _rampFinalPosition = ProfileMovementType == MovementType.Linear ? UnitsConverter.ConvertBackUnits(value, UnitsTypes.LongitudeSI) : UnitsConverter.ConvertBackUnits(value, UnitsTypes.AngleSI);
                 RaisePropertyChanged(() => RampFinalPosition);
             }
 
@@ -343,7 +343,7 @@ namespace Calmerix.AxisElements
             }
             set
             {
-                _rampFinalSpeed = ProfileMovementType == MovementType.Linear ? UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.LongitudeSpeedSI) : UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.AngleSpeedSI);                
+                _rampFinalSpeed = ProfileMovementType == MovementType.Linear ? UnitsConverter.ConvertBackUnits(value, UnitsTypes.LongitudeSpeedSI) : UnitsConverter.ConvertBackUnits(value, UnitsTypes.AngleSpeedSI);                
                 RaisePropertyChanged(() => RampFinalSpeed);
             }
         }
@@ -359,7 +359,7 @@ namespace Calmerix.AxisElements
             }
             set
             {
-                _rampAcceleration = ProfileMovementType == MovementType.Linear ? UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.LongitudeAccelerationSI) : UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.AngleAccelerationSI); ;
+                _rampAcceleration = ProfileMovementType == MovementType.Linear ? UnitsConverter.ConvertBackUnits(value, UnitsTypes.LongitudeAccelerationSI) : UnitsConverter.ConvertBackUnits(value, UnitsTypes.AngleAccelerationSI); ;
                 RaisePropertyChanged(() => RampAcceleration);
             }
         }
@@ -440,7 +440,7 @@ namespace Calmerix.AxisElements
             }
             set
             {
-                _externalTorque = ProfileMovementType == MovementType.Linear ? UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.LongitudeForceSI) : UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.AngleTorqueSI);
+                _externalTorque = ProfileMovementType == MovementType.Linear ? UnitsConverter.ConvertBackUnits(value, UnitsTypes.LongitudeForceSI) : UnitsConverter.ConvertBackUnits(value, UnitsTypes.AngleTorqueSI);
                 RaisePropertyChanged(() => ExternalTorque);
             }
         }
@@ -477,16 +477,14 @@ namespace Calmerix.AxisElements
                 {
                     foreach (AngleTypes unit in Enum.GetValues(typeof(AngleTypes)))
                     {
-                        string auxItem = (int)unit + ".   " + UnitsConverter.GetAngleSymbols(unit);
-                        _unitsFileProfile.Add(auxItem);
+                        _unitsFileProfile.Add((int)unit + ".   " + UnitsConverter.GetAngleSymbols(unit));
                     }
                 }
                 else
                 {
                     foreach (LongitudeTypes unit in Enum.GetValues(typeof(LongitudeTypes)))
                     {
-                        string auxItem = (int)unit + ".   " + UnitsConverter.GetLongitudSymbols(unit);
-                        _unitsFileProfile.Add(auxItem); 
+                        _unitsFileProfile.Add((int)unit + ".   " + UnitsConverter.GetLongitudSymbols(unit));
                     }
                 }
 
@@ -867,7 +865,7 @@ namespace Calmerix.AxisElements
             set
             {
                 last_increase_position = PreDef_IncreasePosition;
-                _preDef_IncreasePosition = ProfileMovementType == MovementType.Linear ? UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.LongitudeSI) : UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.AngleSI);
+                _preDef_IncreasePosition = ProfileMovementType == MovementType.Linear ? UnitsConverter.ConvertBackUnits(value, UnitsTypes.LongitudeSI) : UnitsConverter.ConvertBackUnits(value, UnitsTypes.AngleSI);
                 FlagExceptionNonSolution = false;
 
                 RaisePropertyChanged(() => PreDef_IncreasePosition);
@@ -888,7 +886,7 @@ namespace Calmerix.AxisElements
             set
             {
 
-                _firstInstructionSpeed = ProfileMovementType == MovementType.Linear ? UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.LongitudeSpeedSI) : UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.AngleSpeedSI);
+                _firstInstructionSpeed = ProfileMovementType == MovementType.Linear ? UnitsConverter.ConvertBackUnits(value, UnitsTypes.LongitudeSpeedSI) : UnitsConverter.ConvertBackUnits(value, UnitsTypes.AngleSpeedSI);
                 RaisePropertyChanged(() => FirstInstructionSpeed);
 
             }
@@ -941,7 +939,7 @@ namespace Calmerix.AxisElements
             }
             set
             {
-                _vertex1Time = UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.Seconds);
+                _vertex1Time = UnitsConverter.ConvertBackUnits(value, UnitsTypes.Seconds);
                 RaisePropertyChanged(() => Vertex1Time);
             }
 
@@ -958,7 +956,7 @@ namespace Calmerix.AxisElements
             }
             set
             {
-                _vertex2Time = UnitsConverter.ConvertBackUnits(System.Convert.ToDouble(value), UnitsTypes.Seconds);
+                _vertex2Time = UnitsConverter.ConvertBackUnits(value, UnitsTypes.Seconds);
                 RaisePropertyChanged(() => Vertex2Time);
             }
         }

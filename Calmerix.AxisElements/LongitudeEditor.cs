@@ -45,7 +45,6 @@ namespace Calmerix.AxisElements
             // edits to Value.
             binding.Converter = new LongitudeValueConverter();
             tb.SetBinding(TextBox.TextProperty, binding);
-            BindingExpression be = tb.GetBindingExpression(TextBox.TextProperty);
             
             return dockPanel;
         }

@@ -173,7 +173,6 @@ namespace Calmerix.AxisElements
 
             for (int i = 0; i < Origin.Position.Count; i++)
             {
-                double aux;
                 if (Origin.Position[i] >= 0)
                 {
                     // The angle is reduced to one turn. From theta on the follower sits at 0, so a
@@ -182,8 +181,7 @@ namespace Calmerix.AxisElements
                     if (Origin.Position[i] % (2.0f * Math.PI) >= _theta)
                         Dest.Position.Add(0.0);
                     else {                       
-                        aux = _h * Math.Sin(((Origin.Position[i] % (2.0f * Math.PI)) * Math.PI) / _theta);
-                        Dest.Position.Add(aux);
+                        Dest.Position.Add(_h * Math.Sin(((Origin.Position[i] % (2.0f * Math.PI)) * Math.PI) / _theta));
                     }
 
 
@@ -214,8 +212,7 @@ namespace Calmerix.AxisElements
                      if (-Origin.Position[i] % (2.0f * Math.PI) >= _theta)
                         Dest.Position.Add(0.0);
                     else {                        
-                        aux = -_h * Math.Sin(((-Origin.Position[i] % (2.0f * Math.PI))* Math.PI) / _theta);
-                        Dest.Position.Add(aux);
+                        Dest.Position.Add(-_h * Math.Sin(((-Origin.Position[i] % (2.0f * Math.PI))* Math.PI) / _theta));
                     }
 
                     if (i.Equals(0))

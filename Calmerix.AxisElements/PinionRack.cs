@@ -223,8 +223,7 @@ namespace Calmerix.AxisElements
             // The rack mass is reflected onto the pinion as m * D^2 / 4. Example: 1 at D = 0.04
             // gives 0.0004, added to the pinion's own inertia.
             double Jrack = _rackMass * PinionInertia.ExternalDiameter * PinionInertia.ExternalDiameter / 4;
-            double Jtotal = Jrack;
-            return (PinionInertia.TotalInertia + Jtotal);
+            return (PinionInertia.TotalInertia + Jrack);
         }
 
         /// <summary>

@@ -313,7 +313,6 @@ namespace Calmerix.AxisElements
             // Only Ratio changes are acted on. Other notifications from ReductRatio are ignored.
             if (e.PropertyName == "Ratio")
             {
-                ReductRatio tmp = sender as ReductRatio;
                 // The element stores the reciprocal of the edited ratio, e.g. an entered ratio of
                 // 5 gives a speed multiplier of 0.2 and reflects inertia by 0.04. A Ratio of 0
                 // gives infinity.
