@@ -285,15 +285,16 @@ namespace Calmerix.AxisElements
             //These values represent the antiderivative, to avoid making the integal in the inertia calculation. 
             double d = ArmLength;//Arm length
             double r = Wheel.ExternalDiameter / 2;//Wheel radius
-            // aux, aux2 and aux3 are closed-form pieces for A, in terms of the arm d and the wheel
-            // radius r. If the argument under a square root goes negative, the result is NaN.
-            double aux = d * d * d * d + 15 * d * d * d * r - 15 * d * d * r * r - 45 * d * r * r * r + 45 *
+            // quartic, rootTerm and quadratic are closed-form pieces for A, in terms of the arm d
+            // and the wheel radius r. If the argument under a square root goes negative, the
+            // result is NaN.
+            double quartic = d * d * d * d + 15 * d * d * d * r - 15 * d * d * r * r - 45 * d * r * r * r + 45 *
                 r * r * r * r;
-            double aux2 = Math.Sqrt(3 * d * d * d * d - 36 * d * d * d * r + 117 * d * d * r * r + 108 * d * r *
+            double rootTerm = Math.Sqrt(3 * d * d * d * d - 36 * d * d * d * r + 117 * d * d * r * r + 108 * d * r *
                 r * r - 189 * r * r * r * r);
-            double aux3 = 3 * d * d + 9 * d * r - 9 * r * r;
+            double quadratic = 3 * d * d + 9 * d * r - 9 * r * r;
 
-            double A = (Math.Sqrt(aux * (-aux2 + aux3)) * d * Math.Sqrt(2)) / aux;
+            double A = (Math.Sqrt(quartic * (-rootTerm + quadratic)) * d * Math.Sqrt(2)) / quartic;
             // This is the slider-crank lever dx/dθ = r·sinA + r²·sinA·cosA / (d·√(1 −
             // (r/d)²·sin²A)), evaluated at A.
             double transform = r * Math.Sin(A) + (r * r / d) * Math.Sin(A) * Math.Cos(A) / Math.Sqrt
@@ -337,15 +338,15 @@ namespace Calmerix.AxisElements
 
             if (directionOfTheUpdate == DirectionType.Right_to_Left)
             {
-                double aux;
+                double epsilon;
                 double maxPos, minPos;
                 // First as the relaton between position and angle involves a sqrt we need to define a domain where
                 //  the torque is defined and not-zero
-                aux = 0.00000001;
+                epsilon = 0.00000001;
                 // Reachable linear travel is 0..2r, widened by a tiny tolerance. For r = 0.02,
                 // positions outside -1e-8..0.04000001 are rejected.
-                maxPos = 2 * r + aux;
-                minPos = -aux;
+                maxPos = 2 * r + epsilon;
+                minPos = -epsilon;
                 if (Origin.Position.Where(x => x < minPos || x > maxPos).Count() != 0)
                 {
                     // When out of range, the profile passes through unchanged and the
@@ -387,15 +388,15 @@ namespace Calmerix.AxisElements
                 // Tracks which half-turn the crank is in, as +1 or −1. It selects the π−acos or
                 // π+acos branch and the sign of the speed.
                 double d_quatb = 1.0;
-                double aux2 = aux * 1000;
+                double standstillSpeed = epsilon * 1000;
                 double d2a = 0.0;
-                int changeSign;
+                int i;
 
                 // Transformation
-                for (changeSign = 0; changeSign < Origin.Position.Count; changeSign++)
+                for (i = 0; i < Origin.Position.Count; i++)
                 {
 
-                    a = Origin.Position[changeSign];//deslocamento
+                    a = Origin.Position[i];//deslocamento
                     // Positions are clamped to 0..2r so that acos and sqrt stay in their domain.
                     a = (a < 0.0) ? 0.0 : a;
                     a = (a > 2 * r) ? 2 * r : a;
@@ -404,7 +405,7 @@ namespace Calmerix.AxisElements
                     // do disco. Como a referência para X é o início do ARM, no início a referência deve ser o raio da manivela
                     a = a - d - r;
 
-                    d_p = Origin.Speed[changeSign];
+                    d_p = Origin.Speed[i];
 
                     double raizquad = a * a + r * r - d * d;
                     // This is the law of cosines for the angle at the wheel: cos θ = (a² + r² −
@@ -412,14 +413,14 @@ namespace Calmerix.AxisElements
                     double arccosx = Math.Acos(0.5 * raizquad / (r * a));
 
                     // Para cálculos em que em que a posição deixa de ser 0, quando a ter contribuições de 2PI, deve ser somada uma volta completa, 2PI !!!!
-                    if (((oldD_a < -aux && d_p > aux) || ((oldD_a > aux && d_p < -aux))) && Origin.Position[changeSign] < minPos + aux + t && d_quatb == -1)
+                    if (((oldD_a < -epsilon && d_p > epsilon) || ((oldD_a > epsilon && d_p < -epsilon))) && Origin.Position[i] < minPos + epsilon + t && d_quatb == -1)
                     {
                         a_0 += 2 * Math.PI;
                         d_quatb = -d_quatb;
                     }
                     // Para pontos de cálculos onde a posição deixa de ser 0 PI, quando tem contribuições de -2PI !!!! e a posição está entre 0 e a posição inicial.
                     // Deve ser subtraido uma volta completa, 2PI!!.
-                    if (((((oldD_a < -aux) && (d_p > aux)) || (oldD_a > aux) && (d_p < -aux))) && (Origin.Position[changeSign] > maxPos - t))
+                    if (((((oldD_a < -epsilon) && (d_p > epsilon)) || (oldD_a > epsilon) && (d_p < -epsilon))) && (Origin.Position[i] > maxPos - t))
                     {
                         d_quatb = -d_quatb;
                     }
@@ -427,7 +428,7 @@ namespace Calmerix.AxisElements
 
                     // Proteção para velocidades 0
                     // Proteção para posições inferiores a 0, que são manipuladas a 0
-                    if (Math.Abs(d_p) > aux && Math.Abs(Origin.Acceleration[changeSign]) > aux)
+                    if (Math.Abs(d_p) > epsilon && Math.Abs(Origin.Acceleration[i]) > epsilon)
                     {
                         oldD_a = d_p;
                         countAntes = 0;
@@ -449,25 +450,25 @@ namespace Calmerix.AxisElements
 
                     // At the ends of travel the derivative is singular. While speed is near zero
                     // and a neighbour is also stopped, the factor and the speed are forced to 0.
-                    if (Origin.Position[changeSign] < minPos + 2 * aux || Origin.Position[changeSign] > maxPos - 2 * aux)
+                    if (Origin.Position[i] < minPos + 2 * epsilon || Origin.Position[i] > maxPos - 2 * epsilon)
                     {
-                        if (Math.Abs(d_p) < aux2)
+                        if (Math.Abs(d_p) < standstillSpeed)
                         {
-                            if (changeSign > 0 && Math.Abs(Origin.Speed[changeSign - 1]) < aux2)
+                            if (i > 0 && Math.Abs(Origin.Speed[i - 1]) < standstillSpeed)
                             {
                                 d2a = 0.0; d_a = 0.0;
                             }
-                            else if (changeSign < Origin.Speed.Count - 1 && Math.Abs(Origin.Speed[changeSign + 1]) < aux2)
+                            else if (i < Origin.Speed.Count - 1 && Math.Abs(Origin.Speed[i + 1]) < standstillSpeed)
                             {
                                 d2a = 0.0; d_a = 0.0;
                             }
                         }
                         else
                         {
-                            double temp = derivRaizQuad / sqrt;
+                            double factor = derivRaizQuad / sqrt;
                             // The previous factor is only replaced if the new one is less than 100
                             // times it. This blocks the spike from the singularity.
-                            if (Math.Abs(temp) < Math.Abs(d_a * 100)) d_a = temp;
+                            if (Math.Abs(factor) < Math.Abs(d_a * 100)) d_a = factor;
                             d2a = d_a * d_p;
                         }
 
@@ -495,16 +496,14 @@ namespace Calmerix.AxisElements
                 }
 
                 double aceleracao = 0.0;
-                double log;
 
-                for (log = 0; log < Origin.Position.Count - 1; log++)
+                for (i = 0; i < Origin.Position.Count - 1; i++)
                 {
-                    // Alarga-se o intevvalo de zero (aux), para aceitar algumas dessas soluções erradas, agora para atravessarem o zero
-                    int a2 = (int)log;
+                    // Alarga-se o intevvalo de zero (epsilon), para aceitar algumas dessas soluções erradas, agora para atravessarem o zero
                     // A speed that enters or leaves the near-zero band gives zero acceleration
                     // instead of a jump.
-                    if ((Math.Abs(Dest.Speed[a2 + 1]) < aux && Math.Abs(Dest.Speed[a2]) > aux) ||
-                       (Math.Abs(Dest.Speed[a2]) < aux && Math.Abs(Dest.Speed[a2 + 1]) > aux))
+                    if ((Math.Abs(Dest.Speed[i + 1]) < epsilon && Math.Abs(Dest.Speed[i]) > epsilon) ||
+                       (Math.Abs(Dest.Speed[i]) < epsilon && Math.Abs(Dest.Speed[i + 1]) > epsilon))
                     {
                         aceleracao = 0;
                     }
@@ -512,7 +511,7 @@ namespace Calmerix.AxisElements
                     {
                         // This is a forward difference. It assumes Origin.Time has as many entries
                         // as Position and no two equal times.
-                        aceleracao = (Dest.Speed[a2 + 1] - Dest.Speed[a2]) / (Origin.Time[a2 + 1] - Origin.Time[a2]);
+                        aceleracao = (Dest.Speed[i + 1] - Dest.Speed[i]) / (Origin.Time[i + 1] - Origin.Time[i]);
                     }
 
                     Dest.Acceleration.Add(aceleracao);
@@ -547,16 +546,15 @@ namespace Calmerix.AxisElements
 
                     double a = -Math.Sin(betta) * Math.Sin(betta) * Math.Sin(betta) * Math.Sin(betta) * r * r * r;
                     a += r * d * d * Math.Sin(betta) * Math.Sin(betta);
-                    double anterior = d * d - r * r * Math.Sin(betta) * Math.Sin(betta);
-                    a -= Math.Cos(betta) * (r * d * d * Math.Cos(betta) + anterior * Math.Sqrt(anterior));
+                    double radicand = d * d - r * r * Math.Sin(betta) * Math.Sin(betta);
+                    a -= Math.Cos(betta) * (r * d * d * Math.Cos(betta) + radicand * Math.Sqrt(radicand));
 
-                    double temp = d * d - r * r * Math.Sin(betta) * Math.Sin(betta);
-                    double temp2 = temp * Math.Sqrt(temp);
+                    double radicandPow3_2 = radicand * Math.Sqrt(radicand);
 
-                    // The centripetal term, the travel's second derivative by the angle (-a / temp2
-                    // * r) times the angular speed squared, plus the tangential term, v times the
-                    // angular acceleration.
-                    Dest.Acceleration.Add(-a / temp2 * vBetta * vBetta * r + v * Origin.Acceleration[i]);
+                    // The centripetal term, the travel's second derivative by the angle
+                    // (-a / radicandPow3_2 * r) times the angular speed squared, plus the tangential
+                    // term, v times the angular acceleration.
+                    Dest.Acceleration.Add(-a / radicandPow3_2 * vBetta * vBetta * r + v * Origin.Acceleration[i]);
 
                 }
             }
@@ -570,7 +568,7 @@ namespace Calmerix.AxisElements
         protected override void TransformTorque()
         {
 
-            double t, accum;
+            double torque, power;
             // For safety reasons
             double brakeTransmission = _transmissionEfficiencyBrake / 100.0;
             // Motoring divides by efficiency, while braking multiplies by it. For example, at 80%
@@ -581,34 +579,34 @@ namespace Calmerix.AxisElements
             /*
              * Crank transform because of zero speed
              */
-            double aux = 0.00000001; //A very small number 
-            int changeSign;
+            double epsilon = 0.00000001; //A very small number 
+            int i;
 
-            for (changeSign = 0; changeSign < InProfile.Time.Count; changeSign++)
+            for (i = 0; i < InProfile.Time.Count; i++)
             {
                 double convertionFactor;
                 // A near-zero factor means a dead centre, where no force can be transmitted, so
                 // its contribution is dropped instead of dividing by zero.
-                if (Math.Abs(_ConversionFactor.ElementAt(changeSign)) < aux) convertionFactor = 0;
-                else convertionFactor = 1.0 / _ConversionFactor.ElementAt(changeSign);
+                if (Math.Abs(_ConversionFactor.ElementAt(i)) < epsilon) convertionFactor = 0;
+                else convertionFactor = 1.0 / _ConversionFactor.ElementAt(i);
 
                 // Coulomb friction as μ·g·m with g = 9.8. It is applied only in the direction of
                 // motion and is left out when the speed is near zero.
                 double frictionTorque = _frictionCoefficient * 9.8 * Mass;
-                double aux2 = InProfile.Torque[changeSign];
-                if (InProfile.Speed[changeSign] > aux) aux2 += frictionTorque;
-                else if (InProfile.Speed[changeSign] < -aux) aux2 -= frictionTorque;
+                double loadTorque = InProfile.Torque[i];
+                if (InProfile.Speed[i] > epsilon) loadTorque += frictionTorque;
+                else if (InProfile.Speed[i] < -epsilon) loadTorque -= frictionTorque;
 
-                t = (Mass * InProfile.Acceleration[changeSign] + aux2) * convertionFactor
-                    + Wheel.TotalInertia * OutProfile.Acceleration[changeSign] + _externalTorque;
+                torque = (Mass * InProfile.Acceleration[i] + loadTorque) * convertionFactor
+                    + Wheel.TotalInertia * OutProfile.Acceleration[i] + _externalTorque;
 
-                accum = t * OutProfile.Speed[changeSign];
+                power = torque * OutProfile.Speed[i];
                 // The sign of power chooses the efficiency, so regenerative samples are reduced
                 // rather than increased.
-                transmission = accum >= 0 ? motorTransmission : brakeTransmission;
-                OutProfile.Torque.Add(t * transmission);
+                transmission = power >= 0 ? motorTransmission : brakeTransmission;
+                OutProfile.Torque.Add(torque * transmission);
 
-                OutProfile.Power.Add(accum * transmission);
+                OutProfile.Power.Add(power * transmission);
             }
         }
 

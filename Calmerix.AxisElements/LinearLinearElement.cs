@@ -133,8 +133,8 @@ namespace Calmerix.AxisElements
 
         protected override void TransformTorque()
         {
-            double auxTorque, accum;
-            double aux = 0.00000001; //Used as zero speed. To avoid the divisions by 0, and infinite torque and etc...
+            double torque, power;
+            double zeroSpeed = 0.00000001; //Used as zero speed. To avoid the divisions by 0, and infinite torque and etc...
             // For safety reasons
 
             double brakeTransmission = _transmissionEfficiencyBrake / 100.0;
@@ -150,7 +150,7 @@ namespace Calmerix.AxisElements
             double myInertia = CalculateMyInertia(); //Inertia in the movement.
 
             //cälculo da massa com o atrito.
-            double fTorque, frictionTorque;
+            double frictionTorque, gravityTorque;
             double totalTorque = 0.0;
             double fconstant = 0.0;
             double lmass = _linearMass;
@@ -165,27 +165,27 @@ namespace Calmerix.AxisElements
                     }
 
             // Sliding friction is μ·g·m·cos(−incline).
-            fTorque = _frictionCoefficient * 9.8 * (lmass) * Math.Cos((-1.0 * _inclination * Math.PI) / 180);
+            frictionTorque = _frictionCoefficient * 9.8 * (lmass) * Math.Cos((-1.0 * _inclination * Math.PI) / 180);
             // The gravity component along the incline, which is present even at standstill. Only
             // this element's own mass is used here.
-            frictionTorque = (9.8 * _linearMass * Math.Sin((-1.0 * _inclination * Math.PI) / 180));
+            gravityTorque = (9.8 * _linearMass * Math.Sin((-1.0 * _inclination * Math.PI) / 180));
             //fim-cälculo da massa com o atrito.
 
             for (int i = 0; i < InProfile.Time.Count; i++)
             {
-                auxTorque = InProfile.Torque[i];
-                if (InProfile.Speed[i] > aux)
+                torque = InProfile.Torque[i];
+                if (InProfile.Speed[i] > zeroSpeed)
                 {
-                    totalTorque = auxTorque + fTorque + frictionTorque;
+                    totalTorque = torque + frictionTorque + gravityTorque;
                     fconstant = _frictionConstant;
                 }
-                else if (InProfile.Speed[i] < -aux)
+                else if (InProfile.Speed[i] < -zeroSpeed)
                 {
-                    totalTorque = auxTorque - fTorque + frictionTorque;
+                    totalTorque = torque - frictionTorque + gravityTorque;
                     fconstant = -_frictionConstant;
                 }
                 else{
-                    totalTorque = auxTorque + frictionTorque;
+                    totalTorque = torque + gravityTorque;
                     // At standstill the constant friction is dropped, except on the last sample,
                     // which keeps the previous value.
                     fconstant = (i == InProfile.Time.Count -1) ? fconstant : 0.0;
@@ -193,13 +193,13 @@ namespace Calmerix.AxisElements
 
                 // Here conversionFactor is the next element's position ratio, and myInertia is the
                 // mass times the output acceleration.
-                auxTorque = totalTorque * conversionFactor + myInertia * OutProfile.Acceleration[i] + fconstant + _externalTorque;
-                accum = auxTorque * OutProfile.Speed[i];
+                torque = totalTorque * conversionFactor + myInertia * OutProfile.Acceleration[i] + fconstant + _externalTorque;
+                power = torque * OutProfile.Speed[i];
                 // The sign of power chooses the efficiency.
-                transmission = accum >= 0 ? motorTransmission : brakeTransmission;
-                OutProfile.Torque.Add(auxTorque * transmission);
+                transmission = power >= 0 ? motorTransmission : brakeTransmission;
+                OutProfile.Torque.Add(torque * transmission);
 
-                OutProfile.Power.Add(accum * transmission);
+                OutProfile.Power.Add(power * transmission);
                 
 
             }

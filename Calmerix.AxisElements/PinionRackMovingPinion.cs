@@ -199,9 +199,8 @@ namespace Calmerix.AxisElements
         {
             // The pinion's own mass is reflected at its radius, m * D^2 / 4. Example: 1 at D =
             // 0.04 gives 0.0004.
-            double Jrack = PinionInertia.associatedInertia.Mass * PinionInertia.ExternalDiameter * PinionInertia.ExternalDiameter / 4;
-            double Jtotal = Jrack;
-            return (PinionInertia.TotalInertia + Jtotal);
+            double Jpinion = PinionInertia.associatedInertia.Mass * PinionInertia.ExternalDiameter * PinionInertia.ExternalDiameter / 4;
+            return (PinionInertia.TotalInertia + Jpinion);
         }
 
         /// <summary>
@@ -243,8 +242,8 @@ namespace Calmerix.AxisElements
             double TE = 100 / _transmissionEfficiencyMotor;
             double F;
 
-            double pinionDiameter = PinionInertia.ExternalDiameter / 2;
-            double Facc, Fpinion, acc, JmassBalanca;
+            double pinionRadius = PinionInertia.ExternalDiameter / 2;
+            double Facc, Fpinion, acc, pinionInertia;
 
             // The travelling mass is computed once, before the loop, and reused for every sample.
             double massCarga = calculateMassOfAxis();
@@ -252,12 +251,12 @@ namespace Calmerix.AxisElements
             {
                 // Cálculos auxiliares
                 Facc = massCarga * InProfile.Acceleration[i];
-                Fpinion = Facc * pinionDiameter;
+                Fpinion = Facc * pinionRadius;
                 acc = OutProfile.Acceleration[i];
                 // The pinion's rotational inertia is multiplied by the output acceleration.
-                JmassBalanca = PinionInertia.TotalInertia;
+                pinionInertia = PinionInertia.TotalInertia;
                 // Equações
-                torque = Fpinion + acc * JmassBalanca + ac;
+                torque = Fpinion + acc * pinionInertia + ac;
                 power = torque * OutProfile.Speed[i];
                 // The sign of the power chooses the factor; zero power counts as motoring.
                 F = (power >= 0 ? TE : InvTE);
@@ -275,8 +274,8 @@ namespace Calmerix.AxisElements
         private double calculateMassOfAxis()
         {
 
-            double WorkpieceMass = 0;
-            double Mass = 0;
+            double workpieceMass = 0;
+            double motorMass = 0;
 
             ElementsBase el = this;
 
@@ -288,7 +287,7 @@ namespace Calmerix.AxisElements
                 }
                 // Each element between here and the Profile must be a LinearLinearElement; any
                 // other type makes the cast null and throws.
-                WorkpieceMass += (el.NextElement as LinearLinearElement).CalculatedMass;
+                workpieceMass += (el.NextElement as LinearLinearElement).CalculatedMass;
 
                 el = el.NextElement;
             }
@@ -300,13 +299,13 @@ namespace Calmerix.AxisElements
             while (el.PreviousElement.Count > 0)
             {
                 if (el.PreviousElement.First() is Motor)
-                    Mass += (el.PreviousElement.First() as Motor).Mass;
+                    motorMass += (el.PreviousElement.First() as Motor).Mass;
 
                 el = el.PreviousElement.First();
             }
 
             // The pinion mass is included because the pinion itself travels with the load.
-            return  PinionInertia.associatedInertia.Mass + Mass + WorkpieceMass;
+            return  PinionInertia.associatedInertia.Mass + motorMass + workpieceMass;
         }
         /// <summary>
         /// Handler do evento PropertyChanged da inércia.

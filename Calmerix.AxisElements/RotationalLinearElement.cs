@@ -77,16 +77,15 @@ namespace Calmerix.AxisElements
         protected override void TransformTorque()
         {
             const double SPEED_0 = 1.0e-8;
-            double torqueIn, torque, TposInverse;
+            double torqueIn, torque, power;
             double transmisionEfficiency;
             double inertia;
-            // Despite the name, this is the travel per radian r from TransformPosition, which
-            // turns a force into a torque.
-            double averageLinearMass = TransformPosition(DirectionType.Left_to_Right);
+            // The travel per radian r from TransformPosition, which turns a force into a torque.
+            double travelPerRadian = TransformPosition(DirectionType.Left_to_Right);
             
 
             double frictionTorque;
-            double frictionTorque2;
+            double gravityTorque;
             double TorqueRack=0;
             double frictionConstantTorque=0;
             double massRack= _linearMass;
@@ -105,7 +104,7 @@ namespace Calmerix.AxisElements
             // Coulomb friction μ·g·m·cos(θ), using the combined mass. The gravity term below uses
             // only this element's own mass, g·m·sin(−θ).
             frictionTorque = _frictionCoefficient * 9.8 * massRack * Math.Cos((-_inclination) / 180.0f * Math.PI); 
-            frictionTorque2 = 9.8 * _linearMass * Math.Sin((-_inclination) / 180.0f * Math.PI);                           
+            gravityTorque = 9.8 * _linearMass * Math.Sin((-_inclination) / 180.0f * Math.PI);                           
 
             for (int i = 0; i < InProfile.Time.Count; i++)
             {
@@ -115,18 +114,18 @@ namespace Calmerix.AxisElements
                 // follows the speed direction; at rest only gravity remains.
                 if (InProfile.Speed[i] > SPEED_0)
                 {
-                    TorqueRack = torqueIn + frictionTorque + frictionTorque2; 
+                    TorqueRack = torqueIn + frictionTorque + gravityTorque; 
                     frictionConstantTorque = _frictionConstant;
                 }
                 else if (InProfile.Speed[i] < -SPEED_0)
                 {                    
-                    TorqueRack = torqueIn - frictionTorque + frictionTorque2; 
+                    TorqueRack = torqueIn - frictionTorque + gravityTorque; 
                     frictionConstantTorque = -_frictionConstant;
                     
                 }
                 else
                 {
-                    TorqueRack = torqueIn + frictionTorque2;
+                    TorqueRack = torqueIn + gravityTorque;
                     // At rest the constant friction term drops to zero, except on the last sample,
                     // which keeps the value from the previous sample.
                     frictionConstantTorque = (i == InProfile.Time.Count - 1) ? frictionConstantTorque : 0;
@@ -135,16 +134,16 @@ namespace Calmerix.AxisElements
 
                 // Forces, the external one with them, are scaled by r into torque. Linear inertia
                 // times output acceleration and the constant friction term are added as they stand.
-                torque = (TorqueRack + _externalForce) * averageLinearMass + inertia * OutProfile.Acceleration[i] + frictionConstantTorque;
-                TposInverse = torque * OutProfile.Speed[i];
+                torque = (TorqueRack + _externalForce) * travelPerRadian + inertia * OutProfile.Acceleration[i] + frictionConstantTorque;
+                power = torque * OutProfile.Speed[i];
 
                 // When power flows to the load (driving), torque is divided by the motor
                 // efficiency. When power flows back (braking), it is multiplied by the brake
                 // efficiency. Example: 95 % driving gives ×1.0526, 95 % braking gives ×0.95.
-                transmisionEfficiency = (TposInverse >= 0) ? (100.0f / _transmissionEfficiencyMotor) : (_transmissionEfficiencyBrake / 100.0f);
+                transmisionEfficiency = (power >= 0) ? (100.0f / _transmissionEfficiencyMotor) : (_transmissionEfficiencyBrake / 100.0f);
 
                 OutProfile.Torque.Add(torque * transmisionEfficiency);
-                OutProfile.Power.Add(TposInverse * transmisionEfficiency);
+                OutProfile.Power.Add(power * transmisionEfficiency);
                 
             }          
         }

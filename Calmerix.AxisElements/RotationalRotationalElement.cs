@@ -153,14 +153,14 @@ namespace Calmerix.AxisElements
             // Speeds within plus or minus 1e-8 count as standstill, so tiny numerical noise does
             // not switch the sign of the friction.
             double zeroSpeed = 1e-8;
-            double motorSide, brakeSide;
+            double torque, power;
             // Used when the power is negative (braking). The torque is multiplied by the brake
             // efficiency, e.g. 90 % gives a factor of 0.9.
-            double motorCoef = _transmissionEfficiencyBrake / 100.0;
+            double brakeCoef = _transmissionEfficiencyBrake / 100.0;
             // Used when the power is zero or positive (driving). The torque is divided by the
             // motor efficiency, e.g. 90 % gives 1/0.9 ≈ 1.111. A motor efficiency of 0 would make
             // this infinite.
-            double brakeCoef = 100.0 / _transmissionEfficiencyMotor;
+            double motorCoef = 100.0 / _transmissionEfficiencyMotor;
             double coef;
 
             // The ratio is taken once, in the left-to-right direction, for the whole profile.
@@ -168,7 +168,7 @@ namespace Calmerix.AxisElements
             double myInertia = CalculateMyInertia();
             // Kept outside the loop so the final sample can reuse the friction sign of the sample
             // before it.
-            double _frictionConstPerSpeed = 0.0;
+            double frictionConstPerSpeed = 0.0;
             // Appends one torque and one power value for each time sample. The output lists are
             // expected to be empty here and OutProfile is expected to hold at least as many
             // acceleration and speed samples as InProfile has time samples.
@@ -178,23 +178,23 @@ namespace Calmerix.AxisElements
                 // is zero, except on the last sample, which keeps the previous sign so the end of
                 // the profile does not drop the friction.
                 if (InProfile.Speed[i] > zeroSpeed)
-                    _frictionConstPerSpeed = _frictionConstant;
+                    frictionConstPerSpeed = _frictionConstant;
                 else if (InProfile.Speed[i] < -zeroSpeed)
-                    _frictionConstPerSpeed = -_frictionConstant;
+                    frictionConstPerSpeed = -_frictionConstant;
                 else
-                    _frictionConstPerSpeed = (i == InProfile.Time.Count - 1) ? _frictionConstPerSpeed : 0.0;
+                    frictionConstPerSpeed = (i == InProfile.Time.Count - 1) ? frictionConstPerSpeed : 0.0;
                 
                 // Example: input torque 2 N·m, ratio 0.5, inertia 0.01 kg·m², output acceleration
                 // 100 rad/s² and friction 0.1 N·m give 1 + 1 + 0.1 = 2.1 N·m before efficiency.
-                motorSide = InProfile.Torque[i] * positionRatio + myInertia * OutProfile.Acceleration[i] + _frictionConstPerSpeed + _externalTorque;
+                torque = InProfile.Torque[i] * positionRatio + myInertia * OutProfile.Acceleration[i] + frictionConstPerSpeed + _externalTorque;
                 // Power is torque times output speed. Its sign decides whether the element is
                 // driving or braking.
-                brakeSide = motorSide * OutProfile.Speed[i];
+                power = torque * OutProfile.Speed[i];
                 // A power of exactly zero is treated as driving.
-                coef = (brakeSide >= 0.0) ? brakeCoef : motorCoef;
+                coef = (power >= 0.0) ? motorCoef : brakeCoef;
                       
-                OutProfile.Torque.Add(motorSide * coef);
-                OutProfile.Power.Add(brakeSide * coef);
+                OutProfile.Torque.Add(torque * coef);
+                OutProfile.Power.Add(power * coef);
             }
         }
         #endregion Methods
