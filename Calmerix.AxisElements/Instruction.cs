@@ -256,8 +256,8 @@ namespace Calmerix.AxisElements
         public double Duration
         {
             get { return _duration; }
-            // Only normal rows reject zero or negative values, which are replaced by 0.5, the same
-            // as _durationDefault. Other rows keep whatever value is given.
+            // Only normal rows reject zero or negative values, which are replaced by
+            // _durationDefault. Other rows keep whatever value is given.
             set
             {
                 if (_duration != value)
@@ -265,7 +265,7 @@ namespace Calmerix.AxisElements
                     
                     if (IsNormalRow && value <= 0)
                     {
-                        _duration = 0.5;
+                        _duration = _durationDefault;
                     }
                     else
                     {

@@ -32,9 +32,9 @@ namespace Calmerix.AxisElements
             Category = "Rotational_Linear";            
             InputMovementType = MovementType.Rotational;
             OutputMovementType = MovementType.Linear;
-            _transmissionEfficiencyMotor = 100;
-            _transmissionEfficiencyBrake = 100;
-            _inclination = 0;
+            _transmissionEfficiencyMotor = _transmissionEfficiencyMotorDefault;
+            _transmissionEfficiencyBrake = _transmissionEfficiencyBrakeDefault;
+            _inclination = _inclinationDefault;
             _externalForce=0;
             _internalTorque=0;
             _frictionCoefficient=0;
