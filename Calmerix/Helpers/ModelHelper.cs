@@ -82,7 +82,7 @@ namespace Calmerix.Helpers
         public static ObservableCollection<Axis> FindAxesInMachine(Machine machineItem)
         {
             ObservableCollection<Axis> axesList = new ObservableCollection<Axis>();
-            ObservableCollection<Axis> auxList = new ObservableCollection<Axis>();
+            ObservableCollection<Axis> groupAxes = new ObservableCollection<Axis>();
 
             //Find axes not in group
             foreach (Axis ax in machineItem.Axes.Where(x => { return (x.Others_Axis.Count == 0); }))
@@ -93,10 +93,10 @@ namespace Calmerix.Helpers
             //Find axes in group
             foreach (Axis ax in machineItem.Axes.Where(x => { return (x.Others_Axis.Count != 0); }))
             {
-                auxList.Clear();
+                groupAxes.Clear();
                 // The Clear above only empties the old list; this call returns a new one.
-                auxList = FindAxesInGroup(ax);
-                foreach (Axis a in auxList)
+                groupAxes = FindAxesInGroup(ax);
+                foreach (Axis a in groupAxes)
                 {
                     axesList.Add(a);
                 }

@@ -667,14 +667,14 @@ namespace Calmerix.Main
                 ToolSettings.SetValue("InertiaMethod", (int)UnitsConverter._selectedInertiaCalculationCriteria);
                 // A double is stored as REG_SZ text in the current culture, which
                 // Load_Persist_Configuration parses back.
-                ToolSettings.SetValue("DBStepTime", (double)UnitsConverter._dbStepTime);
+                ToolSettings.SetValue("DBStepTime", UnitsConverter._dbStepTime);
                 ToolSettings.SetValue("DBIterations", (int)UnitsConverter._dbIterations);
-                ToolSettings.SetValue("AmbientTemperature", (double)UnitsConverter._ambientTemperature);
+                ToolSettings.SetValue("AmbientTemperature", UnitsConverter._ambientTemperature);
                 ToolSettings.SetValue("CanExportToSS", UnitsConverter._canExport);
                 ToolSettings.SetValue("CanEmbedImages", UnitsConverter._canEmbedImages);
-                ToolSettings.SetValue("Voltage100VAC", (double)UnitsConverter._voltage100VAC);
-                ToolSettings.SetValue("Voltage200VAC", (double)UnitsConverter._voltage200VAC);
-                ToolSettings.SetValue("Voltage400VAC", (double)UnitsConverter._voltage400VAC);
+                ToolSettings.SetValue("Voltage100VAC", UnitsConverter._voltage100VAC);
+                ToolSettings.SetValue("Voltage200VAC", UnitsConverter._voltage200VAC);
+                ToolSettings.SetValue("Voltage400VAC", UnitsConverter._voltage400VAC);
 
 
                 ProjectAuthor.SetValue("Name", Author._name);

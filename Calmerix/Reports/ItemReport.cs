@@ -73,7 +73,7 @@ namespace Calmerix.Reports
                         if (property2.Name == string.Format("TotalInertia"))
                         {
                             bool success = double.TryParse(property2.GetValue(reteraObject).ToString(), out value);
-                            value = (double)UnitsConverter.ConvertUnits(value, UnitsTypes.Inertia);
+                            value = UnitsConverter.ConvertUnits(value, UnitsTypes.Inertia);
                             if (success)
                             {
                                 string value1 = property.DisplayName;

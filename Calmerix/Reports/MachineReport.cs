@@ -396,9 +396,9 @@ namespace Calmerix.Reports
                 {
                     // Speed and torque are converted to the display units chosen for motors. Power
                     // is plotted as stored, in W.
-                    speedPoints.Add(new DataPoint(Axis.OutProfile.Time[i], (double)UnitsConverter.ConvertUnits(Axis.OutProfile.Speed[i], UnitsTypes.MotorSpeed)));
+                    speedPoints.Add(new DataPoint(Axis.OutProfile.Time[i], UnitsConverter.ConvertUnits(Axis.OutProfile.Speed[i], UnitsTypes.MotorSpeed)));
 
-                    torquePoints.Add(new DataPoint(Axis.OutProfile.Time[i], (double)UnitsConverter.ConvertUnits(Axis.OutProfile.Torque[i], UnitsTypes.MotorTorque)));
+                    torquePoints.Add(new DataPoint(Axis.OutProfile.Time[i], UnitsConverter.ConvertUnits(Axis.OutProfile.Torque[i], UnitsTypes.MotorTorque)));
 
                     powerPoints.Add(new DataPoint(Axis.OutProfile.Time[i], Axis.OutProfile.Power[i]));
 
@@ -444,9 +444,9 @@ namespace Calmerix.Reports
             {
                 for (int i = 0; i < Axis.OutProfile.Time.Count; i++)
                 {
-                    speedPoints.Add(new DataPoint(Axis.OutProfile.Time[i], (double)UnitsConverter.ConvertUnits(Axis.OutProfile.Speed[i], UnitsTypes.MotorSpeedLinear)));
+                    speedPoints.Add(new DataPoint(Axis.OutProfile.Time[i], UnitsConverter.ConvertUnits(Axis.OutProfile.Speed[i], UnitsTypes.MotorSpeedLinear)));
 
-                    torquePoints.Add(new DataPoint(Axis.OutProfile.Time[i], (double)UnitsConverter.ConvertUnits(Axis.OutProfile.Torque[i], UnitsTypes.MotorTorueLinear)));
+                    torquePoints.Add(new DataPoint(Axis.OutProfile.Time[i], UnitsConverter.ConvertUnits(Axis.OutProfile.Torque[i], UnitsTypes.MotorTorueLinear)));
 
                     powerPoints.Add(new DataPoint(Axis.OutProfile.Time[i], Axis.OutProfile.Power[i]));
 

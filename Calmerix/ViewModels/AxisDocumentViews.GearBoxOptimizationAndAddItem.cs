@@ -20,9 +20,9 @@ namespace Calmerix.ViewModels
     {
         private void CalcGearBoxOpt()
         {
-            double inertia_pow2;
-            double aux1;
-            double aux2;
+            double downInertia;
+            double downTerm;
+            double upTerm;
             double inertia_tot;
             int indexw=0,indexwo=0;
             int position0 = 1, position1 = 1;
@@ -50,7 +50,7 @@ namespace Calmerix.ViewModels
                     // to 250 for the sweep, then restored afterwards.
                     foreach (Profile item in Items.OfType<Profile>())
                     {
-                        speed_auxiliar = (double)UnitsConverter.ConvertBackUnits(item.Instructions[0].Speed_Fin, UnitsTypes.Seconds);
+                        speed_auxiliar = UnitsConverter.ConvertBackUnits(item.Instructions[0].Speed_Fin, UnitsTypes.Seconds);
                         profile = item;
                         duration_auxiliar = profile.Instructions[1].Duration;
                         resolucio_auxiliar = profile.Instructions[1].Resolucio;
@@ -101,15 +101,15 @@ namespace Calmerix.ViewModels
                         }
 
                         // Load-side inertia accumulated below the gear, excluding the gear itself.
-                        // aux1 multiplies it by ratio², and inertia_tot divides that by ratio, so
+                        // downTerm multiplies it by ratio², and inertia_tot divides that by ratio, so
                         // the load term grows as ratio while the upper side shrinks as 1 / ratio.
-                        inertia_pow2 = (((RotationalRotationalElement)(lastItemSelected as ReductionGear)).AccumulatedDownInertia - (lastItemSelected as ReductionGear).ElementInertia.TotalInertia);
-                        aux1=inertia_pow2*(ratio*ratio);
-                        aux2 = (((RotationalRotationalElement)(lastItemSelected as ReductionGear)).AccumulatedUpInertia - (lastItemSelected as ReductionGear).ElementInertia.TotalInertia);
-                        aux2 = aux2 / (ratio * ratio);
+                        downInertia = ((lastItemSelected as ReductionGear).AccumulatedDownInertia - (lastItemSelected as ReductionGear).ElementInertia.TotalInertia);
+                        downTerm=downInertia*(ratio*ratio);
+                        upTerm = ((lastItemSelected as ReductionGear).AccumulatedUpInertia - (lastItemSelected as ReductionGear).ElementInertia.TotalInertia);
+                        upTerm = upTerm / (ratio * ratio);
                         // With ratio = 2, a down term of 4, an up term of 8 and a gear inertia of
                         // 1, this gives 4 * 4 / 2 + (1 + 8 / 4) * 2 = 8 + 6 = 14.
-                        inertia_tot = aux1 / ratio + ((lastItemSelected as ReductionGear).ElementInertia.TotalInertia + aux2) * ratio;
+                        inertia_tot = downTerm / ratio + ((lastItemSelected as ReductionGear).ElementInertia.TotalInertia + upTerm) * ratio;
                         
                         // The Calc* properties are read after MotorRevolutions is set, so each
                         // point reflects the current ratio. The X value is the gear's Ratio
@@ -144,16 +144,16 @@ namespace Calmerix.ViewModels
                         win_GRG.GRUC.updateMaximumsAxisPlotTorque(Max_Torque_OGB_wMotor.Max(x => x.Y), Max_Torque_OGB_woMotor.Max(x => x.Y), Effective_Torque_OGB_wMotor.Max(x => x.Y), Effective_Torque_OGB_woMotor.Max(x => x.Y));
                     }
                     
-                double Inertia_aux, Max_speed_aux, Max_Torque_aux;
+                double motorInertia, motorMaxSpeed, motorMaxTorque;
 
-                Inertia_aux = (double)UnitsConverter.ConvertUnits(Convert.ToDouble(this.SelectedAxisMotor.RotorInertia * 0.0001), UnitsTypes.Inertia_kgm2);
-                Max_speed_aux = (double)UnitsConverter.ConvertUnits(Convert.ToDouble(this.SelectedAxisMotor.MaxSpeed * 2 * Math.PI / 60), UnitsTypes.Seconds);
-                Max_Torque_aux= (double)UnitsConverter.ConvertUnits(Convert.ToDouble(this.SelectedAxisMotor.MaxTorque), UnitsTypes.Newton);
+                motorInertia = UnitsConverter.ConvertUnits(this.SelectedAxisMotor.RotorInertia * 0.0001, UnitsTypes.Inertia_kgm2);
+                motorMaxSpeed = UnitsConverter.ConvertUnits(this.SelectedAxisMotor.MaxSpeed * 2 * Math.PI / 60, UnitsTypes.Seconds);
+                motorMaxTorque= UnitsConverter.ConvertUnits(this.SelectedAxisMotor.MaxTorque, UnitsTypes.Newton);
                 if (Inertia_OGB_wMotor.Count > 0)
                 {
                     // Every sweep point is tested; -1 means no ratio brought the load-to-rotor
                     // inertia ratio under the motor's RatioInertia limit. The factor 10000 matches
-                    // the 0.0001 scaling applied to RotorInertia when Inertia_aux is built.
+                    // the 0.0001 scaling applied to RotorInertia when motorInertia is built.
                     indexw = Inertia_OGB_wMotor.FindIndex(0, Inertia_OGB_wMotor.Count, x => x.Y * 10000 / (this.SelectedAxisMotor.RotorInertia) < this.SelectedAxisMotor.RatioInertia);
                     if (indexw != -1)
                     {
@@ -174,7 +174,7 @@ namespace Calmerix.ViewModels
                 {
                     // The first ratio whose output speed exceeds the motor's max speed marks where
                     // the speed-limited region starts on the plot.
-                    position0 = Max_Speed_OGB_wMotor.FindIndex(0, Max_Speed_OGB_wMotor.Count, x => x.Y > Max_speed_aux);
+                    position0 = Max_Speed_OGB_wMotor.FindIndex(0, Max_Speed_OGB_wMotor.Count, x => x.Y > motorMaxSpeed);
                     if (position0 != -1)
                     {
                         _minX_Speed = Max_Speed_OGB_wMotor[position0].X;
@@ -194,7 +194,7 @@ namespace Calmerix.ViewModels
                 {
                     // The first point within the motor's max torque ends the torque-limited band,
                     // which runs from 0 to its ratio.
-                    indexwo = Max_Torque_OGB_wMotor.FindIndex(0, Max_Torque_OGB_wMotor.Count, x => x.Y <= Max_Torque_aux);
+                    indexwo = Max_Torque_OGB_wMotor.FindIndex(0, Max_Torque_OGB_wMotor.Count, x => x.Y <= motorMaxTorque);
                     if (indexwo != -1)
                     {
                         _minX_Torque0 = 0;
@@ -216,8 +216,8 @@ namespace Calmerix.ViewModels
                     // Setting on to the last index ends the loop after that first hit.
                     for (on = Math.Max(indexwo, 0); on <= Max_Torque_OGB_wMotor.Count - 1; on++)
                     {
-                        var aux = Max_Torque_OGB_wMotor[on];
-                        if (aux.Y >= Max_Torque_aux)
+                        var point = Max_Torque_OGB_wMotor[on];
+                        if (point.Y >= motorMaxTorque)
                         {
                             position1 = on;
                             on = Max_Torque_OGB_wMotor.Count - 1;

@@ -47,7 +47,7 @@ namespace Calmerix.ViewModels
 
                 // The converted drive voltage is used as the base bus voltage; a zero value skips
                 // the calculation and raises the warning status instead.
-                double maxMotorSpeed = Convert.ToDouble(SelectedAxisDrive.UpdateVoltageAC(SelectedAxisMotor.RatedVoltageID));
+                double maxMotorSpeed = SelectedAxisDrive.UpdateVoltageAC(SelectedAxisMotor.RatedVoltageID);
 
                 if (upperLimitVoltage != 0 && busCapacitor != 0 && maxMotorSpeed != 0)
                 {

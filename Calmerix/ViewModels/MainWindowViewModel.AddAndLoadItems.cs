@@ -49,9 +49,9 @@ namespace Calmerix.ViewModels
 			if (nextId < 50)
 			{
 				Machine machine_selected = param as Machine;
-				Axis tmpAxis = new Axis("DefaultAxis");
+				Axis newAxis = new Axis("DefaultAxis");
 
-				int temp = 0;
+				int axisNumber = 0;
 				int max  = 0; //Tìm số lớn nhất
 				int newIndex = 0; //Số sẽ lấy
 
@@ -59,20 +59,20 @@ namespace Calmerix.ViewModels
 				{
 					foreach (Axis axi in item.Axes)
 					{
-						string sc = Strings.Axis;
-						if (axi.Name.StartsWith(sc))
+						string prefix = Strings.Axis;
+						if (axi.Name.StartsWith(prefix))
 						{
 							try
 							{
-								temp = Convert.ToInt32(axi.Name.Substring(axi.Name.Length - 3, 3));
+								axisNumber = Convert.ToInt32(axi.Name.Substring(axi.Name.Length - 3, 3));
 							}
 							catch
 							{
 							}
 
 							//Tìm giá trị lớn nhất
-							if (temp > max)
-								max = temp;
+							if (axisNumber > max)
+								max = axisNumber;
 						}
 					}
 				}
@@ -81,27 +81,27 @@ namespace Calmerix.ViewModels
 				
 				if (newIndex < 10)
 				{
-					tmpAxis.Name = Strings.Axis + "00" + newIndex;
-					tmpAxis.Id = nextId;
+					newAxis.Name = Strings.Axis + "00" + newIndex;
+					newAxis.Id = nextId;
 				}
 				else
 				{
-					tmpAxis.Name = Strings.Axis + "0" + newIndex;
-					tmpAxis.Id = nextId;
+					newAxis.Name = Strings.Axis + "0" + newIndex;
+					newAxis.Id = nextId;
 				}
 
 				List<MachineDocumentViews> machinevm = new List<MachineDocumentViews>(OpenDocuments.Where(x => x.GetType() == typeof(MachineDocumentViews)).ToList().Cast<MachineDocumentViews>());
 				if (machinevm.Any(x => x.AsociatedMachine == machine_selected))
 				{
-					tmpAxis.PropertyChanged += machinevm.First(x => x.AsociatedMachine == machine_selected).OnElementChanged;
-					machinevm.First(x => x.AsociatedMachine == machine_selected).Items.Add(tmpAxis);
+					newAxis.PropertyChanged += machinevm.First(x => x.AsociatedMachine == machine_selected).OnElementChanged;
+					machinevm.First(x => x.AsociatedMachine == machine_selected).Items.Add(newAxis);
 					machinevm.First(x => x.AsociatedMachine == machine_selected).ClearSelectedItemsCommand.Execute(null);
 					machinevm.First(x => x.AsociatedMachine == machine_selected).UpdateSelectableLinks();
 				}
 
-				tmpAxis.IsSelected = true;
-				UpdateAxisPosition(tmpAxis);
-				machine_selected.Axes.Add(tmpAxis);
+				newAxis.IsSelected = true;
+				UpdateAxisPosition(newAxis);
+				machine_selected.Axes.Add(newAxis);
 				ListItemsIds.Add(nextId);
 			}
 			else
@@ -124,19 +124,19 @@ namespace Calmerix.ViewModels
 			if (nextId < 50)
 			{
 				Machine machine_selected = param as Machine;
-				Robotics tmpAxis = new Robotics() { Name = "Robot" + nextId.ToString(), Id = nextId, Template = RobotTemplate.Template_1, Model = RobotModel.CR_UGD4_NR, ItemHeight = 110d, ItemWidth = 110d };
+				Robotics newRobot = new Robotics() { Name = "Robot" + nextId.ToString(), Id = nextId, Template = RobotTemplate.Template_1, Model = RobotModel.CR_UGD4_NR, ItemHeight = 110d, ItemWidth = 110d };
 
 			   
 				List<MachineDocumentViews> machinevm = new List<MachineDocumentViews>(OpenDocuments.Where(x => x.GetType() == typeof(MachineDocumentViews)).ToList().Cast<MachineDocumentViews>());
 				if (machinevm.Any(x => x.AsociatedMachine == machine_selected))
 				{
-				   tmpAxis.PropertyChanged += machinevm.First(x => x.AsociatedMachine == machine_selected).OnElementChanged;
-					machinevm.First(x => x.AsociatedMachine == machine_selected).Items.Add(tmpAxis);
+				   newRobot.PropertyChanged += machinevm.First(x => x.AsociatedMachine == machine_selected).OnElementChanged;
+					machinevm.First(x => x.AsociatedMachine == machine_selected).Items.Add(newRobot);
 					machinevm.First(x => x.AsociatedMachine == machine_selected).ClearSelectedItemsCommand.Execute(null);
 				}
 
-				tmpAxis.IsSelected = true;
-				machine_selected.Robots.Add(tmpAxis);
+				newRobot.IsSelected = true;
+				machine_selected.Robots.Add(newRobot);
 				ListItemsIds.Add(nextId);
 			}
 			else
@@ -192,27 +192,27 @@ namespace Calmerix.ViewModels
 
 						   ListItemsNames.allowRemove = false;
 
-						   int temp = 0;
+						   int axisNumber = 0;
 						   int max  = 0; //Tìm số lớn nhất
 						   int newIndex = 0; //Số sẽ lấy
 							foreach (Machine item in Projects.First().Machines)
 							{
 								foreach (Axis axi in item.Axes)
 								{
-									string sc = Strings.Axis;
-									if (axi.Name.StartsWith(sc))
+									string prefix = Strings.Axis;
+									if (axi.Name.StartsWith(prefix))
 									{
 										try
 										{
-											temp = Convert.ToInt32(axi.Name.Substring(axi.Name.Length - 3, 3));
+											axisNumber = Convert.ToInt32(axi.Name.Substring(axi.Name.Length - 3, 3));
 										}
 										catch
 										{
 										}
 
 										//Tìm giá trị lớn nhất
-										if (temp > max)
-											max = temp;
+										if (axisNumber > max)
+											max = axisNumber;
 									}
 								}
 							}
@@ -239,19 +239,19 @@ namespace Calmerix.ViewModels
 							if (loadedAxis.Others_Axis.Count != 0)
 							{
 								int phantomId = nextId;
-								Axis tmpAxis = loadedAxis.Others_Axis.First();
+								Axis otherAxis = loadedAxis.Others_Axis.First();
 								bool isTheLast = false;
 								while (!isTheLast)
 								{
 									phantomId += 50;
-									tmpAxis.Id = phantomId;
+									otherAxis.Id = phantomId;
 									ListItemsNames.allowRemove = false;
-									tmpAxis.Name = tmpAxis.Name + phantomId;
+									otherAxis.Name = otherAxis.Name + phantomId;
 									ListItemsNames.allowRemove = true;
-									if (tmpAxis.Others_Axis.Count == 0)
+									if (otherAxis.Others_Axis.Count == 0)
 										isTheLast = true;
 									else
-										tmpAxis = tmpAxis.Others_Axis.First();
+										otherAxis = otherAxis.Others_Axis.First();
 								}
 							}
 

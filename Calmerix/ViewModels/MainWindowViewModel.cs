@@ -78,11 +78,11 @@ namespace Calmerix.ViewModels
                     this.LastObjectSelected = null;
                     if (value is MachineDocumentViews)
                     {
-                        MachineDocumentViews temp2 = value as MachineDocumentViews;
+                        MachineDocumentViews machineDocument = value as MachineDocumentViews;
                         string tipusDynamicViewModel = null;
                         // With no selected item the change is still raised before returning,
                         // because the active document itself has changed.
-                        if (temp2.LastItemSelected == null)
+                        if (machineDocument.LastItemSelected == null)
                         {
                             this.RaisePropertyChanged(() => this.ActiveDocument);
                             return;
@@ -90,7 +90,7 @@ namespace Calmerix.ViewModels
                         // The match is on the full type name, so a renamed or moved model class,
                         // or a subclass, falls through to the default and passes a null title to
                         // the factory.
-                        switch (temp2.LastItemSelected.GetType().ToString())
+                        switch (machineDocument.LastItemSelected.GetType().ToString())
                         {
                             case "Calmerix.Models.Axis":
                                 tipusDynamicViewModel = Strings.Axis;
@@ -104,28 +104,28 @@ namespace Calmerix.ViewModels
                             default: 
                                 break;
                         }
-                        LastObjectSelected = Calmerix.Helpers.DynamicViewModelFactory.CreateDynamicInstance(temp2.LastItemSelected, typeof(Calmerix.Helpers.DynamicViewModel), tipusDynamicViewModel);
+                        LastObjectSelected = Calmerix.Helpers.DynamicViewModelFactory.CreateDynamicInstance(machineDocument.LastItemSelected, typeof(Calmerix.Helpers.DynamicViewModel), tipusDynamicViewModel);
                     }
                     else if (value is AxisDocumentViews)
                     {
-                        AxisDocumentViews temp2 = value as AxisDocumentViews;
+                        AxisDocumentViews axisDocument = value as AxisDocumentViews;
 
                         // An axis document with nothing selected keeps LastObjectSelected null, as
                         // cleared above.
-                        if (temp2.LastItemSelected != null)
+                        if (axisDocument.LastItemSelected != null)
                         {
                             // The selected item is cast to ElementsBase for its title; an item of
                             // another type makes the cast null and the Title access throws.
-                            LastObjectSelected = Calmerix.Helpers.DynamicViewModelFactory.CreateDynamicInstance(temp2.LastItemSelected, typeof(Calmerix.Helpers.DynamicViewModel), (temp2.LastItemSelected as ElementsBase).Title);
+                            LastObjectSelected = Calmerix.Helpers.DynamicViewModelFactory.CreateDynamicInstance(axisDocument.LastItemSelected, typeof(Calmerix.Helpers.DynamicViewModel), (axisDocument.LastItemSelected as ElementsBase).Title);
                         }
                     }
                     else if (value is PlotsViewsModel)
                     {
 
-                        PlotsViewsModel temp2 = value as PlotsViewsModel;
+                        PlotsViewsModel plotsView = value as PlotsViewsModel;
                         // Unlike the other branches, AssociatedElement is not checked for null
                         // before its Title is read.
-                        LastObjectSelected = Calmerix.Helpers.DynamicViewModelFactory.CreateDynamicInstance(temp2.AssociatedElement, typeof(Calmerix.Helpers.DynamicViewModel), temp2.AssociatedElement.Title);
+                        LastObjectSelected = Calmerix.Helpers.DynamicViewModelFactory.CreateDynamicInstance(plotsView.AssociatedElement, typeof(Calmerix.Helpers.DynamicViewModel), plotsView.AssociatedElement.Title);
                     }
 
                     this.RaisePropertyChanged(() => this.ActiveDocument);
