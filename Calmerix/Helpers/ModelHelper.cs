@@ -186,9 +186,8 @@ namespace Calmerix.Helpers
             double AngularCoefficientM = (motorModel.Mn2Torque - motorModel.MaxTorque) / (MaxSpeed - Mn1Speed);
             double LinearCoefficientM = motorModel.MaxTorque - AngularCoefficientM * Mn1Speed;
 
-            foreach (var speed in physicalMotor.OutProfile.Speed)
+            foreach (double w in physicalMotor.OutProfile.Speed)
             {
-                double w = (double)speed;
                 // The speed is compared by its size, so the curve is the same in both directions.
                 if (Math.Abs(w) <= Mn1Speed || Double.IsNaN(AngularCoefficientM) || Double.IsInfinity(AngularCoefficientM))
                 {
@@ -222,9 +221,8 @@ namespace Calmerix.Helpers
             double AngularCoefficientC = (motorModel.Mn3Torque - motorModel.RatedTorque) / (MaxSpeed - RatedSpeed);
             double LinearCoefficientC = motorModel.RatedTorque - AngularCoefficientC * RatedSpeed;
 
-            foreach (var speed in physicalMotor.OutProfile.Speed)
+            foreach (double w in physicalMotor.OutProfile.Speed)
             {
-                double w = (double)speed;
                 if (Math.Abs(w) <= RatedSpeed || Double.IsNaN(AngularCoefficientC) || Double.IsInfinity(AngularCoefficientC))
                 {
                     if (Math.Abs(physicalMotor.OutProfile.Torque.ElementAt(i)) > motorModel.RatedTorque)

@@ -668,7 +668,7 @@ namespace Calmerix.Main
                 // A double is stored as REG_SZ text in the current culture, which
                 // Load_Persist_Configuration parses back.
                 ToolSettings.SetValue("DBStepTime", UnitsConverter._dbStepTime);
-                ToolSettings.SetValue("DBIterations", (int)UnitsConverter._dbIterations);
+                ToolSettings.SetValue("DBIterations", UnitsConverter._dbIterations);
                 ToolSettings.SetValue("AmbientTemperature", UnitsConverter._ambientTemperature);
                 ToolSettings.SetValue("CanExportToSS", UnitsConverter._canExport);
                 ToolSettings.SetValue("CanEmbedImages", UnitsConverter._canEmbedImages);

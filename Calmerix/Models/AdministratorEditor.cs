@@ -45,7 +45,6 @@ namespace Calmerix.Models
             myBinding.Mode = BindingMode.OneWay;
             BindingOperations.SetBinding(tb, TextBox.TextProperty, myBinding);
             tb.IsReadOnly = true;
-            BindingExpression binding = BindingOperations.GetBindingExpression(tb, TextBox.TextProperty);
 
 
             return _container;

@@ -321,8 +321,7 @@ namespace Calmerix.Reports
         {
             get
             {
-                // Throws if the element is not a CommonElementBase.
-                return ((CommonElementBase)_item).Name;
+                return _item.Name;
             }
         }
 

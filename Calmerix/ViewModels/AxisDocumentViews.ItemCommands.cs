@@ -172,7 +172,7 @@ namespace Calmerix.ViewModels {
                 // The gearbox option is enabled only for a ReductionGear on an axis with status
                 // Created and no MechanicalCam. The visibility property is set inversely, so it is
                 // Hidden when the option is enabled.
-                if(((ElementsBase)lastItemSelected).GetType() == typeof(ReductionGear) && AsociatedAxis.Status == AxisStatus.Axis_Ok && !(AsociatedAxis.Items.OfType<MechanicalCam>()).Any()){
+                if(lastItemSelected.GetType() == typeof(ReductionGear) && AsociatedAxis.Status == AxisStatus.Axis_Ok && !(AsociatedAxis.Items.OfType<MechanicalCam>()).Any()){
                     EnableGBOpt = true;
                     EnableGBOptVisibility = Visibility.Hidden;
                 }

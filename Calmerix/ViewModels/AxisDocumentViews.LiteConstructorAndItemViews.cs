@@ -87,7 +87,7 @@ namespace Calmerix.ViewModels
                 }
 
                 // This family stays in the lists but its checkbox is hidden.
-                asociatedfamily.IsVisible = (int)asociatedfamily.MotorFamilyID == 7 ? Visibility.Collapsed : Visibility.Visible;
+                asociatedfamily.IsVisible = asociatedfamily.MotorFamilyID == 7 ? Visibility.Collapsed : Visibility.Visible;
 
                 // The handler is attached to the copy, so changes to the shared master list never
                 // raise it.

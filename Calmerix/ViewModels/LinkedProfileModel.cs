@@ -104,9 +104,9 @@ namespace Calmerix.ViewModels
         {
             // The lists are assigned by reference from the motor's output profile, so later
             // changes to that profile show up here without calling this method again.
-            TimeList = ((CommonElementBase)motor).OutProfile.Time;
-            SpeedList = ((CommonElementBase)motor).OutProfile.Speed;
-            PowerList = ((CommonElementBase)motor).OutProfile.Power;
+            TimeList = motor.OutProfile.Time;
+            SpeedList = motor.OutProfile.Speed;
+            PowerList = motor.OutProfile.Power;
         }
 
     }
