@@ -45,69 +45,69 @@ namespace Calmerix.Reports
                 // rows are added only when the value parses as a double.
                 if (property.PropertyType == typeof(ReductRatio))
                 {
-                    object reteraObject = property.GetValue(viewModel);
-                    DynamicViewModel viewModel2 = new DynamicViewModel(reteraObject);
+                    object propertyObject = property.GetValue(viewModel);
+                    DynamicViewModel viewModel2 = new DynamicViewModel(propertyObject);
                     PropertyDescriptorCollection properties2 = viewModel2.GetProperties();
                     foreach (PropertyDescriptor property2 in properties2)
                     {
-                        if (property2.Name == string.Format("Ratio"))
+                        if (property2.Name == "Ratio")
                         {
-                            bool success = double.TryParse(property2.GetValue(reteraObject).ToString(), out value);
+                            bool success = double.TryParse(property2.GetValue(propertyObject).ToString(), out value);
                             if (success)
                             {
-                                string value1 = property.DisplayName;
+                                string label = property.DisplayName;
                                 valueStringFormat = GlobalParams.ParameterFormatSelectionReport(value);
-                                string value2 = value.ToString(valueStringFormat);
-                                PropertiesReport.Add(new PropertyReport(value1, value2));
+                                string text = value.ToString(valueStringFormat);
+                                PropertiesReport.Add(new PropertyReport(label, text));
                             }
                         }
                     }
                 }
                 else if (property.PropertyType == typeof(Inertia) || property.PropertyType == typeof(ProxyInertia))
                 {
-                    object reteraObject = property.GetValue(viewModel);
-                    DynamicViewModel viewModel2 = new DynamicViewModel(reteraObject);
+                    object propertyObject = property.GetValue(viewModel);
+                    DynamicViewModel viewModel2 = new DynamicViewModel(propertyObject);
                     PropertyDescriptorCollection properties2 = viewModel2.GetProperties();
                     foreach (PropertyDescriptor property2 in properties2)
                     {
-                        if (property2.Name == string.Format("TotalInertia"))
+                        if (property2.Name == "TotalInertia")
                         {
-                            bool success = double.TryParse(property2.GetValue(reteraObject).ToString(), out value);
+                            bool success = double.TryParse(property2.GetValue(propertyObject).ToString(), out value);
                             value = UnitsConverter.ConvertUnits(value, UnitsTypes.Inertia);
                             if (success)
                             {
-                                string value1 = property.DisplayName;
+                                string label = property.DisplayName;
                                 valueStringFormat = GlobalParams.ParameterFormatSelectionReport(value);
-                                string value2 = value.ToString(valueStringFormat);
-                                PropertiesReport.Add(new PropertyReport(value1, value2));
+                                string text = value.ToString(valueStringFormat);
+                                PropertiesReport.Add(new PropertyReport(label, text));
                             }
                         }
-                        else if (property2.Name == string.Format("ExternalDiameter"))
+                        else if (property2.Name == "ExternalDiameter")
                         {
-                            bool success = double.TryParse(property2.GetValue(reteraObject).ToString(), out value);
+                            bool success = double.TryParse(property2.GetValue(propertyObject).ToString(), out value);
                             value = UnitsConverter.ConvertUnits(value, UnitsTypes.Length);
                             if (success)
                             {
                                 // Sub-rows start with " -" so they appear indented under the
                                 // inertia row, with the current length unit in the label.
-                                string value1 = " -" + Properties.AxisElements.Exterior_Diameter + " " + UnitsConverter.GetUnitSymbol(UnitsTypes.Length) + ":";
+                                string label = " -" + Properties.AxisElements.Exterior_Diameter + " " + UnitsConverter.GetUnitSymbol(UnitsTypes.Length) + ":";
                                 valueStringFormat = GlobalParams.ParameterFormatSelectionReport(value);
-                                string value2 = value.ToString(valueStringFormat);
-                                PropertiesReport.Add(new PropertyReport(value1, value2));
+                                string text = value.ToString(valueStringFormat);
+                                PropertiesReport.Add(new PropertyReport(label, text));
                             }
                         }
-                        else if (property2.Name == string.Format("Mass"))
+                        else if (property2.Name == "Mass")
                         {
-                            bool success = double.TryParse(property2.GetValue(reteraObject).ToString(), out value);
+                            bool success = double.TryParse(property2.GetValue(propertyObject).ToString(), out value);
                             value = UnitsConverter.ConvertUnits(value, UnitsTypes.Mass);
                             if (success)
                             {
                                 // The mass sub-row is always labelled as pinion mass, with the
                                 // current mass unit.
-                                string value1 = " -" + Properties.AxisElements.PinionMass + " " + UnitsConverter.GetUnitSymbol(UnitsTypes.Mass) + ":";
+                                string label = " -" + Properties.AxisElements.PinionMass + " " + UnitsConverter.GetUnitSymbol(UnitsTypes.Mass) + ":";
                                 valueStringFormat = GlobalParams.ParameterFormatSelectionReport(value);
-                                string value2 = value.ToString(valueStringFormat);
-                                PropertiesReport.Add(new PropertyReport(value1, value2));
+                                string text = value.ToString(valueStringFormat);
+                                PropertiesReport.Add(new PropertyReport(label, text));
                             }
                         }
                     }
@@ -141,7 +141,7 @@ namespace Calmerix.Reports
                             {
                                 // Table dimensions and mass are shown only when the heat sink is
                                 // used.
-                                if (property2.Name == string.Format("WideTable") || property2.Name == string.Format("LengthTable") || property2.Name == string.Format("HeightTable") || property2.Name == string.Format("MassTable"))
+                                if (property2.Name == "WideTable" || property2.Name == "LengthTable" || property2.Name == "HeightTable" || property2.Name == "MassTable")
                                 {
                                     if (heatSinkIsUsed)
                                     {
@@ -157,7 +157,7 @@ namespace Calmerix.Reports
                                 }
                                 // Final temperature is shown for LinearMotor only, whether or not
                                 // the heat sink is used.
-                                if (property2.Name == string.Format("FinalTemp") && _item.GetType() == typeof(LinearMotor))
+                                if (property2.Name == "FinalTemp" && _item.GetType() == typeof(LinearMotor))
                                 {
                                     bool success2 = double.TryParse(property2.GetValue(tableObject).ToString(), out value);
                                     if (success2)
