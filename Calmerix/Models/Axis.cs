@@ -777,8 +777,8 @@ namespace Calmerix.Models
         {
             foreach (var con in Items.OfType<ConnectorModel>())
             {
-                ((NotificationObject)con.SourceConnectorInfo.DataItem).PropertyChanged += con.ConnectorViewModel_PropertyChanged;
-                ((NotificationObject)((FullyCreatedConnectorInfo)con.SinkConnectorInfo).DataItem).PropertyChanged += con.ConnectorViewModel_PropertyChanged;
+                con.SourceConnectorInfo.DataItem.PropertyChanged += con.ConnectorViewModel_PropertyChanged;
+                ((FullyCreatedConnectorInfo)con.SinkConnectorInfo).DataItem.PropertyChanged += con.ConnectorViewModel_PropertyChanged;
             }
 
             foreach (DiagramDesignerElementsBase elem in Items)

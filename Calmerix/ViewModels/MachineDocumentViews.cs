@@ -582,7 +582,7 @@ namespace Calmerix.ViewModels
                                 ListItemsNames.allowRemove = false;
                                 int num = 0;
                                 int maxNum = 0;
-                                int numTemp = 0;
+                                int newIndex = 0;
                                 // The new name number is one above the highest number found across
                                 // all machines of the first project, so names are not reused
                                 // inside that project.
@@ -612,18 +612,18 @@ namespace Calmerix.ViewModels
                                         }
                                     }
                                 }
-                                numTemp = maxNum + 1;
+                                newIndex = maxNum + 1;
                                 // Names are padded to three digits: 7 gives "007" and 12 gives
                                 // "012"; from 100 on the name gets four digits.
-                                if (numTemp < 10)
+                                if (newIndex < 10)
                                 {
-                                    axis.Name = Strings.Axis + "00" + numTemp;
+                                    axis.Name = Strings.Axis + "00" + newIndex;
                                     axis.Id = id;
                                 }
                                 else
                                 {
 
-                                    axis.Name = Strings.Axis + "0" + numTemp;
+                                    axis.Name = Strings.Axis + "0" + newIndex;
                                     axis.Id = id;
                                 }
 
@@ -655,16 +655,16 @@ namespace Calmerix.ViewModels
                                 // is added to its name.
                                 if (axis.Others_Axis.Count != 0)
                                 {
-                                    int idTemp = id;
+                                    int phantomId = id;
                                     Axis other_axis = axis.Others_Axis.First();
                                     bool end = false;
                                     while (end == false)
                                     {
                                         //No puede haber más de 50 elementos similares por lo que se multiplica por 50.
-                                        idTemp = idTemp + 50;
-                                        other_axis.Id = idTemp;
+                                        phantomId = phantomId + 50;
+                                        other_axis.Id = phantomId;
                                         ListItemsNames.allowRemove = false;
-                                        other_axis.Name = other_axis.Name + idTemp.ToString();
+                                        other_axis.Name = other_axis.Name + phantomId.ToString();
                                         ListItemsNames.allowRemove = true;
 
                                         if (other_axis.Others_Axis.Count == 0)
@@ -678,11 +678,11 @@ namespace Calmerix.ViewModels
                                 // current object layout by comparing with freshly built default
                                 // instances.
                                 axis.updateToNewVersion((Axis)Activator.CreateInstance(axis.GetType(), "Default"));
-                                foreach (DiagramDesignerElementsBase DD in axis.Items)
+                                foreach (DiagramDesignerElementsBase axisItem in axis.Items)
                                 {
-                                    if (DD is ElementsBase)
+                                    if (axisItem is ElementsBase)
                                     {
-                                        (DD as ElementsBase).updateObjectToNewVersion((ElementsBase)Activator.CreateInstance(DD.GetType()));
+                                        (axisItem as ElementsBase).updateObjectToNewVersion((ElementsBase)Activator.CreateInstance(axisItem.GetType()));
                                     }
                                 }
                                 // The axis goes into the machine model, the used-id list and the
@@ -826,12 +826,12 @@ namespace Calmerix.ViewModels
 
         public void ExecuteDeleteSelectedItemsCommand(object parameter)
         {
-            List<DiagramDesignerElementsBase> tempListSelectedItems = new List<DiagramDesignerElementsBase>();
+            List<DiagramDesignerElementsBase> selectedItems = new List<DiagramDesignerElementsBase>();
             // SelectedItems returns a new list, so removing items inside the loop does not change
             // the list being looped over.
-            tempListSelectedItems = this.SelectedItems;
+            selectedItems = this.SelectedItems;
 
-            foreach (var itemToDelete in tempListSelectedItems.OfType<DiagramDesignerElementsBase>())
+            foreach (var itemToDelete in selectedItems.OfType<DiagramDesignerElementsBase>())
             {
                 ExecuteRemoveItemCommand(itemToDelete);
             }

@@ -70,9 +70,9 @@ namespace Calmerix.ViewModels
                 // Copies the matching documents into a separate list first, because removing items
                 // from OpenDocuments while enumerating it would throw.
                 List<PowerSupplyDocumentViews> npsDocs = new List<PowerSupplyDocumentViews>(OpenDocuments.Where(x => x.GetType() == typeof(PowerSupplyDocumentViews)).ToList().Cast<PowerSupplyDocumentViews>());
-                foreach (PowerSupplyDocumentViews niu in npsDocs)
+                foreach (PowerSupplyDocumentViews document in npsDocs)
                 {
-                    OpenDocuments.Remove(niu);
+                    OpenDocuments.Remove(document);
                 }
                 // Only the first project is checked for third-party parts. One warning is shown
                 // for each axis that holds a RotaryThirdParty or LinearThirdParty item, so several

@@ -209,8 +209,8 @@ namespace Calmerix.ViewModels
                     {
                         // A ProfileViewModel is built every time an axis with a profile is opened,
                         // new or reused. The instance is not stored here.
-                        Profile o = (doc.Items.First(x => x is Profile) as Profile);
-                        new ProfileViewModel(o, doc.AsociatedAxis, new ProfileView());
+                        Profile profile = (doc.Items.First(x => x is Profile) as Profile);
+                        new ProfileViewModel(profile, doc.AsociatedAxis, new ProfileView());
                     }
 
                 }
